@@ -1,0 +1,9 @@
+namespace Passenger.Views
+{
+    /// <summary>
+    /// Declares no members, so instances carry no state.
+    /// </summary>
+    public class PromoCode
+    {
+    }
+}
