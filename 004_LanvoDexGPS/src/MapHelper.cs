@@ -29,6 +29,15 @@ namespace LanvoDex.GPS
 
 
         public static string Bing_Key = "";
+
+        /// <summary>
+        /// Where PASSENGER_WEB_HOST is set, it takes the place of the scheme and host of a web address.
+        /// </summary>
+        public static string WebHost(string pURL)
+        {
+            string lHost = Environment.GetEnvironmentVariable("PASSENGER_WEB_HOST");
+            return string.IsNullOrEmpty(lHost) ? pURL : System.Text.RegularExpressions.Regex.Replace(pURL, "^[^/]+//[^/]+", lHost.TrimEnd('/'));
+        }
         
         /// <summary>
         /// Great-circle distance by the spherical law of cosines; result in statute miles unless
@@ -65,7 +74,7 @@ namespace LanvoDex.GPS
         {
             string lStart = string.Format("{0}, {1}", pStart.Latitude, pStart.Longitude);
             string lEnd = string.Format("{0},{1}", pEnd.Latitude, pEnd.Longitude);
-            string lURL = string.Format(URL_DRIVING_DISTANCE, lStart, lEnd);
+            string lURL = string.Format(WebHost(URL_DRIVING_DISTANCE), lStart, lEnd);
 
             DrivingDistance lDistance = new DrivingDistance();
             
@@ -122,7 +131,7 @@ namespace LanvoDex.GPS
         {
             string lStart = string.Format("{0}, {1}", pStart.Latitude, pStart.Longitude);
             string lEnd = string.Format("{0}, {1}", pEnd.Latitude, pEnd.Longitude);
-            string lURL = string.Format(URL_DRIVING_DISTANCE_BING, lStart, lEnd, Bing_Key);
+            string lURL = string.Format(WebHost(URL_DRIVING_DISTANCE_BING), lStart, lEnd, Bing_Key);
 
             WebClient client = new WebClient();
 
@@ -163,7 +172,7 @@ namespace LanvoDex.GPS
             string lStart = string.Format("{0}, {1}", pStart.Latitude, pStart.Longitude);
             List<string> lDestiation = pEndList.Select(p => string.Format("{0}, {1}", p.Latitude, p.Longitude)).ToList();
             string lEnd = string.Join("|", lDestiation.ToArray());
-            string lURL = string.Format(URL_DRIVING_DISTANCE, lStart, lEnd);
+            string lURL = string.Format(WebHost(URL_DRIVING_DISTANCE), lStart, lEnd);
 
             List<DrivingDistance> lDistances = new List<DrivingDistance>(); 
             try
@@ -229,7 +238,7 @@ namespace LanvoDex.GPS
             ReverseGeoCodeDetail lCodeDetail = new ReverseGeoCodeDetail();
             try
             {
-                Uri lURI = new Uri(string.Format(URL_REVERSE_GEOCODE, pLat, pLng));
+                Uri lURI = new Uri(string.Format(WebHost(URL_REVERSE_GEOCODE), pLat, pLng));
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(lURI);
                 HttpWebResponse response = request.GetResponse() as HttpWebResponse;
                 StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
@@ -261,7 +270,7 @@ namespace LanvoDex.GPS
             ReverseGeoCodeDetail lCodeDetail = new ReverseGeoCodeDetail();
             try
             {
-                Uri lURI = new Uri(string.Format(URL_REVERSE_GEOCODE_BING, pLat, pLng, Bing_Key));
+                Uri lURI = new Uri(string.Format(WebHost(URL_REVERSE_GEOCODE_BING), pLat, pLng, Bing_Key));
                 
                 WebClient client = new WebClient();
                 string lContent = await client.DownloadStringTaskAsync(lURI);
@@ -333,7 +342,7 @@ namespace LanvoDex.GPS
             GooglePlaceDetail lCodeDetail = new GooglePlaceDetail();
             try
             {
-                Uri lURI = new Uri(string.Format(URL_PLACE_DETAIL, pReferenceNo, pKey));
+                Uri lURI = new Uri(string.Format(WebHost(URL_PLACE_DETAIL), pReferenceNo, pKey));
 
                 WebClient client = new WebClient();
                 string lContent = await client.DownloadStringTaskAsync(lURI);
