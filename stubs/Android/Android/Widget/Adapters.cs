@@ -1,0 +1,172 @@
+// Stand-in for Android.Widget adapters and adapter views (BaseAdapter, ArrayAdapter, ListView, GridView, Gallery) (Mono.Android).
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Android.Content;
+using Android.Host;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+	public interface IAdapter : Android.Runtime.IJavaObject
+	{
+		int Count { get; }
+		Java.Lang.Object GetItem (int position);
+		long GetItemId (int position);
+		View GetView (int position, View convertView, ViewGroup parent);
+	}
+
+	public interface IListAdapter : IAdapter
+	{
+	}
+
+	public interface ISpinnerAdapter : IAdapter
+	{
+	}
+
+	public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+	{
+		public abstract int Count { get; }
+		public abstract Java.Lang.Object GetItem (int position);
+		public abstract long GetItemId (int position);
+		public abstract View GetView (int position, View convertView, ViewGroup parent);
+		public virtual void NotifyDataSetChanged () { }
+	}
+
+	public abstract class BaseAdapter<T> : BaseAdapter
+	{
+		public abstract T this [int position] { get; }
+		public override Java.Lang.Object GetItem (int position) { return this [position] as Java.Lang.Object; }
+	}
+
+	/// <summary>Rows inflated from the given layout; a TextView row shows the item's text.</summary>
+	public class ArrayAdapter<T> : BaseAdapter<T>
+	{
+		readonly Context context;
+		readonly int resource;
+		readonly IList<T> objects;
+		public ArrayAdapter (Context context, int textViewResourceId, IList<T> objects) { this.context = context; resource = textViewResourceId; this.objects = objects; }
+		public override int Count { get { return objects.Count; } }
+		public override T this [int position] { get { return objects [position]; } }
+		public override long GetItemId (int position) { return position; }
+		public override View GetView (int position, View convertView, ViewGroup parent)
+		{
+			var v = convertView ?? LayoutInflater.From (context).Inflate (resource, parent, false);
+			if (v is TextView t) t.Text = objects [position]?.ToString ();
+			return v;
+		}
+	}
+
+	/// <summary>A view whose children come from an adapter; item views are made again as it is laid out.</summary>
+	public abstract class AdapterView : ViewGroup, IPickable
+	{
+		protected AdapterView (Context context) : base (context) { }
+		protected AdapterView (Context context, IAttributeSet attrs) : base (context, attrs) { }
+		internal IAdapter RawAdapter;
+		void IPickable.PickItem (int index) { PickItem (index); }
+		readonly List<View> items = new List<View> ();
+		public event EventHandler<ItemClickEventArgs> ItemClick;
+		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
+		public int SelectedItemPosition { get; private set; } = -1;
+		public int Count { get { return RawAdapter?.Count ?? 0; } }
+
+		internal void SetAdapter (IAdapter adapter)
+		{
+			RawAdapter = adapter; SelectedItemPosition = -1;
+			RemoveAllViews (); items.Clear ();
+		}
+
+		/// <summary>Lays the items out again, giving each its old view to reuse.</summary>
+		internal void LayoutItems ()
+		{
+			int n = Count;
+			var old = new List<View> (items);
+			RemoveAllViews (); items.Clear ();
+			for (int i = 0; i < n; i++) {
+				var v = RawAdapter.GetView (i, i < old.Count ? old [i] : null, this);
+				items.Add (v);
+				if (v.Parent == null) AddView (v);
+			}
+		}
+
+		protected void Select (int position)
+		{
+			if (position == SelectedItemPosition) return;
+			SelectedItemPosition = position;
+			ItemSelected?.Invoke (this, new ItemSelectedEventArgs (this, position < items.Count ? items [position] : null, position, RawAdapter.GetItemId (position)));
+		}
+
+		/// <summary>A tap on the item: a clickable item view takes it itself, else ItemClick is raised.</summary>
+		internal virtual void PickItem (int position)
+		{
+			LayoutItems ();
+			if (position < 0 || position >= items.Count) throw new ArgumentOutOfRangeException (nameof (position));
+			var v = items [position];
+			if (v.Clickable && v.PerformClick ()) return;
+			if (Enabled) ItemClick?.Invoke (this, new ItemClickEventArgs (this, v, position, RawAdapter.GetItemId (position)));
+		}
+
+		internal override void RenderChildren (StringBuilder sb, int depth)
+		{
+			LayoutItems ();
+			for (int i = 0; i < items.Count; i++) {
+				sb.Append (' ', depth * 2).AppendLine ("[" + i + "]" + (i == SelectedItemPosition ? " (selected)" : ""));
+				items [i].Render (sb, depth + 1);
+			}
+		}
+
+		public class ItemClickEventArgs : EventArgs
+		{
+			public ItemClickEventArgs (AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
+			public AdapterView Parent { get; }
+			public View View { get; }
+			public int Position { get; }
+			public long Id { get; }
+		}
+
+		public class ItemSelectedEventArgs : ItemClickEventArgs
+		{
+			public ItemSelectedEventArgs (AdapterView parent, View view, int position, long id) : base (parent, view, position, id) { }
+		}
+	}
+
+	public abstract class AbsListView : AdapterView
+	{
+		protected AbsListView (Context context) : base (context) { }
+		protected AbsListView (Context context, IAttributeSet attrs) : base (context, attrs) { }
+		public IListAdapter Adapter { get { return (IListAdapter)RawAdapter; } set { SetAdapter (value); } }
+		public void ClearChoices () { }
+		public void InvalidateViews () { }
+
+		public new class LayoutParams : ViewGroup.LayoutParams
+		{
+			public LayoutParams (int width, int height) : base (width, height) { }
+		}
+	}
+
+	public partial class ListView : AbsListView
+	{
+		public ListView (Context context) : base (context) { }
+		public ListView (Context context, IAttributeSet attrs) : base (context, attrs) { }
+	}
+
+	public partial class GridView : AbsListView
+	{
+		public GridView (Context context) : base (context) { }
+		public GridView (Context context, IAttributeSet attrs) : base (context, attrs) { }
+	}
+
+	/// <summary>Selects item 0 once laid out, and a tapped item before it is clicked.</summary>
+	public partial class Gallery : AdapterView
+	{
+		public Gallery (Context context) : base (context) { }
+		public Gallery (Context context, IAttributeSet attrs) : base (context, attrs) { }
+		public ISpinnerAdapter Adapter {
+			get { return (ISpinnerAdapter)RawAdapter; }
+			set { SetAdapter (value); if (value != null && value.Count > 0) Device.Current.Ui.Post (() => { if (RawAdapter == value) { LayoutItems (); Select (0); } }); }
+		}
+		public void SetSpacing (int spacing) { }
+		internal override void PickItem (int position) { LayoutItems (); Select (position); base.PickItem (position); }
+	}
+}

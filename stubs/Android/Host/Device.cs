@@ -1,0 +1,177 @@
+// Stand-in for the Android device that hosts the app: settings, the running activity, what is shown, and the user's hands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.Host
+{
+	/// <summary>What the device knows about itself.</summary>
+	public class DeviceSettings
+	{
+		public string AppDataDir, ExternalStorageDir;
+		public string PhoneNumber = "", Carrier = "", SimSerial = "", AndroidId = "";
+		public string Manufacturer = "Host", Model = "Device", Release = "4.4";
+		public int ScreenWidth = 480, ScreenHeight = 800;
+		public float Density = 1.5f;
+		public double? Latitude, Longitude;
+	}
+
+	public class Device
+	{
+		public static Device Current { get; private set; }
+		public DeviceSettings Settings { get; }
+		public Assembly App { get; private set; }
+		public AppResources Res { get; private set; }
+		public UiThread Ui { get; }
+		public Activity Activity { get; internal set; }
+		/// <summary>Dialogs and toasts on screen, bottom first.</summary>
+		public List<Java.Lang.Object> Shown { get; } = new List<Java.Lang.Object> ();
+		public List<Intent> StartedActivities { get; } = new List<Intent> ();
+		public List<Intent> Broadcasts { get; } = new List<Intent> ();
+		internal readonly List<(BroadcastReceiver r, IntentFilter f)> Receivers = new List<(BroadcastReceiver, IntentFilter)> ();
+		internal readonly List<Action> FixListeners = new List<Action> ();
+		public bool Ended { get; private set; }
+		public Exception Crash { get; private set; }
+		public event Action AppEnded;
+
+		public Device (DeviceSettings settings)
+		{
+			Settings = settings;
+			Directory.CreateDirectory (settings.AppDataDir);
+			Directory.CreateDirectory (settings.ExternalStorageDir);
+			Ui = new UiThread ();
+			Ui.OnCrash = e => {
+				var args = new Android.Runtime.RaiseThrowableEventArgs (e);
+				Android.Runtime.AndroidEnvironment.Raise (args);
+				if (!args.Handled) { Crash = e; End (); }
+			};
+			Current = this;
+		}
+
+		/// <summary>Loads the app assembly and starts its MainLauncher activity (OnCreate, OnStart, OnResume).</summary>
+		public void Start (Assembly app)
+		{
+			App = app;
+			Res = new AppResources (app);
+			var type = app.GetTypes ().First (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true);
+			Ui.Invoke (() => {
+				var a = (Activity)Activator.CreateInstance (type);
+				Activity = a;
+				a.Intent = new Intent (Intent.ActionMain);
+				a.Create ();
+			});
+			WaitIdle ();
+		}
+
+		/// <summary>Ends the app: no more UI messages run.</summary>
+		public void End ()
+		{
+			if (Ended) return;
+			Ended = true;
+			Ui.Stop ();
+			AppEnded?.Invoke ();
+			if (Ui.IsCurrent) throw new AppEndedException ();
+		}
+
+		/// <summary>Waits until the UI queue stays idle for a short while (or the timeout passes).</summary>
+		public bool WaitIdle (int timeoutMs = 5000)
+		{
+			var until = UiThread.Now + timeoutMs;
+			while (UiThread.Now < until && !Ended) {
+				long seen = Ui.Handled;
+				if (Ui.Idle) {
+					Thread.Sleep (150);
+					if (Ui.Idle && Ui.Handled == seen) return true;
+				} else Thread.Sleep (10);
+			}
+			return Ended;
+		}
+
+		/// <summary>Waits until the condition holds (checked on the UI thread).</summary>
+		public bool WaitFor (Func<bool> condition, int timeoutMs = 10000)
+		{
+			var until = UiThread.Now + timeoutMs;
+			while (UiThread.Now < until && !Ended) {
+				bool ok = false;
+				Ui.Invoke (() => ok = condition ());
+				if (ok) return true;
+				Thread.Sleep (50);
+			}
+			return false;
+		}
+
+		void Do (Action a) { if (Ended) throw new InvalidOperationException ("The app has ended."); Ui.Invoke (a); WaitIdle (); }
+
+		IEnumerable<View> Roots ()
+		{
+			var r = new List<View> ();
+			for (int i = Shown.Count - 1; i >= 0; i--) if (Shown [i] is Dialog d && d.Content != null) r.Add (d.Content);
+			if (Activity?.Content != null) r.Add (Activity.Content);
+			return r;
+		}
+
+		/// <summary>The shown view with that id name, topmost dialog first.</summary>
+		public View Find (string idName)
+		{
+			int id = Res.Id (idName);
+			View found = null;
+			Ui.Invoke (() => found = Roots ().Select (v => v.FindShown (id)).FirstOrDefault (v => v != null));
+			return found ?? throw new ArgumentException ("No view shown with id " + idName);
+		}
+
+		public void Tap (string idName) { var v = Find (idName); Do (() => v.PerformClick ()); }
+		public void Type (string idName, string text) { var v = (TextView)Find (idName); Do (() => v.Text = text); }
+		public void PickItem (string idName, int index) { var v = (IPickable)Find (idName); Do (() => v.PickItem (index)); }
+		public void SetFix (double lat, double lng)
+		{
+			Settings.Latitude = lat; Settings.Longitude = lng;
+			Do (() => { foreach (var l in FixListeners.ToArray ()) l (); });
+		}
+
+		/// <summary>Presses a dialog's button, or failing that a shown button, with that text.</summary>
+		public void DialogButton (string text)
+		{
+			Do (() => {
+				var b = Roots ().Select (v => v.FindText (text)).FirstOrDefault (v => v != null);
+				if (b == null) throw new ArgumentException ("No button shown with text " + text);
+				b.PerformClick ();
+			});
+		}
+
+		public void Back ()
+		{
+			Do (() => {
+				var d = Shown.OfType<Dialog> ().LastOrDefault ();
+				if (d != null) { if (d.Cancelable) d.Cancel (); }
+				else Activity?.OnBackPressed ();
+			});
+		}
+
+		public void Quit () { if (!Ended) { try { Ui.Invoke (() => Activity?.Stop ()); } catch (Exception) { } End (); } }
+
+		/// <summary>The screen as text: the content view, then each dialog and toast shown.</summary>
+		public string Render ()
+		{
+			var sb = new StringBuilder ();
+			if (Ended) return Crash != null ? "[app crashed: " + Crash.GetType ().Name + ": " + Crash.Message + "]\n" : "[app ended]\n";
+			Ui.Invoke (() => {
+				Activity?.Content?.Render (sb, 0);
+				foreach (var s in Shown) {
+					if (s is Toast t) { sb.AppendLine ("[toast] " + t.Text); continue; }
+					var d = (Dialog)s;
+					sb.AppendLine ("[dialog" + (d.Title != null ? " " + d.Title : "") + "]");
+					d.Render (sb);
+				}
+			});
+			return sb.ToString ();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for Java.IO.File and Java.IO.IOException (Mono.Android).
+namespace Java.IO
+{
+	public class File : Java.Lang.Object
+	{
+		public File (string path) { Path = path; }
+		public string Path { get; }
+		public string AbsolutePath { get { return System.IO.Path.GetFullPath (Path); } }
+		public override string ToString () { return Path; }
+	}
+
+	public class IOException : Java.Lang.Exception
+	{
+		public IOException (string message) : base (message) { }
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for Java.Util.Locale (Mono.Android).
+namespace Java.Util
+{
+	public class Locale : Java.Lang.Object
+	{
+		public static readonly Locale Us = new Locale ("en", "US");
+		public Locale (string language, string country) { Language = language; Country = country; }
+		public string Language { get; }
+		public string Country { get; }
+	}
+}
