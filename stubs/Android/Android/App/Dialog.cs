@@ -111,6 +111,8 @@ namespace Android.Widget
 		readonly ToastLength length;
 		Toast (string text, ToastLength length) { Text = text; this.length = length; }
 		public string Text { get; }
+		public GravityFlags Gravity { get; private set; }
+		public void SetGravity (GravityFlags gravity, int xOffset, int yOffset) { Gravity = gravity; }
 		public static Toast MakeText (Context context, string text, ToastLength duration) { return new Toast (text, duration); }
 		public void Show ()
 		{

@@ -20,6 +20,7 @@ namespace Android.Content
 		public Intent (string action, Android.Net.Uri uri) { Action = action; Data = uri; }
 
 		public Bundle Extras { get { return extras == null ? null : new Bundle (extras); } }
+		public Intent SetAction (string action) { Action = action; return this; }
 		public Intent SetData (Android.Net.Uri uri) { Data = uri; return this; }
 		public Intent SetComponent (ComponentName c) { Component = c; return this; }
 		Intent Put (string name, object value) { (extras ??= new Bundle ()).Values [name] = value; return this; }

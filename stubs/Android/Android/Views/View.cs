@@ -12,8 +12,8 @@ using Android.Util;
 namespace Android.Views
 {
 	public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
-	public enum FeedbackConstants { KeyboardTap = 3 }
-	[Flags] public enum FeedbackFlags { IgnoreGlobalSetting = 2 }
+	public enum FeedbackConstants { VirtualKey = 1, KeyboardTap = 3, Confirm = 16 }
+	[Flags] public enum FeedbackFlags { IgnoreGlobal = 2, IgnoreGlobalSetting = 2 }
 	[Flags] public enum GravityFlags { Top = 48, Bottom = 80, Left = 3, Right = 5, CenterHorizontal = 1, CenterVertical = 16, Center = 17 }
 
 	public interface IViewParent : Android.Runtime.IJavaObject

@@ -24,7 +24,7 @@ namespace Android.Widget
 		public string Hint { get; set; }
 		public string Error { get; set; }
 		public InputTypes InputType { get; set; }
-		public float TextSize { get; private set; } = 14;
+		public float TextSize { get; set; } = 14;
 		public int CurrentTextColor { get; private set; } = Color.Black.ToArgb ();
 		public GravityFlags Gravity { get; set; }
 		public Android.Text.Method.IMovementMethod MovementMethod { get; set; }

@@ -9,6 +9,7 @@ namespace Android.Content.Res
 	{
 		internal static readonly Resources System = new Resources ();
 		public string GetString (int id) { return Device.Current.Res.GetString (id); }
+		public string GetText (int id) { return GetString (id); }
 		/// <summary>Every drawable is a blank placeholder.</summary>
 		public Drawable GetDrawable (int id) { return new BitmapDrawable (Graphics.Bitmap.Blank ()) { ResourceId = id }; }
 		public DisplayMetrics DisplayMetrics { get { var m = new DisplayMetrics (); m.Fill (); return m; } }
