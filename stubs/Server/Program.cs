@@ -10,12 +10,17 @@ namespace Passenger.Server
 	{
 		public static void Main (string[] args)
 		{
+			Build (args).Run ();
+		}
+
+		public static WebApplication Build (string[] args)
+		{
 			var builder = WebApplication.CreateBuilder (args);
 			var app = builder.Build ();
 			string data = Path.Combine (AppContext.BaseDirectory, "data");
 			Maps.Map (app, data, builder.Configuration);
 			Ride.Map (app, data, builder.Configuration);
-			app.Run ();
+			return app;
 		}
 	}
 }
