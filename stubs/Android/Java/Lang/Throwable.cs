@@ -1,4 +1,4 @@
-// Stand-in for Java.Lang.Throwable and Java.Lang.Exception of Mono.Android.
+// Stand-in for Java.Lang.Throwable, Java.Lang.Exception and the Java errors that JNI calls raise (Mono.Android).
 using System;
 using Android.Runtime;
 
@@ -16,5 +16,45 @@ namespace Java.Lang
 	{
 		public Exception () { }
 		public Exception (string message) : base (message) { }
+	}
+
+	public partial class Error : Throwable
+	{
+		public Error (string message) : base (message) { }
+	}
+
+	public partial class NoSuchMethodError : Error
+	{
+		public NoSuchMethodError (string message) : base (message) { }
+	}
+
+	public partial class NoSuchFieldError : Error
+	{
+		public NoSuchFieldError (string message) : base (message) { }
+	}
+
+	public partial class AbstractMethodError : Error
+	{
+		public AbstractMethodError (string message) : base (message) { }
+	}
+
+	public partial class ClassNotFoundException : Exception
+	{
+		public ClassNotFoundException (string message) : base (message) { }
+	}
+
+	public partial class RuntimeException : Exception
+	{
+		public RuntimeException (string message) : base (message) { }
+	}
+
+	public partial class IllegalArgumentException : RuntimeException
+	{
+		public IllegalArgumentException (string message) : base (message) { }
+	}
+
+	public partial class NullPointerException : RuntimeException
+	{
+		public NullPointerException (string message) : base (message) { }
 	}
 }
