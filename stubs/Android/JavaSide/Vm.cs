@@ -226,8 +226,12 @@ namespace JavaSide
 				refs.Remove (h);
 		}
 
+		// Method and field id lookups made on this thread.
+		[ThreadStatic] public static int Lookups;
+
 		internal static IntPtr NewId (object m)
 		{
+			Lookups++;
 			lock (sync) {
 				var h = new IntPtr (++next);
 				ids [h] = m;
