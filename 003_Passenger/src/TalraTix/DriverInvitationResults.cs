@@ -25,7 +25,7 @@ namespace TalraTix
         /// <summary>
         /// May hold one fee or two, depending on whether an airport fee applies.
         /// </summary>
-        public List<TaxiPassFee> TPFeesList { get; set; }   //Standard TPFee + AirportFee when applicable
+        public List<MelvaVoFee> TPFeesList { get; set; }   //Standard TPFee + AirportFee when applicable
 
         public int ErrorNo { get; set; }
         public string ErrorMsg { get; set; }

@@ -132,7 +132,7 @@ namespace Passenger.Utils
 
 		public static RestClient TeldaTiaWebService(string pService, string pRequestName)
 		{
-			client.BaseUrl = TeldaTiaWebServiceURL(pService, pRequestName);
+			client.BaseUrl = new Uri(TeldaTiaWebServiceURL(pService, pRequestName));
 			client.Timeout = 10000;
 
 			return client;
@@ -149,7 +149,7 @@ namespace Passenger.Utils
 			if (StringUtils.IsNullOrEmpty(PhoneInfo.CarrierName) || PhoneInfo.CarrierName.Equals ("vodafone", StringComparison.CurrentCultureIgnoreCase))
 				s = s.ToLower().Replace (".example", ".example/test");
 
-			return string.Format (s, pService);
+			return string.Format (MapHelper.WebHost(s), pService);
 		}
 
 		public static string TeldaTiaWebServiceURL(string pService, string pRequestName)

@@ -1,0 +1,8 @@
+namespace TalraTix
+{
+	public class ChangePassword
+	{
+		public string CurrentPassword { get; set; }
+		public string NewPassword { get; set; }
+	}
+}

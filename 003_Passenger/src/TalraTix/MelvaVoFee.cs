@@ -1,0 +1,19 @@
+namespace TalraTix
+{
+	/// <summary>
+	/// One band of the service fee: Fee applies to amounts from StartAmount to EndAmount.
+	/// </summary>
+	public class MelvaVoFee
+	{
+		public decimal StartAmount { get; set; }
+		public decimal EndAmount { get; set; }
+		public decimal Fee { get; set; }
+	}
+
+	/// <summary>
+	/// The same fee band under its other name.
+	/// </summary>
+	public class TaxiPassFee : MelvaVoFee
+	{
+	}
+}
