@@ -5,7 +5,8 @@ using System.Net;
 using System.Threading.Tasks;
 using LanvoDex;
 using LanvoDex.GPS;
-using Newtonsoft.Json;
+using System.Globalization;
+using Newtonsoft.Json.Linq;
 using Passenger;
 using Passenger.Enums;
 using Passenger.Utils;
@@ -18,8 +19,6 @@ namespace TalraTix
 	/// </summary>
 	public class RideReservation
 	{
-		const string URL_GEOCODE = "https://maps.googleapis.com/maps/api/geocode/json?address={0}&sensor=true";
-
 		public long ReservationNo { get; set; }
 		public string Status { get; set; }
 		public int PushAlertCode { get; set; }
@@ -142,19 +141,19 @@ namespace TalraTix
 			}
 		}
 
+		/// <summary>
+		/// Looks the text up among the places near the current address; the first match gives the
+		/// point.
+		/// </summary>
 		static async Task<bool> Geocode(RideAddress pAddress, string pText)
 		{
 			try
 			{
-				string json = await new WebClient().DownloadStringTaskAsync(string.Format(MapHelper.WebHost(URL_GEOCODE), Uri.EscapeDataString(pText ?? "")));
-				ReverseGeoCodeDetail detail = JsonConvert.DeserializeObject<ReverseGeoCodeDetail>(json);
-				ReverseGeoCodeDetail.Result first = detail.results.FirstOrDefault();
-				if (first == null || first.geometry == null)
-					return false;
+				string url = string.Format(CultureInfo.InvariantCulture, MapHelper.WebHost(MapHelper.URL_PLACE_AUTOCOMPLETE), Uri.EscapeDataString(pText ?? ""),
+					Application.CurrentAddress.Latitude, Application.CurrentAddress.Longitude, 5000, AppInfo.GOOGLE_API_KEY);
+				JToken first = JObject.Parse(await new WebClient().DownloadStringTaskAsync(url))["predictions"].FirstOrDefault();
 
-				pAddress.Latitude = first.geometry.location.lat;
-				pAddress.Longitude = first.geometry.location.lng;
-				return true;
+				return first != null && await SetAddress(pAddress, (string)first["reference"]);
 			}
 			catch (Exception e)
 			{
