@@ -194,7 +194,7 @@ namespace Passenger
 		public static bool IsAppStartingUp = true;
 		public static GooglePlacesItem LastAddressSelected = null;
 
-		public DateTime AppStartTime; 
+		public DateTime AppStartTime = DateTime.Now; 
 		public RequestRide RequestRideView = null;
 		public DriverArrived DriverArrivedView = null;
 		public SelectCard SelectCardView = null;
@@ -386,7 +386,7 @@ namespace Passenger
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ProcessStep(bool pOkPressed)
 		{
-			PassengerProcess.ProcessStep(pOkPressed);
+			PassengerProcess.EntryPointAsync(pOkPressed);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -898,7 +898,7 @@ namespace Passenger
 
 			// The account number comes from a string resource. It must be set before any file or
 			// preference path is built, since those paths depend on AccountNo.
-			mAccountNo = GetString(2130968579);
+			mAccountNo = base.GetString(2130968579);
 
 			AppRater.EventsUntilPrompt = 1;
 			AppRater.RepeatDays = 0;
@@ -2053,6 +2053,24 @@ namespace Passenger
 
 			}
 			while (false);
+		}
+
+		public const string CardLabel = "My Card";
+		public const string ContactUsLabel = "Contact Us";
+		public const string PricingInfoLabel = "Pricing Info";
+		public const string TourMyAppLabel = "Tour My App";
+		public const string FindDriversLabel = "Find Drivers";
+		public const string ReferDriverLabel = "Refer a Driver";
+
+		public static new string GetString(int pResID)
+		{
+			return MyApplication.Resources.GetString(pResID);
+		}
+
+		// Looks the string up by its resource name, e.g. "Success".
+		public static string GetStringByName(string pName)
+		{
+			return GetString((int)typeof(Resource.String).GetField(pName).GetValue(null));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -20,7 +20,6 @@ using Passenger.Enums;
 using Passenger.Views;
 using LanvoDex;
 using Passenger.Utils;
-using LanvoDex.Banking;
 #endregion
 
 namespace Passenger.Forms

@@ -15,13 +15,7 @@ using Passenger.Forms.Templates;
 using Passenger.Utils;
 using Passenger.Enums;
 using Passenger.Views;
-using LanvoDex.Passenger.Objects;
 using LanvoDex;
-using LanvoDex.Driver.Objects;
-using LanvoDex.Passenger.BraintreeObjects;
-using LanvoDex.Passenger.SmartMapObjects;
-using LanvoDex.Passenger.StreetcarObjects;
-using LanvoDex.UI;
 using TalraTix;
 using Com.Garrinia;
 

@@ -100,7 +100,7 @@ namespace Passenger.Forms
 
 
 				btnBack.Click += (object sender, EventArgs e) => {
-					btnBack.PerformHapticFeedback(FeedbackConstants.VirtualKey, FeedbackFlags.IgnoreGlobal);
+					btnBack.PerformHapticFeedback(FeedbackConstants.VirtualKey, FeedbackFlags.IgnoreGlobalSetting);
 					Application.ProcessStep(false);
 				};
 
@@ -122,7 +122,7 @@ namespace Passenger.Forms
 				foreach(RideCard card in Application.MyProfile.CardList)
 				{
 					MyCardList.Add(new ListItem{
-						ImageID = AppInfo.GetCCIcon(card.CardType),
+						ImageID = AppInfo.GetCardImage(card.CardType),
 						Name = card.DisplayCardHolderName(),
 						CardNo = card.CardNumberDisplay,
 						CardExpired = card.CardExpired,
@@ -136,7 +136,7 @@ namespace Passenger.Forms
 				// The add row is always last and has no CardToken, so tapping it opens the detail
 				// screen with a new empty RideCard.
 				MyCardList.Add(new ListItem{
-					ImageID=AppInfo.GetCCIcon("AddCard"),
+					ImageID=AppInfo.GetCardImage("ADD"),
 					AddCard=true
 				});
 				myGenericAdapter = new GenericAdapter<ListItem>(myActivity, Resource.Layout.creditcardlist_item, ()=>(IList<ListItem>)(MyCardList), true);
@@ -145,7 +145,7 @@ namespace Passenger.Forms
                 lvDetails.ItemClick +=(object sender, AdapterView.ItemClickEventArgs e) =>
                      {
 						ListView objListView = sender as ListView;
-						objListView.PerformHapticFeedback(FeedbackConstants.VirtualKey, FeedbackFlags.IgnoreGlobal);
+						objListView.PerformHapticFeedback(FeedbackConstants.VirtualKey, FeedbackFlags.IgnoreGlobalSetting);
 						// Positions map straight onto MyCardList because the adapter reads that
 						// same list.
 						ListItem myItem=MyCardList[e.Position];

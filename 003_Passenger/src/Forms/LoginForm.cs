@@ -13,10 +13,7 @@ using Android.Widget;
 using Android.Graphics;
 
 using LanvoDex;
-using LanvoDex.Banking;
-using LanvoDex.Passenger;
 
-using com.local.zentara.common;
 
 using Passenger.Utils;
 

@@ -8,11 +8,10 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using Android.Webkit;
-using LanvoDex.Passenger;
 using Passenger.Utils;
 using PushSharp;
 using Android.Util;
-using Passenger.Application;
+using Passenger;
 using LanvoDex;
 
 namespace Passenger.Forms

@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using LanvoDex;
-using Passenger.Models;
 using Passenger.Utils;
 
 namespace Passenger.Forms

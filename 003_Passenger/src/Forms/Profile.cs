@@ -14,7 +14,6 @@ using Android.Provider;
 using Android.Text;
 using Android.Text.Method;
 
-using Xamarin.Mobile;
 using Newtonsoft.Json;
 using RestSharp;
 
@@ -321,7 +320,7 @@ namespace Passenger.Forms
 
 				if (MyInputType != TextInputType.None)
 				{
-					valueText.InputType = AppInfo.GetInputType(MyInputType);
+					valueText.InputType = AppInfo.GetPhoneAppInputType(MyInputType);
 				}
 
 				ImageView invisibleImage = v.FindViewById<ImageView>(Resource.Id.invisible);

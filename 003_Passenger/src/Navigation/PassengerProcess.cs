@@ -10,7 +10,6 @@ using Android.App;
 using Passenger.Views;
 using Newtonsoft.Json;
 using LanvoDex;
-using LanvoDex.Json;
 using Android.Widget;
 using Passenger.Enums;
 

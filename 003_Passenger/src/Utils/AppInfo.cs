@@ -14,8 +14,8 @@ using Android.Widget;
 
 using RestSharp;
 using Android.Util;
-using TalraTix = LanvoDex.TalraTix;
-using Application = Passenger.Utils.Application;
+using TalraTix;
+using Application = Passenger.Application;
 using LanvoDex.GPS;
 using Android.Text;
 using Passenger.Enums;
@@ -95,6 +95,11 @@ namespace Passenger.Utils
 
 			_CurrentStep = ForceReturnToStep;
 			ForceReturnToStep = PassengerStep.NoAction;
+		}
+
+		internal static void SetCurrentStepFromPreviousStep()
+		{
+			ReturnToPreviousStep();
 		}
 
 		//returns version number as double
@@ -385,6 +390,27 @@ namespace Passenger.Utils
 
 			return rv;
 		}
+
+		// card type as the server names it (Visa, MasterCard, AmericanExpress, Discover), or ADD for the add-card row
+		public static int GetCardImage(string pCardType)
+		{
+			switch ((pCardType ?? "").ToUpper())
+			{
+				case "VISA":
+					return Resource.Drawable.card_visa;
+				case "MASTERCARD":
+					return Resource.Drawable.card_mastercard;
+				case "AMERICANEXPRESS":
+				case "AMEX":
+					return Resource.Drawable.card_amex;
+				case "DISCOVER":
+					return Resource.Drawable.card_discover;
+				case "ADD":
+					return Resource.Drawable.card_add;
+				default:
+					return Resource.Drawable.icon_list_card;
+			}
+		}
 		#endregion pictures
 
 		#region image resource lookups
@@ -449,6 +475,24 @@ namespace Passenger.Utils
 				default :
 					return Android.Text.InputTypes.TextVariationPersonName;
 			}
+		}
+
+		//keeps the settings changed in the admin menu with the saved profile
+		public static void UpdateSettings()
+		{
+			Application.SaveProfile();
+		}
+
+		public const string MissingUserPhoneMessage = "Please enter your cell phone number.";
+		public const string MissingValidUserPhoneMessage = "Please enter a valid 10 digit cell phone number.";
+		public const string MissingUserEMailMessage = "Please enter your e-mail address.";
+		public const string MissingValidUserEMailMessage = "Please enter a valid e-mail address.";
+
+		//the terms and privacy notice shown under the sign up fields, in the given text colour
+		public static string TermsOfService(string pTextColor)
+		{
+			return string.Format("<html><body style=\"margin:0px;{0}\">By continuing you agree to our <a href=\"{1}\">Terms and Conditions</a> and <a href=\"{2}\">Privacy Policy</a>.</body></html>",
+				StringUtils.IsNullOrEmpty(pTextColor) ? "" : "color:" + pTextColor + ";", TERMS_URL, PRIVACY_URL);
 		}
 
 		public static string GetAccountNo()

@@ -7,10 +7,8 @@ using Android.Views;
 using Android.Graphics;
 using System.Collections.Generic;
 using Android.OS;
-using LanvoDex.Passenger;
 using TalraTix;
 using Newtonsoft.Json;
-using ImageCropping.Lib;
 using LanvoDex;
 using LanvoDex.GPS;
 

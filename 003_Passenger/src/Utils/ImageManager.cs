@@ -1,4 +1,4 @@
-using Passenger.Application;
+using Passenger;
 using LanvoDex;
 using Android.Graphics;
 using Android.Graphics.Drawables;

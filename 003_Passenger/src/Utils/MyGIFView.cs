@@ -11,7 +11,6 @@ using Android.Graphics;
 using Android.App;
 
 using LanvoDex;
-using LanvoDex.Directions;
 
 using Uri = Android.Net.Uri;
 using Android.Net;
@@ -28,7 +27,6 @@ using Android.Media;
 
 using Android.Provider;
 
-using LanvoDex.Passenger;
 
 using Android.Animation;
 

@@ -1,6 +1,5 @@
 using Passenger.Enums;
 using Passenger.Forms;
-using Passenger.Model;
 
 namespace Passenger.Utils
 {

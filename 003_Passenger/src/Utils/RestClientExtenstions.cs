@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 using Android.Net;
 using Android;
 using Android.App;
-using TeldaTia.Passenger;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;

@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using Passenger.Views;
 using LanvoDex;
-using TeldaTia.Passenger;
 
 namespace Passenger.Utils
 {

@@ -10,7 +10,6 @@ using Android.Telephony;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using Passenger.Controllers;
 using Passenger.Utils;
 using LanvoDex;
 

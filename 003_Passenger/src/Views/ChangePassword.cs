@@ -8,9 +8,7 @@ using Android.Views.Animations;
 using Android.Widget;
 using System.Threading;
 using LanvoDex;
-using LanvoDex.Banking;
 using System.Net.Http;
-using LanvoDex.Passenger;
 
 namespace Passenger.Views
 {

@@ -12,10 +12,6 @@ using System.Linq;
 using BugSense;
 
 using LanvoDex;
-using LanvoDex.Address;
-using LanvoDex.Passenger;
-using LanvoDex.Driver;
-using Passenger.Services;
 using Passenger.Utils;
 using Passenger.Enums;
 

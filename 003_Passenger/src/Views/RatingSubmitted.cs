@@ -13,10 +13,6 @@ using BugSense;
 using Java.Text;
 
 using LanvoDex;
-using LanvoDex.Address;
-using LanvoDex.Passenger;
-using LanvoDex.Driver;
-using Passenger.Services;
 using Passenger.Utils;
 using Passenger.Enums;
 
