@@ -8,6 +8,7 @@ namespace Passenger.Controls
 {
 	public partial class MyMapView : Android.GoogleMaps.MapView
 	{
+		public delegate void ProcessOnTouchEventDelegate();
 		public event ProcessOnTouchEventDelegate OnTouchEnded;
 
 		public MyMapView(Context context, string apiKey) : base (context, apiKey)

@@ -25,7 +25,7 @@ namespace Passenger.Forms
 		}
 
 		private List<CommonMenuAdapter.GridItem> gridItemList = new List<CommonMenuAdapter.GridItem> ();
-		private Activity _activity;
+		private Activity _activity = Application.MyApplication;
 
 		#region Views and Variables
 

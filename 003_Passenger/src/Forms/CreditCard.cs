@@ -59,9 +59,18 @@ namespace Passenger.Forms
         /// added to a new account's card list.
         /// </summary>
         private bool SkipProcess = false;
-        private Activity activity;
+        private Activity activity = Application.MyApplication;
 
         #endregion
+
+        public CreditCard() : this(new RideCard())
+        {
+        }
+
+        public CreditCard(RideCard pCard)
+        {
+            Card = pCard;
+        }
 
         #region Display Methods
 

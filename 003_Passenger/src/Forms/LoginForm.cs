@@ -27,7 +27,7 @@ namespace Passenger.Forms
 		/// example after going back from card entry).
 		/// </summary>
 		public static TalraTix.RidePassenger PassAcct;
-		Activity ThisActivity;
+		Activity ThisActivity = Application.MyApplication;
 
 		#region Controls
 		protected ImageView imgHeaderBar;

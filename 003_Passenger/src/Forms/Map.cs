@@ -55,6 +55,15 @@ namespace Passenger.Forms
             }
             #endregion
 
+            public MyOverlay(Drawable pMarker, decimal pLatitude, decimal pLongitude, string pTitle, string pSnippet, bool pIsDriver)
+                : base(BoundCenterBottom(pMarker))
+            {
+                m_Marker = pMarker;
+                m_IsDriver = pIsDriver;
+                m_Overlays.Add(new OverlayItem(new GeoPoint((int)(pLatitude * 1000000), (int)(pLongitude * 1000000)), pTitle, pSnippet));
+                Populate();
+            }
+
             #region METHOD: Overrides
             /// <summary>
             /// CreateItem
@@ -158,7 +167,7 @@ namespace Passenger.Forms
         /// </summary>
         static MyOverlay myPickUpOverlay, myDropOffOverlay;
         MyOverlay myDriverOverlay;
-        Activity activity;
+        Activity activity = Application.MyApplication;
         #endregion
 
         #region CONTROLS
@@ -274,6 +283,8 @@ namespace Passenger.Forms
         /// </summary>
         public void Show()
         {
+            PageInit();
+
             // Initialize variables
             lastRecordedPushAlert = PushMessageCodes.NotSet;
 
@@ -986,6 +997,8 @@ namespace Passenger.Forms
             imgMilesNum2 = activity.FindViewById<ImageView>(Resource.Id.imgMilesNum2);
             lblMiles = activity.FindViewById<TextView>(Resource.Id.lblMiles);
             lblVersion = activity.FindViewById<TextView>(Resource.Id.lblVersion);
+            btnCancel.Click += btnCancel_Click;
+            btnCallDriver.Click += btnCallDriver_Click;
             #endregion END OF INITIALIZE FORMS VIEWS
 
             #region MAP VIEW

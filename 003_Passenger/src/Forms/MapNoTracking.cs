@@ -18,7 +18,7 @@ namespace Passenger.Forms
     {
         private RideDriver rideDriver;
         private string RateDriverLinkAddress;
-        private Activity thisActivitiy;
+        private Activity thisActivitiy = Application.MyApplication;
         protected static MapView map;
         protected ImageView imgHeaderBar;
         protected ImageView imgLogo;
@@ -80,6 +80,8 @@ namespace Passenger.Forms
 
         public void Show()
         {
+            InitializeViews();
+            InitializeMap();
             // Driver fields are filled only once a driver is on the reservation; without one the
             // labels keep whatever they already hold.
             if (Application.CurrentReservation.Driver != null)
@@ -193,6 +195,10 @@ namespace Passenger.Forms
             btnReferDriver = thisActivitiy.FindViewById<Button>(Resource.Id.btnReferDriver);
             btnRateDriver = thisActivitiy.FindViewById<Button>(Resource.Id.btnRateDriver);
             lblVersion = thisActivitiy.FindViewById<TextView>(Resource.Id.lblVersion);
+            btnCancel.Click += btnCancel_Click;
+            btnCallDriver.Click += btnCallDriver_Click;
+            btnRateDriver.Click += btnRateDriver_Click;
+            btnReferDriver.Click += btnReferDriver_Click;
 
             // The map view is static and comes from the application, so one MapView is reused
             // across screens instead of a new one being built each time.

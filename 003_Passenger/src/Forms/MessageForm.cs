@@ -32,6 +32,11 @@ namespace Passenger.Forms
         protected WebView webview1;
         protected TextView txtVersion;
 
+        public MessageForm(string pTitle, string pText)
+        {
+            message = pTitle;
+            messageText = pText;
+        }
 
         public void Show()
         {

@@ -159,7 +159,7 @@ namespace Passenger.Forms
                 {
                     if (c.DriverCardView != null)
                     {
-                        c.DriverCardView.DriverImage.SetImageBitmap(null);
+                        c.DriverCardView.profileImage.SetImageBitmap(null);
                         c.DriverCardView = null;
                     }
                 }

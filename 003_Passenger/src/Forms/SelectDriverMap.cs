@@ -1111,6 +1111,16 @@ namespace Passenger.Forms
             private TalraTix.RideDriver driver;
             private SelectDriverMap parent;
 
+            public DriverOverlay(Android.Graphics.Drawables.Drawable pMarker, TalraTix.RideDriver pDriver, SelectDriverMap pParent)
+                : base(BoundCenterBottom(pMarker))
+            {
+                driver = pDriver;
+                parent = pParent;
+                items = new List<Android.GoogleMaps.OverlayItem>();
+                items.Add(new Android.GoogleMaps.OverlayItem(new Android.GoogleMaps.GeoPoint(pDriver.GPS.LatitudeE6, pDriver.GPS.LongitudeE6), pDriver.DriverName, pDriver.MinsAway));
+                Populate();
+            }
+
             protected override Java.Lang.Object CreateItem(int i)
             {
                 Android.GoogleMaps.OverlayItem item = items[i];

@@ -17,6 +17,11 @@ namespace Passenger.Forms
 		protected TextView lblTitle;
 		protected Android.Webkit.WebView webView;
 
+		public WebViewForm(string pUrl)
+		{
+			Url = pUrl;
+		}
+
 		public void Show()
 		{
 			Show(false);
@@ -31,7 +36,6 @@ namespace Passenger.Forms
 			OpenView();
 
 			webView.Settings.JavaScriptEnabled = true;
-			// Url is never assigned in this class, so it must be set before Show is called.
 			webView.LoadUrl(this.Url);
 
 			if (!pAllowBrowserToExitApp)

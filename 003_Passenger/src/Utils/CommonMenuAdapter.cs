@@ -49,6 +49,12 @@ namespace Passenger.Utils
 		{
 			public int Tag;
 			public string Text;
+
+			public GridItem(int pTag, string pText)
+			{
+				Tag = pTag;
+				Text = pText;
+			}
 		}
 
 		public override View GetView(int position, View convertView, ViewGroup parent)

@@ -202,6 +202,12 @@ namespace Passenger.Utils
 			main_text = "";
 		}
 
+		public GooglePlacesItem (GooglePlaces.Predictions pPrediction)
+		{
+			Prediction = pPrediction;
+			main_text = string.Join (", ", pPrediction.terms.Select (t => t.value));
+		}
+
 		#region IViewFillable implementation
 
 		public void FillView (Android.Views.View v)

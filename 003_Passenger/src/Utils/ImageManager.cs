@@ -22,6 +22,13 @@ namespace Passenger.Utils
         private UrlImageStore iImageStore;
         private ImageView.ScaleType iScaleType = ImageView.ScaleType.FitCenter;
 
+        public ImageManager(ImageView pImageView, ImageView.ScaleType pScaleType)
+        {
+            iImageView = pImageView;
+            iScaleType = pScaleType;
+            iImageStore = new UrlImageStore(100, "DriverImages");
+        }
+
         #region Public Methods
 
         //Allows for the deleting of the component files stored locally to the device.

@@ -45,6 +45,13 @@ namespace Passenger.Views
 		private RideCard             _UpdatedCreditCard;
         private object _prevActivity;
 
+        public AddUpdateCreditCard(SelectCard pSelectCard)
+        {
+            _prevActivity = pSelectCard;
+            _activity = Application.MyApplication;
+            _UpdatedCreditCard = new RideCard();
+        }
+
         public void Show()
         {
             Initialize();

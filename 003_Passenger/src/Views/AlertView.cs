@@ -26,6 +26,13 @@ namespace Passenger.Views
 		protected ImageButton btnOk;
 		protected View MyView;
 
+		public AlertView (string pMessage, string pFooter)
+		{
+			mContext = Application.MyApplication;
+			message = pMessage;
+			footer = pFooter;
+		}
+
 		public void Show ()
 		{
 			Show (false, false);

@@ -14,6 +14,23 @@ namespace Passenger.Views
 		TextView title;
 		TextView snippet;
 
+		/// <summary>
+		/// pBalloonBottomOffset lifts the balloon above the marker it points at; tapping the
+		/// balloon hides it.
+		/// </summary>
+		public BalloonOverlayView (Context context, int pBalloonBottomOffset) : base (context)
+		{
+			SetPadding (10, 0, 10, pBalloonBottomOffset);
+			layout = new LinearLayout (context);
+			layout.Orientation = Orientation.Vertical;
+			title = new TextView (context);
+			snippet = new TextView (context);
+			layout.AddView (title);
+			layout.AddView (snippet);
+			layout.Click += ClickHandler;
+			AddView (layout);
+		}
+
 		void ClickHandler (object c, EventArgs e)
 		{
 			layout.Visibility = ViewStates.Gone;

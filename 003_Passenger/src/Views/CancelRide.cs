@@ -68,7 +68,7 @@ namespace Passenger.Views {
 		}
 		
 		private Android.App.Dialog cancelDialog;
-        private Android.App.Activity activity;
+        private Android.App.Activity activity = Application.MyApplication;
 		
 		protected ImageView imgBox;
         protected TextView lblCancelMsg;
@@ -78,7 +78,7 @@ namespace Passenger.Views {
 		
 		protected Android.Views.View MyView;
 		
-		private string cancelMessage;
+		private string cancelMessage = "Are you sure you want to cancel your ride?";
 		
 		
 		

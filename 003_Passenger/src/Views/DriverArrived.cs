@@ -31,6 +31,11 @@ namespace Passenger.Views
         protected View MyView;
 		private Activity aty = Application.MyApplication;
 
+		public DriverArrived(Map pMap)
+		{
+			goGroundMap = pMap;
+		}
+
 		/// <summary>
 		/// The finalizer dismisses any dialog still open; Dismiss tolerates a null or
 		/// already-dismissed dialog.
@@ -42,7 +47,7 @@ namespace Passenger.Views
 
 		public void Show(RideDriver pDriver)
 		{
-			this.goGroundMap = Application.GroundMap;
+			this.goGroundMap = Application.MyApplication.MyMap;
 			InitializeViews();
 
 			Application.LogEvent("DriverArrivedForm");

@@ -30,6 +30,13 @@ namespace Passenger.Views
 		protected View MyView;
 		ImageManager im;
 
+		public MapDriverPin(TalraTix.RideDriver pDriver)
+		{
+			context = Application.MyApplication;
+			Driver = pDriver;
+			Initialize();
+		}
+
 		/// <summary>
 		/// Returns null if any step throws, since the catch swallows every exception.
 		/// </summary>

@@ -26,14 +26,14 @@ namespace Passenger.Views
 		protected ProgressBar ProgressBar;
 
 		protected View MyView;
-		Activity _ParentActivity;
+		Activity _ParentActivity = Application.MyApplication;
 		Dialog dlg;
 
 		System.Timers.Timer timer;
 
 		int ctr;
 		int cnt;
-		int delay;
+		int delay = 1;
 
 		void StartTimer()
 		{

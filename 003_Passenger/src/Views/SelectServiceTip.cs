@@ -54,6 +54,12 @@ namespace Passenger.Views
 		protected Button btnSelect = null;
 		protected View MyView;
 
+		public SelectServiceTip(Forms.ConfirmRide pForm)
+		{
+			MyForm = pForm;
+			ParentActivity = Application.MyApplication;
+		}
+
 		private void btnCancelClicked (object c, EventArgs e)
 		{
 			btnCancel.PerformHapticFeedback(FeedbackConstants.Confirm, FeedbackFlags.IgnoreGlobalSetting);

@@ -31,6 +31,12 @@ namespace Passenger.Views
 		protected ImageButton btnYes = null;
 		protected View MyView;
 
+		public SelectVIPDriver(RideDriver pDriver)
+		{
+			MyVIPDriver = pDriver;
+			ParentActivity = Application.MyApplication;
+		}
+
 		private void btnNoClicked (object c, EventArgs e)
 		{
 			btnNo.PerformHapticFeedback(FeedbackConstants.Confirm, FeedbackFlags.IgnoreGlobalSetting);
