@@ -201,7 +201,7 @@ namespace Passenger
 		public CreditCardList CreditCardListView = null;
 		public RatingSubmitted RatingSubmittedView = null;
 		public PromoCode PromoCodeView = null;
-		public ChangePassword ChangePasswordView = null;
+		public Views.ChangePassword ChangePasswordView = null;
 		public static SelectVIPDriver MySelectVIPDriver = null;
 		public static SelectServiceTip MyServiceTip = null;
 		public SelectDriverMap MySelectDriverMap;

@@ -171,7 +171,7 @@ namespace Passenger.Forms
             lvSearch.Invalidate();
             myGenericAdapter.Bind();
 
-            String url = String.Format("https://maps.googleapis.com/maps/api/place/autocomplete/json?input={0}&location={1},{2}&radius={3}&key={4}",
+            String url = String.Format(LanvoDex.GPS.MapHelper.WebHost("https://maps.googleapis.com/maps/api/place/autocomplete/json?input={0}&location={1},{2}&radius={3}&key={4}"),
                 pSearch,
                 Application.CurrentAddress.Latitude,
                 Application.CurrentAddress.Longitude,
