@@ -124,7 +124,7 @@ namespace Passenger.Utils
 						Application.DisplayStep ();
 						break;
 
-					case PushMessageCodes.Invalid:
+					case PushMessageCodes.NotSet:
 					default:
 						processed = false;
 						break;
