@@ -7,10 +7,8 @@ using Android.Views;
 using Android.Graphics;
 using System.Collections.Generic;
 using Android.OS;
-using LanvoDex.Passenger;
 using TalraTix;
 using Newtonsoft.Json;
-using ImageCropping.Lib;
 using LanvoDex;
 using LanvoDex.GPS;
 
@@ -202,6 +200,12 @@ namespace Passenger.Utils
 		public GooglePlacesItem ()
 		{
 			main_text = "";
+		}
+
+		public GooglePlacesItem (GooglePlaces.Predictions pPrediction)
+		{
+			Prediction = pPrediction;
+			main_text = string.Join (", ", pPrediction.terms.Select (t => t.value));
 		}
 
 		#region IViewFillable implementation

@@ -1,6 +1,5 @@
 using Passenger.Enums;
 using Passenger.Forms;
-using Passenger.Model;
 
 namespace Passenger.Utils
 {
@@ -125,7 +124,7 @@ namespace Passenger.Utils
 						Application.DisplayStep ();
 						break;
 
-					case PushMessageCodes.Invalid:
+					case PushMessageCodes.NotSet:
 					default:
 						processed = false;
 						break;

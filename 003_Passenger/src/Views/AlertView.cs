@@ -10,7 +10,6 @@ using Android.Telephony;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using Passenger.Controllers;
 using Passenger.Utils;
 using LanvoDex;
 
@@ -26,6 +25,13 @@ namespace Passenger.Views
 		protected WebView webView1;
 		protected ImageButton btnOk;
 		protected View MyView;
+
+		public AlertView (string pMessage, string pFooter)
+		{
+			mContext = Application.MyApplication;
+			message = pMessage;
+			footer = pFooter;
+		}
 
 		public void Show ()
 		{
