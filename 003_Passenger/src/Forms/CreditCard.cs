@@ -15,13 +15,7 @@ using Passenger.Forms.Templates;
 using Passenger.Utils;
 using Passenger.Enums;
 using Passenger.Views;
-using LanvoDex.Passenger.Objects;
 using LanvoDex;
-using LanvoDex.Driver.Objects;
-using LanvoDex.Passenger.BraintreeObjects;
-using LanvoDex.Passenger.SmartMapObjects;
-using LanvoDex.Passenger.StreetcarObjects;
-using LanvoDex.UI;
 using TalraTix;
 using Com.Garrinia;
 
@@ -65,9 +59,18 @@ namespace Passenger.Forms
         /// added to a new account's card list.
         /// </summary>
         private bool SkipProcess = false;
-        private Activity activity;
+        private Activity activity = Application.MyApplication;
 
         #endregion
+
+        public CreditCard() : this(new RideCard())
+        {
+        }
+
+        public CreditCard(RideCard pCard)
+        {
+            Card = pCard;
+        }
 
         #region Display Methods
 

@@ -1,4 +1,4 @@
-using Passenger.Application;
+using Passenger;
 using LanvoDex;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -21,6 +21,13 @@ namespace Passenger.Utils
         private ImageView iImageView;
         private UrlImageStore iImageStore;
         private ImageView.ScaleType iScaleType = ImageView.ScaleType.FitCenter;
+
+        public ImageManager(ImageView pImageView, ImageView.ScaleType pScaleType)
+        {
+            iImageView = pImageView;
+            iScaleType = pScaleType;
+            iImageStore = new UrlImageStore(100, "DriverImages");
+        }
 
         #region Public Methods
 

@@ -12,10 +12,6 @@ using System.Linq;
 using BugSense;
 
 using LanvoDex;
-using LanvoDex.Address;
-using LanvoDex.Passenger;
-using LanvoDex.Driver;
-using Passenger.Services;
 using Passenger.Utils;
 using Passenger.Enums;
 
@@ -33,6 +29,13 @@ namespace Passenger.Views
 	
 		protected View MyView;
 		ImageManager im;
+
+		public MapDriverPin(TalraTix.RideDriver pDriver)
+		{
+			context = Application.MyApplication;
+			Driver = pDriver;
+			Initialize();
+		}
 
 		/// <summary>
 		/// Returns null if any step throws, since the catch swallows every exception.

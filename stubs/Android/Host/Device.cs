@@ -49,9 +49,7 @@ namespace Android.Host
 			Directory.CreateDirectory (settings.ExternalStorageDir);
 			Ui = new UiThread ();
 			Ui.OnCrash = e => {
-				var args = new Android.Runtime.RaiseThrowableEventArgs (e);
-				Android.Runtime.AndroidEnvironment.Raise (args);
-				if (!args.Handled) { Crash = e; End (); }
+				if (!Android.Runtime.AndroidEnvironment.RaiseUnhandled (e)) { Crash = e; End (); }
 			};
 			Current = this;
 		}

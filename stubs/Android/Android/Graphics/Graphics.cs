@@ -54,7 +54,7 @@ namespace Android.Graphics
 
 namespace Android.Graphics.Drawables
 {
-	public abstract class Drawable : Java.Lang.Object
+	public abstract partial class Drawable : Java.Lang.Object
 	{
 		public Rect Bounds { get; } = new Rect ();
 		public virtual int IntrinsicWidth { get { return -1; } }

@@ -13,12 +13,10 @@ namespace Java.Lang
 		}
 
 		internal static ICharSequence CharSequence (string s) { return new Boxed (s ?? ""); }
-		public static implicit operator Object (string value) { return value == null ? null : new Boxed (value); }
 		public static implicit operator Object (int value) { return new Boxed (value); }
 		public static implicit operator Object (long value) { return new Boxed (value); }
 		public static implicit operator Object (bool value) { return new Boxed (value); }
 		public static implicit operator Object (double value) { return new Boxed (value); }
-		public static explicit operator string (Object value) { return value?.ToString (); }
 		public static explicit operator int (Object value) { return System.Convert.ToInt32 (((Boxed)value).Value); }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Java.Lang.Thread, ICharSequence, Runnable and IllegalArgumentException (Mono.Android).
+// Stand-in for Java.Lang.Thread, ICharSequence and IllegalStateException (Mono.Android).
 using System;
 
 namespace Java.Lang
@@ -17,15 +17,6 @@ namespace Java.Lang
 	{
 	}
 
-	public class IllegalArgumentException : RuntimeException
-	{
-		public IllegalArgumentException (string message) : base (message) { }
-	}
-
-	public class RuntimeException : Exception
-	{
-		public RuntimeException (string message) : base (message) { }
-	}
 }
 
 namespace Java.Lang
