@@ -38,6 +38,7 @@ namespace Android.Host
 		public List<Intent> Broadcasts { get; } = new List<Intent> ();
 		internal readonly List<(BroadcastReceiver r, IntentFilter f)> Receivers = new List<(BroadcastReceiver, IntentFilter)> ();
 		internal readonly List<Action> FixListeners = new List<Action> ();
+		internal readonly Dictionary<string, object> Services = new Dictionary<string, object> ();
 		public bool Ended { get; private set; }
 		public Exception Crash { get; private set; }
 		public event Action AppEnded;
@@ -52,6 +53,10 @@ namespace Android.Host
 				if (!Android.Runtime.AndroidEnvironment.RaiseUnhandled (e)) { Crash = e; End (); }
 			};
 			Current = this;
+			BugSense.Xamarin.BugSenseHandler.Instance = new BugSense.Xamarin.BugSenseHandler ();
+			PushSharp.Client.PushClient.Registrations.Clear ();
+			PushSharp.Client.PushClient.RegistrationId = "";
+			Com.Facebook.Settings.PublishedInstalls.Clear ();
 		}
 
 		/// <summary>Loads the app assembly and starts its MainLauncher activity (OnCreate, OnStart, OnResume).</summary>

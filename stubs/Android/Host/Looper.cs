@@ -64,8 +64,18 @@ namespace Android.Host
 			}
 		}
 
+		/// <summary>Awaits on the UI thread resume on it, as with Android's looper.</summary>
+		class Context : SynchronizationContext
+		{
+			readonly UiThread ui;
+			public Context (UiThread ui) { this.ui = ui; }
+			public override void Post (SendOrPostCallback d, object state) { ui.Post (() => d (state)); }
+			public override void Send (SendOrPostCallback d, object state) { ui.Invoke (() => d (state)); }
+		}
+
 		void Loop ()
 		{
+			SynchronizationContext.SetSynchronizationContext (new Context (this));
 			while (true) {
 				Action run;
 				lock (queue) {

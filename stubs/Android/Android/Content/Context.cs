@@ -13,8 +13,6 @@ namespace Android.Content
 	public abstract partial class Context : Java.Lang.Object
 	{
 		public const string LocationService = "location", TelephonyService = "phone", InputMethodService = "input_method", ConnectivityService = "connectivity", WindowService = "window", LayoutInflaterService = "layout_inflater";
-		static readonly Dictionary<string, SharedPreferences> prefs = new Dictionary<string, SharedPreferences> ();
-		static readonly Dictionary<string, object> services = new Dictionary<string, object> ();
 		internal static Device Dev { get { return Device.Current; } }
 
 		public virtual Android.Content.Res.Resources Resources { get { return Android.Content.Res.Resources.System; } }
@@ -26,6 +24,7 @@ namespace Android.Content
 
 		public virtual object GetSystemService (string name)
 		{
+			var services = Dev.Services;
 			lock (services) {
 				if (!services.TryGetValue (name, out var s))
 					services [name] = s = name switch {
@@ -42,9 +41,10 @@ namespace Android.Content
 		public virtual ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode)
 		{
 			var file = Path.Combine (Dev.Settings.AppDataDir, "shared_prefs", name + ".json");
-			lock (prefs) {
-				if (!prefs.TryGetValue (file, out var p)) prefs [file] = p = new SharedPreferences (file);
-				return p;
+			var services = Dev.Services;
+			lock (services) {
+				if (!services.TryGetValue (file, out var p)) services [file] = p = new SharedPreferences (file);
+				return (ISharedPreferences)p;
 			}
 		}
 

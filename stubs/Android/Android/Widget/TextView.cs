@@ -58,11 +58,15 @@ namespace Android.Widget
 			base.Apply (a, res);
 			if (a.Get ("text") != null) text = res.Text (a.Get ("text"));
 			Hint = res.Text (a.Get ("hint"));
+			var it = a.Get ("inputType");
+			if (it != null) InputType = it.Contains ("Password") ? InputTypes.ClassText | InputTypes.TextVariationPassword : it.StartsWith ("number") ? InputTypes.ClassNumber : it == "phone" ? InputTypes.ClassPhone
+				: it.Contains ("Email") ? InputTypes.ClassText | InputTypes.TextVariationEmailAddress : it.Contains ("PersonName") ? InputTypes.ClassText | InputTypes.TextVariationPersonName : InputTypes.ClassText;
 		}
 
 		internal override string Describe ()
 		{
-			var s = "\"" + text.Replace ("\n", "\\n") + "\"";
+			var shown = (InputType & InputTypes.TextVariationPassword) == InputTypes.TextVariationPassword ? new string ('*', text.Length) : text;
+			var s = "\"" + shown.Replace ("\n", "\\n") + "\"";
 			if (text == "" && !string.IsNullOrEmpty (Hint)) s += " hint \"" + Hint + "\"";
 			if (Error != null) s += " error \"" + Error + "\"";
 			return s;
