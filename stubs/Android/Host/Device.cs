@@ -32,6 +32,7 @@ namespace Android.Host
 		public AppResources Res { get; private set; }
 		public UiThread Ui { get; }
 		public Activity Activity { get; internal set; }
+		internal View Focused;
 		/// <summary>Dialogs and toasts on screen, bottom first.</summary>
 		public List<Java.Lang.Object> Shown { get; } = new List<Java.Lang.Object> ();
 		public List<Intent> StartedActivities { get; } = new List<Intent> ();
@@ -130,8 +131,14 @@ namespace Android.Host
 			return found ?? throw new ArgumentException ("No view shown with id " + idName);
 		}
 
-		public void Tap (string idName) { var v = Find (idName); Do (() => v.PerformClick ()); }
-		public void Type (string idName, string text) { var v = (TextView)Find (idName); Do (() => v.Text = text); }
+		/// <summary>A finger on the view: a field takes the focus, an enabled view is clicked.</summary>
+		public void Tap (string idName)
+		{
+			var v = Find (idName);
+			if (!v.Enabled) throw new ArgumentException (idName + " is disabled");
+			Do (() => { if (v is EditText) v.RequestFocus (); v.PerformClick (); });
+		}
+		public void Type (string idName, string text) { var v = (TextView)Find (idName); Do (() => { v.RequestFocus (); v.Text = text; }); }
 		public void PickItem (string idName, int index) { var v = (IPickable)Find (idName); Do (() => v.PickItem (index)); }
 		public void SetFix (double lat, double lng)
 		{

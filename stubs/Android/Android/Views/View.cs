@@ -53,7 +53,20 @@ namespace Android.Views
 
 		public virtual bool PerformClick () { if (Click == null) return false; Click (this, EventArgs.Empty); return true; }
 		public bool PerformHapticFeedback (FeedbackConstants feedback, FeedbackFlags flags) { return true; }
-		public bool RequestFocus () { FocusChange?.Invoke (this, new FocusChangeEventArgs (true)); return Focusable; }
+		public bool IsFocused { get { return Device.Current.Focused == this; } }
+
+		/// <summary>Moves the focus here: the view that had it hears it go, then this one hears it come.</summary>
+		public bool RequestFocus ()
+		{
+			var dev = Device.Current;
+			if (!Focusable || Visibility != ViewStates.Visible) return false;
+			if (dev.Focused == this) return true;
+			var old = dev.Focused;
+			dev.Focused = this;
+			old?.FocusChange?.Invoke (old, new FocusChangeEventArgs (false));
+			FocusChange?.Invoke (this, new FocusChangeEventArgs (true));
+			return true;
+		}
 		public View FindViewById (int id) { return Find (id, false); }
 		public T FindViewById<T> (int id) where T : View { return (T)FindViewById (id); }
 		internal virtual View Find (int id, bool shown) { return Id == id && (!shown || Visibility == ViewStates.Visible) ? this : null; }

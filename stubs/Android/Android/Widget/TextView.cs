@@ -38,6 +38,7 @@ namespace Android.Widget
 				var before = Java.Lang.Object.CharSequence (old);
 				foreach (var w in watchers.ToArray ()) w.BeforeTextChanged (before, 0, old.Length, value.Length);
 				text = value;
+				Error = null;
 				var now = Java.Lang.Object.CharSequence (value);
 				foreach (var w in watchers.ToArray ()) w.OnTextChanged (now, 0, old.Length, value.Length);
 				TextChanged?.Invoke (this, new TextChangedEventArgs (value, 0, old.Length, value.Length));
