@@ -34,16 +34,14 @@ namespace Android.Host
 			}
 		}
 
-		/// <summary>Runs the action on the UI thread and waits for it (inline when already there).</summary>
+		/// <summary>Runs the action on the UI thread and waits for it (inline when already there); an exception in it crashes the app first.</summary>
 		public void Invoke (Action a)
 		{
 			if (IsCurrent) { a (); return; }
 			var done = new ManualResetEventSlim ();
-			Exception error = null;
-			Post (() => { try { a (); } catch (Exception e) { error = e; throw; } finally { done.Set (); } });
+			Post (() => { try { a (); } catch (Exception e) when (!(e is AppEndedException)) { OnCrash?.Invoke (e); } finally { done.Set (); } });
 			while (!done.Wait (100))
 				lock (queue) if (stopped) return;
-			if (error != null && !(error is AppEndedException)) throw new InvalidOperationException ("UI action failed: " + error.Message, error);
 		}
 
 		public void Stop ()

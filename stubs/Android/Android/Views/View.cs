@@ -98,13 +98,13 @@ namespace Android.Views
 			if (bg != null && bg.StartsWith ("@drawable/")) Background = Resources.GetDrawable (res.Id (bg.Substring (10), "Drawable"));
 		}
 
-		/// <summary>One line per shown view; containers without an id only show their children.</summary>
+		/// <summary>One line per shown view; a view with neither id nor text only shows its children.</summary>
 		internal virtual void Render (StringBuilder sb, int depth)
 		{
 			if (Visibility == ViewStates.Gone) return;
 			var d = Describe ();
 			var idName = Id != -1 ? Device.Current.Res.Name (Id) : null;
-			if (idName == null && d == null && this is ViewGroup) { RenderChildren (sb, depth); return; }
+			if (idName == null && d == null) { RenderChildren (sb, depth); return; }
 			sb.Append (' ', depth * 2).Append (GetType ().Name);
 			if (idName != null) sb.Append (" #").Append (idName);
 			if (d != null) sb.Append (' ').Append (d);
