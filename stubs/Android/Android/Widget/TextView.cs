@@ -142,16 +142,19 @@ namespace Android.Widget
 		public ProgressBar (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		int progress;
 		public int Max { get; set; } = 100;
-		public int Progress { get { return progress; } set { var v = Math.Max (0, Math.Min (Max, value)); if (v != progress) { progress = v; OnProgress (); } } }
-		internal virtual void OnProgress () { }
+		public int Progress { get { return progress; } set { SetProgress (value, false); } }
+		internal void SetProgress (int value, bool fromUser) { var v = Math.Max (0, Math.Min (Max, value)); if (v != progress) { progress = v; OnProgress (fromUser); } }
+		internal virtual void OnProgress (bool fromUser) { }
 	}
 
-	public partial class SeekBar : ProgressBar
+	/// <summary>The user drags it to a progress through PickItem.</summary>
+	public partial class SeekBar : ProgressBar, IPickable
 	{
+		void IPickable.PickItem (int progress) { SetProgress (progress, true); }
 		public SeekBar (Context context) : base (context) { }
 		public SeekBar (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-		internal override void OnProgress () { ProgressChanged?.Invoke (this, new ProgressChangedEventArgs (this, Progress, true)); }
+		internal override void OnProgress (bool fromUser) { ProgressChanged?.Invoke (this, new ProgressChangedEventArgs (this, Progress, fromUser)); }
 		internal override string Describe () { return Progress + "/" + Max; }
 
 		public class ProgressChangedEventArgs : EventArgs
