@@ -82,6 +82,7 @@ namespace Android.App
 			public Builder SetView (View view) { d.SetView (view); return this; }
 			public Builder SetPositiveButton (string text, EventHandler<DialogClickEventArgs> handler) { d.SetButton ((int)DialogButtonType.Positive, text, handler); return this; }
 			public Builder SetNegativeButton (string text, EventHandler<DialogClickEventArgs> handler) { d.SetButton ((int)DialogButtonType.Negative, text, handler); return this; }
+			public Builder SetNeutralButton (string text, EventHandler<DialogClickEventArgs> handler) { d.SetButton ((int)DialogButtonType.Neutral, text, handler); return this; }
 			public AlertDialog Create () { return d; }
 			public AlertDialog Show () { d.Show (); return d; }
 		}

@@ -19,6 +19,17 @@ namespace Android.Text
 		public override string ToString () { return text; }
 	}
 
+	public interface IInputFilter : Android.Runtime.IJavaObject
+	{
+	}
+
+	/// <summary>Keeps a field's text to at most Max characters.</summary>
+	public class InputFilterLengthFilter : Java.Lang.Object, IInputFilter
+	{
+		public InputFilterLengthFilter (int max) { Max = max; }
+		public int Max { get; }
+	}
+
 	public interface ISpanned : Java.Lang.ICharSequence
 	{
 	}

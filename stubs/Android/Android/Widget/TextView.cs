@@ -34,6 +34,7 @@ namespace Android.Widget
 			get { return text; }
 			set {
 				value ??= "";
+				foreach (var f in filters) if (f is InputFilterLengthFilter l && value.Length > l.Max) value = value.Substring (0, l.Max);
 				var old = text;
 				var before = Java.Lang.Object.CharSequence (old);
 				foreach (var w in watchers.ToArray ()) w.BeforeTextChanged (before, 0, old.Length, value.Length);
@@ -46,6 +47,8 @@ namespace Android.Widget
 			}
 		}
 
+		IInputFilter [] filters = new IInputFilter [0];
+		public void SetFilters (IInputFilter [] filters) { this.filters = filters; }
 		public void AddTextChangedListener (ITextWatcher watcher) { watchers.Add (watcher); }
 		public void SetError (string error, Drawable icon) { Error = error; }
 		public void SetTextColor (Color color) { CurrentTextColor = color.ToArgb (); }
