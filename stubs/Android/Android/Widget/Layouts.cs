@@ -16,6 +16,7 @@ namespace Android.Widget
 	{
 		public LinearLayout (Context context) : base (context) { }
 		public LinearLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
+		public Orientation Orientation { get; set; }
 		public void SetGravity (GravityFlags gravity) { }
 		protected override ViewGroup.LayoutParams NewParams () { return new LayoutParams (LayoutParams.WrapContent, LayoutParams.WrapContent); }
 		public new class LayoutParams : MarginLayoutParams
@@ -37,6 +38,8 @@ namespace Android.Widget
 			public void AddRule (LayoutRules verb, int anchor) { }
 		}
 	}
+
+	public enum Orientation { Horizontal = 0, Vertical = 1 }
 
 	public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterHorizontal = 14 }
 
