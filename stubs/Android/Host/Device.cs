@@ -122,12 +122,11 @@ namespace Android.Host
 			return r;
 		}
 
-		/// <summary>The shown view with that id name, topmost dialog first.</summary>
+		/// <summary>The shown view with that id name (or, for views without an id, that class name), topmost dialog first.</summary>
 		public View Find (string idName)
 		{
-			int id = Res.Id (idName);
 			View found = null;
-			Ui.Invoke (() => found = Roots ().Select (v => v.FindShown (id)).FirstOrDefault (v => v != null));
+			Ui.Invoke (() => found = Roots ().Select (v => v.FindShown (idName)).FirstOrDefault (v => v != null));
 			return found ?? throw new ArgumentException ("No view shown with id " + idName);
 		}
 

@@ -67,11 +67,13 @@ namespace Android.Views
 			FocusChange?.Invoke (this, new FocusChangeEventArgs (true));
 			return true;
 		}
-		public View FindViewById (int id) { return Find (id, false); }
+		public View FindViewById (int id) { return Find (v => v.Id == id, false); }
 		public T FindViewById<T> (int id) where T : View { return (T)FindViewById (id); }
-		internal virtual View Find (int id, bool shown) { return Id == id && (!shown || Visibility == ViewStates.Visible) ? this : null; }
-		internal View FindShown (int id) { return Find (id, true); }
-		internal virtual View FindText (string text) { return null; }
+		/// <summary>This view or the first below it that matches (only among shown views when asked).</summary>
+		internal virtual View Find (Func<View, bool> match, bool shown) { return (!shown || Visibility == ViewStates.Visible) && match (this) ? this : null; }
+		/// <summary>The shown view with that id name, or for views without an id, that class name.</summary>
+		internal View FindShown (string name) { return Find (v => v.Id != -1 ? Device.Current.Res.Name (v.Id) == name : v.GetType ().Name == name, true); }
+		internal View FindText (string text) { return Find (v => v is Android.Widget.Button b && b.Text == text, true); }
 
 		public void SetBackgroundResource (int resid) { Background = Resources.GetDrawable (resid); }
 		public virtual void SetBackgroundColor (Color color) { Background = new ColorDrawable (color); }
@@ -145,18 +147,12 @@ namespace Android.Views
 		public virtual void RemoveAllViews () { foreach (var c in children) c.Parent = null; children.Clear (); }
 		protected virtual LayoutParams NewParams () { return new MarginLayoutParams (LayoutParams.WrapContent, LayoutParams.WrapContent); }
 
-		internal override View Find (int id, bool shown)
+		internal override View Find (Func<View, bool> match, bool shown)
 		{
-			var v = base.Find (id, shown);
+			var v = base.Find (match, shown);
 			if (v != null || (shown && Visibility != ViewStates.Visible)) return v;
-			foreach (var c in children) if ((v = c.Find (id, shown)) != null) return v;
+			foreach (var c in children) if ((v = c.Find (match, shown)) != null) return v;
 			return null;
-		}
-
-		internal override View FindText (string text)
-		{
-			if (Visibility != ViewStates.Visible) return null;
-			return children.Select (c => c.FindText (text)).FirstOrDefault (v => v != null);
 		}
 
 		internal override void RenderChildren (StringBuilder sb, int depth) { foreach (var c in children) c.Render (sb, depth); }

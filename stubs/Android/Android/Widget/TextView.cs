@@ -75,8 +75,6 @@ namespace Android.Widget
 			if (Error != null) s += " error \"" + Error + "\"";
 			return s;
 		}
-
-		internal override View FindText (string t) { return Visibility == ViewStates.Visible && text == t && this is Button ? this : null; }
 	}
 
 	public partial class EditText : TextView
@@ -124,6 +122,8 @@ namespace Android.Widget
 		public void SetImageBitmap (Bitmap bm) { Drawable = bm == null ? null : new BitmapDrawable (bm); }
 		public void SetScaleType (ScaleType scaleType) { scale = scaleType; }
 		protected virtual bool SetFrame (int l, int t, int r, int b) { Layout (l, t, r, b); return true; }
+		/// <summary>The drawable's resource name, for views with an id.</summary>
+		internal override string Describe () { var n = Id != -1 && Drawable != null ? Device.Current.Res.Name (Drawable.ResourceId, "Drawable") : null; return n == null ? null : "@drawable/" + n; }
 
 		internal override void Apply (AttributeSet a, AppResources res)
 		{
