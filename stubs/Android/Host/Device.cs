@@ -139,6 +139,19 @@ namespace Android.Host
 		}
 		public void Type (string idName, string text) { var v = (TextView)Find (idName); Do (() => { v.RequestFocus (); v.Text = text; }); }
 		public void PickItem (string idName, int index) { var v = (IPickable)Find (idName); Do (() => v.PickItem (index)); }
+		public bool Connected { get; private set; } = true;
+
+		/// <summary>The CONNECTIVITY_ACTION broadcast for the current state (sticky: a receiver gets it as it registers).</summary>
+		internal Intent NetworkIntent ()
+		{
+			var i = new Intent (Android.Net.ConnectivityManager.ConnectivityAction);
+			if (!Connected) i.PutExtra (Android.Net.ConnectivityManager.ExtraNoConnectivity, true);
+			return i;
+		}
+
+		/// <summary>Turns the network off or on; registered receivers hear of it.</summary>
+		public void SetNetwork (bool connected) { Connected = connected; Do (() => Activity?.SendBroadcast (NetworkIntent ())); }
+
 		public void SetFix (double lat, double lng)
 		{
 			Settings.Latitude = lat; Settings.Longitude = lng;

@@ -52,7 +52,7 @@ namespace Android.Content
 		public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter)
 		{
 			Dev.Receivers.Add ((receiver, filter));
-			Intent sticky = filter.Actions.Contains (Android.Net.ConnectivityManager.ConnectivityAction) ? new Intent (Android.Net.ConnectivityManager.ConnectivityAction) : null;
+			Intent sticky = filter.Actions.Contains (Android.Net.ConnectivityManager.ConnectivityAction) ? Dev.NetworkIntent () : null;
 			if (sticky != null) { var ctx = this; Dev.Ui.Post (() => receiver.OnReceive (ctx, sticky)); }
 			return sticky;
 		}

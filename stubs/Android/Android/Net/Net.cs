@@ -3,7 +3,7 @@ namespace Android.Net
 {
 	public class ConnectivityManager : Java.Lang.Object
 	{
-		public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE", ExtraNetworkInfo = "networkInfo";
+		public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE", ExtraNetworkInfo = "networkInfo", ExtraNoConnectivity = "noConnectivity";
 	}
 
 	public class Uri : Java.Lang.Object
