@@ -439,27 +439,24 @@ namespace JavaSide
 			});
 		}
 
-		static Dictionary<string, List<Type>> bound;
-		static int boundAssemblies;
+		static readonly Dictionary<string, List<Type>> bound = new Dictionary<string, List<Type>> ();
+		static readonly HashSet<Assembly> scanned = new HashSet<Assembly> ();
 
 		// The managed type to wrap a Java object in: the most derived bound type that fits the wanted type.
 		public static Type TypeFor (JClass c, Type wanted)
 		{
-			var asms = AppDomain.CurrentDomain.GetAssemblies ();
 			lock (sync) {
-				if (bound == null || boundAssemblies != asms.Length) {
-					bound = new Dictionary<string, List<Type>> ();
-					boundAssemblies = asms.Length;
-					foreach (var a in asms.Where (a => a == typeof (JavaVm).Assembly || a.GetReferencedAssemblies ().Any (n => n.Name == "Mono.Android"))) {
-						Type[] types;
-						try { types = a.GetTypes (); } catch (ReflectionTypeLoadException e) { types = e.Types.Where (x => x != null).ToArray (); }
-						foreach (var t in types)
-							if (t.IsClass && t.GetCustomAttribute<RegisterAttribute> (false) is RegisterAttribute r) {
-								if (!bound.TryGetValue (r.Name, out var l))
-									bound [r.Name] = l = new List<Type> ();
-								l.Add (t);
-							}
-					}
+				foreach (var a in AppDomain.CurrentDomain.GetAssemblies ()) {
+					if (!scanned.Add (a) || (a != typeof (JavaVm).Assembly && !a.GetReferencedAssemblies ().Any (n => n.Name == "Mono.Android")))
+						continue;
+					Type[] types;
+					try { types = a.GetTypes (); } catch (ReflectionTypeLoadException e) { types = e.Types.Where (x => x != null).ToArray (); }
+					foreach (var t in types)
+						if (t.IsClass && t.GetCustomAttribute<RegisterAttribute> (false) is RegisterAttribute r) {
+							if (!bound.TryGetValue (r.Name, out var l))
+								bound [r.Name] = l = new List<Type> ();
+							l.Add (t);
+						}
 				}
 				for (var k = c; k != null; k = k.Super)
 					if (bound.TryGetValue (k.Name, out var l))

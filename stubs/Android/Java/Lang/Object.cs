@@ -12,12 +12,13 @@ namespace Java.Lang
 	{
 		IntPtr handle;
 		// Made by managed code: its Java object is made when its handle is first needed.
-		bool peer;
+		bool peer, ownPeer;
 
 		public IntPtr Handle {
 			get {
 				if (handle == IntPtr.Zero && peer) {
 					peer = false;
+					ownPeer = true;
 					var o = JavaVm.ClassFor (GetType ()).New ();
 					o.Peer = this;
 					handle = JavaVm.NewRef (o);
@@ -118,7 +119,7 @@ namespace Java.Lang
 
 		// No Java-side stand-in object behind it, only the one made for this managed object.
 		bool IsManaged {
-			get { return handle == IntPtr.Zero || JavaVm.Deref (handle).Class.ManagedType != null; }
+			get { return handle == IntPtr.Zero || ownPeer; }
 		}
 
 		public static implicit operator Object (string value)
