@@ -13,10 +13,7 @@ using Android.Widget;
 using Android.Graphics;
 
 using LanvoDex;
-using LanvoDex.Banking;
-using LanvoDex.Passenger;
 
-using com.local.zentara.common;
 
 using Passenger.Utils;
 
@@ -30,7 +27,7 @@ namespace Passenger.Forms
 		/// example after going back from card entry).
 		/// </summary>
 		public static TalraTix.RidePassenger PassAcct;
-		Activity ThisActivity;
+		Activity ThisActivity = Application.MyApplication;
 
 		#region Controls
 		protected ImageView imgHeaderBar;
