@@ -46,7 +46,7 @@ namespace Passenger.Tests
 
 			var sdk = GarriniaJ.Instance;
 			var u = sdk.Users ["rider-19"];
-			Assert.Same (u, sdk.CurrentUser);
+			Assert.Same (u, JavaVm.Deref (user.Handle));
 			Assert.Equal ("ana@example.org", u.Email);
 			Assert.Equal ("VIP", u.Attributes ["Tier"]);
 			Assert.Equal (new [] { "customEvent Ride booked", "purchase tip 250", "purchase ride EUR 12.50", "share TWITTER", "pushNotificationOpened ride://offer/19" }, u.Events);
