@@ -367,8 +367,11 @@ namespace JavaSide
 		public static JClass ClassFor (Type t)
 		{
 			lock (sync)
-				if (managed.TryGetValue (t, out var known))
-					return known;
+				return managed.TryGetValue (t, out var known) ? known : MakeClassFor (t);
+		}
+
+		static JClass MakeClassFor (Type t)
+		{
 			var reg = t.GetCustomAttribute<RegisterAttribute> (false);
 			string name = reg?.Name ?? (t.Namespace ?? "").ToLowerInvariant ().Replace ('.', '/').Replace ("android/locations", "android/location").Replace ("android/views", "android/view") + "/" + t.Name.Replace ('+', '$');
 			JClass c = Find (name);
@@ -392,8 +395,7 @@ namespace JavaSide
 							&& bm.DeclaringType.GetCustomAttribute<RegisterAttribute> (false) == null)
 							AddConnector (c, root.DeclaringType, root);
 			}
-			lock (sync)
-				managed [t] = c;
+			managed [t] = c;
 			return c;
 		}
 
