@@ -24,7 +24,7 @@ namespace Android.Host
 		public double? Latitude, Longitude;
 	}
 
-	public class Device
+	public class Device : IDisposable
 	{
 		public static Device Current { get; private set; }
 		public DeviceSettings Settings { get; }
@@ -177,6 +177,7 @@ namespace Android.Host
 			});
 		}
 
+		public void Dispose () { Quit (); }
 		public void Quit () { if (!Ended) { try { Ui.Invoke (() => Activity?.Stop ()); } catch (Exception) { } End (); } }
 
 		/// <summary>The screen as text: the content view, then each dialog and toast shown.</summary>

@@ -51,7 +51,7 @@ namespace Android.App
 		{
 			if (IsFinishing) return;
 			IsFinishing = true;
-			Device.Current.Ui.Post (() => { Stop (); OnDestroy (); Device.Current.End (); });
+			Dev.Ui.Post (() => { Stop (); OnDestroy (); Dev.End (); });
 		}
 
 		public void SetContentView (int layoutResID) { Window.SetContentView (LayoutInflater.Inflate (layoutResID, null)); }
@@ -65,7 +65,7 @@ namespace Android.App
 		/// <summary>Runs at once on the UI thread, else queues it there.</summary>
 		public void RunOnUiThread (Action action)
 		{
-			var ui = Device.Current.Ui;
+			var ui = Dev.Ui;
 			if (ui.IsCurrent) action (); else ui.Post (action);
 		}
 	}

@@ -30,15 +30,15 @@ namespace Android.App
 		public bool Cancelable { get; private set; } = true;
 		internal View Content;
 
-		public bool IsShowing { get { return Device.Current.Shown.Contains (this); } }
+		public bool IsShowing { get { return Context.Dev.Shown.Contains (this); } }
 		public void SetContentView (int layoutResID) { Content = LayoutInflater.From (Context).Inflate (layoutResID, null); }
 		public void SetContentView (View view) { Content = view; }
 		public void SetTitle (string title) { Title = title; }
 		public void SetCancelable (bool flag) { Cancelable = flag; }
 		public View FindViewById (int id) { return Content?.FindViewById (id); }
-		public virtual void Show () { if (!IsShowing) Device.Current.Shown.Add (this); }
-		public void Hide () { Device.Current.Shown.Remove (this); }
-		public void Dismiss () { Device.Current.Shown.Remove (this); }
+		public virtual void Show () { if (!IsShowing) Context.Dev.Shown.Add (this); }
+		public void Hide () { Context.Dev.Shown.Remove (this); }
+		public void Dismiss () { Context.Dev.Shown.Remove (this); }
 		public void Cancel () { Dismiss (); }
 		internal virtual void Render (StringBuilder sb) { Content?.Render (sb, 1); }
 	}
@@ -110,14 +110,14 @@ namespace Android.Widget
 	public class Toast : Java.Lang.Object
 	{
 		readonly ToastLength length;
-		Toast (string text, ToastLength length) { Text = text; this.length = length; }
+		readonly Device dev;
+		Toast (Context context, string text, ToastLength length) { dev = context.Dev; Text = text; this.length = length; }
 		public string Text { get; }
 		public GravityFlags Gravity { get; private set; }
 		public void SetGravity (GravityFlags gravity, int xOffset, int yOffset) { Gravity = gravity; }
-		public static Toast MakeText (Context context, string text, ToastLength duration) { return new Toast (text, duration); }
+		public static Toast MakeText (Context context, string text, ToastLength duration) { return new Toast (context, text, duration); }
 		public void Show ()
 		{
-			var dev = Device.Current;
 			dev.Shown.Add (this);
 			dev.Ui.Post (() => dev.Shown.Remove (this), length == ToastLength.Short ? 2000 : 3500);
 		}

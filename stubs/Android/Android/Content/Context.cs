@@ -13,7 +13,8 @@ namespace Android.Content
 	public abstract partial class Context : Java.Lang.Object
 	{
 		public const string LocationService = "location", TelephonyService = "phone", InputMethodService = "input_method", ConnectivityService = "connectivity", WindowService = "window", LayoutInflaterService = "layout_inflater";
-		internal static Device Dev { get { return Device.Current; } }
+		/// <summary>The device this context runs on (a stale app's posts go to its own, ended, device).</summary>
+		internal readonly Device Dev = Device.Current;
 
 		public virtual Android.Content.Res.Resources Resources { get { return Android.Content.Res.Resources.System; } }
 		public virtual ContentResolver ContentResolver { get; } = new ContentResolver ();

@@ -164,7 +164,7 @@ namespace Android.Widget
 		public Gallery (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public ISpinnerAdapter Adapter {
 			get { return (ISpinnerAdapter)RawAdapter; }
-			set { SetAdapter (value); if (value != null && value.Count > 0) Device.Current.Ui.Post (() => { if (RawAdapter == value) { LayoutItems (); Select (0); } }); }
+			set { SetAdapter (value); if (value != null && value.Count > 0) Context.Dev.Ui.Post (() => { if (RawAdapter == value) { LayoutItems (); Select (0); } }); }
 		}
 		public void SetSpacing (int spacing) { }
 		internal override void PickItem (int position) { LayoutItems (); Select (position); base.PickItem (position); }
