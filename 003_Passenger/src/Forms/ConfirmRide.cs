@@ -12,7 +12,6 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using Android.OS;
-using Android.Views.Animations;
 using Android.Graphics;
 
 using Newtonsoft.Json;

@@ -18,10 +18,8 @@ using Android.GoogleMaps;
 using Passenger.Enums;
 using LanvoDex;
 using Passenger.Views;
-using Java.Lang.Reflect;
 using Android.Net;
 using Passenger.Utils;
-using System.Diagnostics;
 
 namespace Passenger.Forms
 {

@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Android.Text;
-using Android.Text.Style;
 using Android.Widget;
 using Android.OS;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 using Android.Views;
-using Android.Animation;
 using System.Net.Sockets;
 using Android.Views.InputMethods;
 

@@ -12,10 +12,7 @@ using Passenger.Utils;
 using Passenger.Enums;
 using TalraTix;
 using Android.Provider;
-using Android.Views.Animations;
-using Android.Animation;
 using Android.Util;
-using Android.Gestures;
 using LanvoDex;
 
 namespace Passenger.Forms

@@ -23,12 +23,10 @@ using Android.Graphics.Drawables;
 
 using Newtonsoft.Json;
 
-using Android.Media;
 
 using Android.Provider;
 
 
-using Android.Animation;
 
 namespace Passenger.Utils {
 	 public class MyGIFView : View {

@@ -3,10 +3,8 @@ using Android.Content;
 using Android.Util;
 using Android.OS;
 using Android.Content.PM;
-using Android.Animation;
 using Android.Graphics;
 using Android.Locations;
-using Android.Media;
 using Android.Telephony;
 using RestSharp;
 using Newtonsoft.Json;
@@ -21,8 +19,6 @@ using Android.Widget;
 using Java.IO;
 using RestSharp.Deserializers;
 using Exception = System.Exception;
-using Message = Android.OS.Message;
-using MessageQueue = Android.OS.MessageQueue;
 
 namespace Passenger.Utils
 {

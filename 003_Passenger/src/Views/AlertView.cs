@@ -3,7 +3,6 @@ using System.Text;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
-using Android.Database;
 using Android.Graphics;
 using Android.OS;
 using Android.Telephony;

@@ -10,7 +10,6 @@ using Android.Widget;
 using Android.Graphics;
 using Android.Text;
 using BugSense;
-using Java.Text;
 
 using LanvoDex;
 using Passenger.Utils;
