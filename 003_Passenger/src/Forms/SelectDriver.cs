@@ -77,7 +77,7 @@ namespace Passenger.Forms
                 gallery1.SetSpacing(10);
                 gallery1.ItemSelected += gallery1_ItemSelected;
 
-                string v = PhoneInfo.OSVersion.Replace("Android OS v", "").Trim();
+                string v = PhoneInfo.OSVersion.Replace("Android OS v", "").Replace("Android", "").Trim();
                 // Only the major version decides: "4.1.2" gives 4. Below 4 a tap on a gallery item
                 // confirms the driver; from 4 up no click handler is attached here, so this screen
                 // never confirms there. Convert.ToDecimal throws if the text before the first dot
