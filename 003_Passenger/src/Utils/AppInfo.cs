@@ -401,7 +401,6 @@ namespace Passenger.Utils
 				case "MASTERCARD":
 					return Resource.Drawable.card_mastercard;
 				case "AMERICANEXPRESS":
-				case "AMEX":
 					return Resource.Drawable.card_amex;
 				case "DISCOVER":
 					return Resource.Drawable.card_discover;
