@@ -11,7 +11,7 @@ namespace TalraTix
 	/// </summary>
 	public class DeviceLogin
 	{
-		static bool mPulseStarted;
+		static Application mPulseFor;
 
 		public string AppVersion { get; set; }
 		public string CarrierName { get; set; }
@@ -51,9 +51,10 @@ namespace TalraTix
 				Application.LoadProfile();
 				AppInfo.SetFlurryUserID();
 
-				if (!mPulseStarted)
+				// One pulse timer per app instance, started by its first login.
+				if (mPulseFor != Application.MyApplication)
 				{
-					mPulseStarted = true;
+					mPulseFor = Application.MyApplication;
 					Application.MyApplication.InitPulseTimer();
 				}
 
