@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.Encodings.Web;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -45,9 +47,11 @@ namespace Passenger.Server
 					if (answer == null)
 						return Results.NotFound ();
 
-					return Results.Content (answer is JsonNode n ? n.ToJsonString () : answer.ToString (), answer is JsonNode ? "application/json" : "text/plain");
+					return Results.Content (answer is JsonNode n ? n.ToJsonString (Plain) : answer.ToString (), answer is JsonNode ? "application/json" : "text/plain");
 				});
 		}
+
+		static readonly JsonSerializerOptions Plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		static JsonObject Error (string pMsg)
 		{
