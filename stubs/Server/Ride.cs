@@ -389,13 +389,13 @@ namespace Passenger.Server
 
 			/// <summary>
 			/// The driver with its fix; the stand-in's drivers report their fix continuously, so it
-			/// is as of now.
+			/// is as of now. A driver is tracked unless the data file says otherwise.
 			/// </summary>
 			static JsonObject Located (JsonObject pDriver)
 			{
 				JsonObject d = pDriver.DeepClone ().AsObject ();
 				d["GPS"]["GpsTime"] = Now ();
-				d["GPS"]["TeldaTiaDriver"] = true;
+				d["GPS"]["TeldaTiaDriver"] = (bool?)d["GPS"]["TeldaTiaDriver"] ?? true;
 				return d;
 			}
 

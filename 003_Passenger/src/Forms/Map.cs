@@ -263,7 +263,7 @@ namespace Passenger.Forms
         ~Map()      // Ensure to stop when finalized.
         {
             // The finalizer can run on the finalizer thread, so it only stops the timer and clears
-            // MyMap without touching views.
+            // MyMap, when it is still this map, without touching views.
             if (timer != null)
             {
                 timer.Stop();
@@ -271,7 +271,8 @@ namespace Passenger.Forms
             }
 
             // Stop Display Map
-            Application.MyApplication.MyMap = null;
+            if (Application.MyApplication.MyMap == this)
+                Application.MyApplication.MyMap = null;
         }
         #endregion
 
