@@ -19,6 +19,7 @@ static class Program
 {
 	static readonly object outLock = new object ();
 	static string shown;
+	static int started;
 
 	static string Env (string name, string def) { var v = Environment.GetEnvironmentVariable (name); return string.IsNullOrEmpty (v) ? def : v; }
 
@@ -75,6 +76,7 @@ static class Program
 		lock (outLock) {
 			string screen;
 			try { screen = device.Render (); } catch (InvalidOperationException) { return; }
+			while (started < device.StartedActivities.Count) Console.WriteLine ("==== started " + device.StartedActivities [started++] + " ====");
 			if (screen == shown && !final) return;
 			shown = screen;
 			Console.WriteLine ("==== screen ====");
