@@ -10,7 +10,7 @@ namespace Passenger.Tests
 	public class RideJobsTests
 	{
 		/// <summary>A new passenger with a card books a ride at the start fix, as on the device; the request countdown shows.</summary>
-		static async Task<AppHost> Booked ()
+		static async Task<AppHost> Booked (bool book = true)
 		{
 			var app = await AppHost.Start ();
 			var d = app.Device;
@@ -31,6 +31,8 @@ namespace Passenger.Tests
 			d.Type ("txtCardCVV", "123");
 			d.Tap ("btnOk");
 			Until (app, "************1111");
+			if (!book)
+				return app;
 			d.Tap ("btnBookRide");
 			Until (app, "Requesting your driver");
 			return app;
@@ -49,27 +51,181 @@ namespace Passenger.Tests
 			return (long)r.GetType ().GetProperty ("ReservationNo").GetValue (r);
 		}
 
-		/// <summary>What the driver's phone sends to the ride server.</summary>
-		static async Task<string> Driver (AppHost app, string action, long driverID, string more = "")
+		static async Task<string> Server (AppHost app, string service, string request, string body)
 		{
 			using var http = new HttpClient ();
-			var body = "{\"DriverID\":" + driverID + ",\"ReservationNo\":" + ReservationNo (app) + more + "}";
-			var resp = await http.PostAsync (app.Server.Url + "/TalraTix/Services/DriverService.svc/" + action, new StringContent (body, Encoding.UTF8, "application/json"));
+			var resp = await http.PostAsync (app.Server.Url + "/TalraTix/Services/" + service + "Service.svc/" + request, new StringContent (body, Encoding.UTF8, "application/json"));
 			return await resp.Content.ReadAsStringAsync ();
 		}
 
+		/// <summary>What the driver's phone sends to the ride server (reservation no: the app's current one unless given).</summary>
+		static Task<string> Driver (AppHost app, string action, long driverID, string more = "", long reservation = 0)
+		{
+			return Server (app, "Driver", action, "{\"DriverID\":" + driverID + ",\"ReservationNo\":" + (reservation > 0 ? reservation : ReservationNo (app)) + more + "}");
+		}
+
+		/// <summary>The new passenger with a card, on the profile screen.</summary>
+		static async Task<AppHost> AtProfile ()
+		{
+			var app = await Booked (false);
+			app.Device.Tap ("btnCancel");
+			Until (app, "Request a Ride");
+			app.Device.Tap ("btnLogin");
+			Until (app, "#profile_list");
+			return app;
+		}
+
+		static string Started (AppHost app)
+		{
+			var i = app.Device.StartedActivities;
+			return i.Count == 0 ? "" : i [i.Count - 1].ToString ();
+		}
+
 		[Fact]
-		public async Task CancelNoKeepsTheRide ()
+		public async Task J8_TheRideGoesFromDriverEnRouteToCompleteOnTheMap ()
+		{
+			await using (var app = await Booked ()) {
+				await Driver (app, "Accept", 11);
+				Until (app, "#lblDriverStatus \"Driver en route\"");
+				Assert.Contains ("#lblDriverName \"Ana Ruiz\"", app.Screen);
+				Assert.Contains ("pin 39.742000,-104.991500 \"Current Location\"", app.Screen);
+				Assert.Contains ("#imgMilesNum2 @drawable/miles_", app.Screen);
+				await Driver (app, "Move", 11, ",\"Latitude\":39.7400,\"Longitude\":-104.9850");
+				Until (app, "pin 39.740000,-104.985000 \"Current Location\"");
+
+				await Driver (app, "Arrive", 11);
+				Until (app, "Your ride is here!");
+				app.Device.Tap ("btnCallDriver");
+				Assert.Equal ("Intent { act=DriverContact.action dat=tel:3035550111 }", Started (app));
+				app.Device.Tap ("btnGo");
+				Until (app, "#lblDriverStatus \"Ride in progress\"");
+				Assert.DoesNotContain ("619 E Colfax Ave Denver", app.Screen);	// the pick-up pin is gone
+
+				await Driver (app, "Charge", 11);
+				Until (app, "#lblDriverStatus \"Charging your card\"");
+				Assert.DoesNotContain ("#btnCancel", app.Screen);
+				await Driver (app, "Complete", 11, ",\"Fare\":18.40");
+				Until (app, "Rate Your Ride");
+			}
+		}
+
+		[Fact]
+		public async Task J8_CancelRideFromTheMap_NoKeepsTheRide_YesEndsIt ()
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 12);
 				Until (app, "Driver en route");
+				long no = ReservationNo (app);
 				app.Device.Tap ("btnCancel");
-				Until (app, "#btnYes");
+				Until (app, "Are you sure you want to cancel your ride?");
 				app.Device.Tap ("btnNo");
-				object map = app.Get ("Passenger.Application", "MyApplication").GetType ().GetField ("MyMap").GetValue (app.Get ("Passenger.Application", "MyApplication"));
-				Assert.NotNull (map);
 				Assert.DoesNotContain ("(disabled)", app.Screen);
+				app.Device.Tap ("btnCancel");
+				app.Device.Tap ("btnYes");
+				Until (app, "Request a Ride");
+				Assert.Contains ("open reservation was not found", await Driver (app, "Arrive", 12, "", no));
+			}
+		}
+
+		[Fact]
+		public async Task J8_DriverCancelled_TheRiderRatesAndStartsAgain ()
+		{
+			await using (var app = await Booked ()) {
+				await Driver (app, "Accept", 12);
+				Until (app, "Driver en route");
+				await Driver (app, "Cancel", 12);
+				Until (app, "Your driver has cancelled.");
+				app.Device.Tap ("btnDislike");
+				Until (app, "Your rating has been submitted.");
+				app.Device.Tap ("imgRatingContinueButton");
+				Until (app, "Request a Ride");
+			}
+		}
+
+		[Fact]
+		public async Task J8_AnUntrackedDriverShowsMapNoTracking_RatedWithoutFareLines ()
+		{
+			await using (var app = await Booked ()) {
+				await Driver (app, "Accept", 15);
+				Until (app, "this driver is not tracked");
+				Assert.Contains ("#lblDriverName \"Eli Moss\"", app.Screen);
+				app.Device.Tap ("btnCallDriver");
+				Assert.Equal ("Intent { act=android.intent.action.CALL dat=tel:3035550115 }", Started (app));
+				app.Device.Tap ("btnRateDriver");
+				Until (app, "How was your ride with Eli Moss?");
+				Assert.DoesNotContain ("Fare:", app.Screen);
+			}
+		}
+
+		[Fact]
+		public async Task J9_RateTheRide_FareLinesLikeAndNote_ThenBackToTheStart ()
+		{
+			await using (var app = await Booked ()) {
+				await Driver (app, "Accept", 11);
+				Until (app, "Driver en route");
+				await Driver (app, "Complete", 11, ",\"Fare\":18.40");
+				Until (app, "How was your ride with Ana Ruiz?");
+				var screen = app.Screen;
+				// fare, then 20% tip plus the $1 fee of the band, then the total
+				foreach (var line in new[] { "Fare:\"\n    TextView #lblDescription \"$18.40", "Service and Tip Fee:\"\n    TextView #lblDescription \"$4.68", "Total:\"\n    TextView #lblDescription \"$23.08" })
+					Assert.Contains (line, screen);
+				Assert.DoesNotContain ("Promotion:", screen);
+				app.Device.Type ("txtNote", "Smooth ride");
+				app.Device.Tap ("btnLike");
+				Until (app, "Thank you! Your rating has been submitted.");
+				app.Device.Tap ("imgRatingContinueButton");
+				Until (app, "Request a Ride");
+				Assert.Contains ("\"LikesCount\":49", await Server (app, "GPS", "GetNearByDrivers", "{\"Latitude\":39.7394,\"Longitude\":-104.9836}"));
+			}
+		}
+
+		[Fact]
+		public async Task J10_ReferADriver_TenDigitsOnly ()
+		{
+			await using (var app = await AtProfile ()) {
+				app.Device.PickItem ("profile_list", 9);
+				app.Device.Type ("txtDriverCell", "303555");
+				app.Device.Tap ("btnReferDriver");
+				Until (app, "Please enter a valid 10 digit mobile number");
+				app.Device.DialogButton ("Ok");
+				app.Device.Type ("txtDriverCell", "7205550199");
+				app.Device.Tap ("btnReferDriver");
+				Until (app, "Your invitation was sent to 7205550199.");
+				Assert.Contains ("#profile_list", app.Screen);
+			}
+		}
+
+		[Fact]
+		public async Task J11_PricingInfoListsTheAccountsPrices_CallFleetDials ()
+		{
+			await using (var app = await AtProfile ()) {
+				app.Device.PickItem ("profile_list", 6);
+				Until (app, "Pricing Info");
+				Assert.Contains ("#LbAccountpricingList \"Each added mile\"\n    TextView #LbItempricingList \"$2.25\"", app.Screen);
+				app.Device.Tap ("btnCallFleet");
+				Assert.Equal ("Intent { act=android.intent.action.DIAL dat=tel:3035550100 }", Started (app));
+				app.Device.Tap ("btnBack");
+				Until (app, "#profile_list");
+			}
+		}
+
+		[Fact]
+		public async Task J13_SupportFeedbackIsSentOnlyWithText ()
+		{
+			await using (var app = await AtProfile ()) {
+				Func<bool> sent = () => JavaSide.JavaVm.Calls.Exists (c => c.Contains ("PassengerFeedback"));
+				JavaSide.JavaVm.Calls.Clear ();
+				app.Device.PickItem ("profile_list", 5);
+				Until (app, "Leave any other feedback here.");
+				app.Device.Tap ("NotesOkImageButton");
+				Until (app, "#profile_list");
+				Assert.False (sent ());
+				app.Device.PickItem ("profile_list", 5);
+				app.Device.Type ("NotesTextEditView", "Please add a child seat option.");
+				app.Device.Tap ("NotesOkImageButton");
+				Assert.True (app.Device.WaitFor (sent));
+				// the server's answer: no problem shown
+				Assert.False (app.Device.WaitFor (() => app.Device.Render ().Contains ("There was a problem"), 2000));
 			}
 		}
 	}

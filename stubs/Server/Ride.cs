@@ -16,14 +16,14 @@ namespace Passenger.Server
 	/// <summary>
 	/// Bodies are the JSON of the app's TalraTix classes. Calls about a signed-in passenger carry
 	/// its PassengerToken as the segment after the request name. The Driver service also takes
-	/// what a driver's phone sends (Accept, Move, Arrive, Start, Complete, Cancel with DriverID,
+	/// what a driver's phone sends (Accept, Move, Arrive, Start, Charge, Complete, Cancel with DriverID,
 	/// ReservationNo, Latitude, Longitude, Fare); each sets the reservation's PushAlertCode as the
 	/// app's PushMessageCodes name it.
 	/// </summary>
 	public static class Ride
 	{
 		// PushMessageCodes of the app.
-		const int DriverEnRoute = 10, DriverArrived = 20, PassCancelled = 30, RideInProgress = 40, RideComplete = 50, NewRide = 100, DriverCancelled = 110;
+		const int DriverEnRoute = 10, DriverArrived = 20, PassCancelled = 30, RideInProgress = 40, RideComplete = 50, ChargingCard = 70, NewRide = 100, DriverCancelled = 110;
 
 		public static void Map (WebApplication app, string dataDir, IConfiguration config)
 		{
@@ -440,6 +440,9 @@ namespace Passenger.Server
 					break;
 				case "start":
 					Move (res, RideInProgress, "STARTED", "Ride in progress");
+					break;
+				case "charge":
+					Move (res, ChargingCard, "CHARGING", "Charging your card");
 					break;
 				case "complete":
 					decimal fare = Num (pBody, "Fare");
