@@ -14,6 +14,7 @@ namespace Passenger.Tests
 		{
 			var app = await AppHost.Start ();
 			var d = app.Device;
+			Until (app, "#editTextEMail");
 			d.Type ("editTextEMail", "ann@example.com");
 			d.Tap ("imageButtonLogin");
 			Until (app, "#btnStart");
@@ -226,6 +227,58 @@ namespace Passenger.Tests
 				Assert.True (app.Device.WaitFor (sent));
 				// the server's answer: no problem shown
 				Assert.False (app.Device.WaitFor (() => app.Device.Render ().Contains ("There was a problem"), 2000));
+			}
+		}
+
+		/// <summary>A ride alert, as the poll hands it to the app; true when the app knows the code.</summary>
+		static bool Alert (AppHost app, int code)
+		{
+			var t = app.App.GetType ("Passenger.Utils.PushMessageController", true);
+			var pmc = Activator.CreateInstance (t);
+			var p = t.GetProperty ("AlertCode");
+			p.SetValue (pmc, Enum.ToObject (p.PropertyType, code));
+			bool known = false;
+			app.Device.Ui.Invoke (() => known = (bool)t.GetMethod ("ProcessAlert").Invoke (pmc, null));
+			app.Device.WaitIdle ();
+			return known;
+		}
+
+		[Fact]
+		public async Task AlertCodeToStep ()
+		{
+			await using (var app = await AppHost.Start ()) {
+				Until (app, "#editTextEMail");
+				app.Device.Type ("editTextEMail", "ann@example.com");
+				app.Device.Tap ("imageButtonLogin");
+				Until (app, "#btnStart");
+				app.Device.Tap ("btnStart");
+				Until (app, "Ben Okafor");
+				Assert.False (Alert (app, -1));
+				foreach (var (code, step, shown) in new[] { (5, "NoCarsAvail", "#btnNear"), (30, "SelectDriverMap", "Request a Ride"), (100, "RequestRide", "Requesting your driver") }) {
+					Assert.True (Alert (app, code));
+					Until (app, shown);
+					Assert.Equal (step, app.Get ("Passenger.Utils.AppInfo", "CurrentStep").ToString ());
+				}
+			}
+		}
+
+		[Fact]
+		public async Task FareLinesShowAPromotionOnlyWhenTheRideWasDiscounted ()
+		{
+			await using (var app = await Booked (false)) {
+				app.Device.PickItem ("lvDetails", 7);
+				app.Device.Type ("txtPromo", "WELCOME5");
+				app.Device.DialogButton ("tcBookRideApply");
+				Until (app, "tcBookRidePromoApplied");
+				app.Device.Tap ("btnBookRide");
+				Until (app, "Requesting your driver");
+				await Driver (app, "Accept", 11);
+				Until (app, "Driver en route");
+				await Driver (app, "Complete", 11, ",\"Fare\":30");
+				Until (app, "Rate Your Ride");
+				// 20% tip plus the $2 fee of the band over $25, less the $5 promotion
+				foreach (var line in new[] { "Fare:\"\n    TextView #lblDescription \"$30.00", "Service and Tip Fee:\"\n    TextView #lblDescription \"$8.00", "Promotion:\"\n    TextView #lblDescription \"$5.00", "Total:\"\n    TextView #lblDescription \"$33.00" })
+					Assert.Contains (line, app.Screen);
 			}
 		}
 	}
