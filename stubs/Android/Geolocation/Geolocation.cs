@@ -35,9 +35,8 @@ namespace Xamarin.Geolocation
 		public Geolocator (Context context) { }
 		public double DesiredAccuracy { get; set; } = 100;
 		public bool IsGeolocationEnabled { get { return Device.Current.Settings.Latitude != null; } }
-		public bool IsListening { get; private set; }
 		public event EventHandler<PositionEventArgs> PositionChanged;
 		public event EventHandler<PositionErrorEventArgs> PositionError;
-		public void StopListening () { IsListening = false; }
+		public void StopListening () { }
 	}
 }

@@ -91,9 +91,7 @@ namespace Android.GoogleMaps
 		public new class LayoutParams : ViewGroup.LayoutParams
 		{
 			public const int ModeMap = 0, ModeView = 1;
-			public LayoutParams (int width, int height, GeoPoint point, int alignment) : base (width, height) { Point = point; Alignment = alignment; }
-			public GeoPoint Point { get; set; }
-			public int Alignment { get; set; }
+			public LayoutParams (int width, int height, GeoPoint point, int alignment) : base (width, height) { }
 			public int Mode { get; set; }
 		}
 	}
@@ -150,7 +148,6 @@ namespace Android.GoogleMaps
 		public MyLocationOverlay (Context context, MapView mapView) { }
 		public bool IsMyLocationEnabled { get; private set; }
 		public bool EnableMyLocation () { IsMyLocationEnabled = true; return true; }
-		public void DisableMyLocation () { IsMyLocationEnabled = false; }
 		public GeoPoint MyLocation {
 			get {
 				var s = Device.Current.Settings;

@@ -14,7 +14,6 @@ namespace Android.App
 	public sealed class ActivityAttribute : Attribute
 	{
 		public bool MainLauncher { get; set; }
-		public string Label { get; set; }
 		public ScreenOrientation ScreenOrientation { get; set; }
 		public bool AlwaysRetainTaskState { get; set; }
 		public SoftInput WindowSoftInputMode { get; set; }
@@ -29,7 +28,7 @@ namespace Android.App
 		public LayoutInflater LayoutInflater { get { return LayoutInflater.From (this); } }
 		public Intent Intent { get; set; }
 		public string LocalClassName { get { return GetType ().FullName; } }
-		public bool IsFinishing { get; private set; }
+		bool finishing;
 		internal View Content { get { return window?.Content; } }
 
 		protected virtual void OnCreate (Bundle savedInstanceState) { }
@@ -43,14 +42,14 @@ namespace Android.App
 		protected virtual Dialog OnCreateDialog (int id) { return null; }
 		public virtual void OnBackPressed () { Finish (); }
 
-		internal void Create () { OnCreate (null); if (!IsFinishing) { OnStart (); OnResume (); } }
+		internal void Create () { OnCreate (null); if (!finishing) { OnStart (); OnResume (); } }
 		internal void Stop () { OnPause (); OnStop (); }
 
 		/// <summary>Ends the activity; it is the app's only one, so the app leaves the screen.</summary>
 		public void Finish ()
 		{
-			if (IsFinishing) return;
-			IsFinishing = true;
+			if (finishing) return;
+			finishing = true;
 			Dev.Ui.Post (() => { Stop (); OnDestroy (); Dev.End (); });
 		}
 

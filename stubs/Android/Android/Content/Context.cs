@@ -12,7 +12,7 @@ namespace Android.Content
 
 	public abstract partial class Context : Java.Lang.Object
 	{
-		public const string LocationService = "location", TelephonyService = "phone", InputMethodService = "input_method", ConnectivityService = "connectivity", WindowService = "window", LayoutInflaterService = "layout_inflater";
+		public const string LocationService = "location", TelephonyService = "phone", InputMethodService = "input_method";
 		/// <summary>The device this context runs on (a stale app's posts go to its own, ended, device).</summary>
 		internal readonly Device Dev = Device.Current;
 
@@ -101,7 +101,6 @@ namespace Android.Content
 
 	public class ComponentName : Java.Lang.Object
 	{
-		public string Package, Class;
-		public ComponentName (string pkg, string cls) { Package = pkg; Class = cls; }
+		public ComponentName (string pkg, string cls) { }
 	}
 }

@@ -28,7 +28,6 @@ namespace Android.Content
 		public Intent PutExtra (string name, bool value) { return Put (name, value); }
 		public Intent PutExtra (string name, IParcelable value) { return Put (name, value); }
 		public bool GetBooleanExtra (string name, bool defaultValue) { return extras != null && extras.Values.TryGetValue (name, out var v) && v is bool b ? b : defaultValue; }
-		public string GetStringExtra (string name) { return extras?.GetString (name); }
 		public override string ToString () { return "Intent { act=" + Action + (Data != null ? " dat=" + Data : "") + " }"; }
 
 		public class ShortcutIconResource : Java.Lang.Object, IParcelable

@@ -19,13 +19,11 @@ namespace Android.Content
 	public interface ISharedPreferencesEditor
 	{
 		ISharedPreferencesEditor PutString (string key, string value);
-		ISharedPreferencesEditor PutInt (string key, int value);
 		ISharedPreferencesEditor PutLong (string key, long value);
 		ISharedPreferencesEditor PutBoolean (string key, bool value);
 		ISharedPreferencesEditor Remove (string key);
 		ISharedPreferencesEditor Clear ();
 		bool Commit ();
-		void Apply ();
 	}
 
 	class SharedPreferences : ISharedPreferences
@@ -66,12 +64,10 @@ namespace Android.Content
 			public Editor (SharedPreferences p) { this.p = p; }
 			ISharedPreferencesEditor Put (string key, object value) { changes [key] = value; return this; }
 			public ISharedPreferencesEditor PutString (string key, string value) { return Put (key, value); }
-			public ISharedPreferencesEditor PutInt (string key, int value) { return Put (key, value); }
 			public ISharedPreferencesEditor PutLong (string key, long value) { return Put (key, value); }
 			public ISharedPreferencesEditor PutBoolean (string key, bool value) { return Put (key, value); }
 			public ISharedPreferencesEditor Remove (string key) { return Put (key, null); }
 			public ISharedPreferencesEditor Clear () { clear = true; return this; }
-			public void Apply () { Commit (); }
 
 			public bool Commit ()
 			{

@@ -66,20 +66,17 @@ namespace Android.Graphics.Drawables
 
 	public class BitmapDrawable : Drawable
 	{
-		public BitmapDrawable (Bitmap bitmap) { Bitmap = bitmap; }
-		public Bitmap Bitmap { get; }
-		public override int IntrinsicWidth { get { return Bitmap?.Width ?? -1; } }
-		public override int IntrinsicHeight { get { return Bitmap?.Height ?? -1; } }
+		readonly Bitmap bitmap;
+		public BitmapDrawable (Bitmap bitmap) { this.bitmap = bitmap; }
+		public override int IntrinsicWidth { get { return bitmap?.Width ?? -1; } }
+		public override int IntrinsicHeight { get { return bitmap?.Height ?? -1; } }
 	}
 
 	public class GradientDrawable : Drawable
 	{
 		public enum Orientation { TopBottom = 0, TrBl = 1, RightLeft = 2, BrTl = 3, BottomTop = 4, BlTr = 5, LeftRight = 6, TlBr = 7 }
-		public GradientDrawable (Orientation orientation, int [] colors) { GradientOrientation = orientation; Colors = colors; }
-		public Orientation GradientOrientation { get; }
-		public int [] Colors { get; }
-		public float CornerRadius { get; private set; }
-		public void SetCornerRadius (float radius) { CornerRadius = radius; }
+		public GradientDrawable (Orientation orientation, int [] colors) { }
+		public void SetCornerRadius (float radius) { }
 	}
 
 	public class ColorDrawable : Drawable

@@ -16,7 +16,6 @@ namespace Android.Locations
 		public double Longitude { get; set; }
 		public float Speed { get; set; }
 		public float Accuracy { get; set; }
-		public long Time { get; set; }
 	}
 
 	public partial class Criteria : Java.Lang.Object
@@ -34,7 +33,7 @@ namespace Android.Locations
 		{
 			var s = Device.Current.Settings;
 			if (s.Latitude == null || s.Longitude == null) return null;
-			return new Location (provider) { Latitude = s.Latitude.Value, Longitude = s.Longitude.Value, Accuracy = 20, Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds () };
+			return new Location (provider) { Latitude = s.Latitude.Value, Longitude = s.Longitude.Value, Accuracy = 20 };
 		}
 
 		public Location GetLastKnownLocation (string provider) { return Fix (provider); }

@@ -12,14 +12,14 @@ namespace Android.Util
 
 	public class DisplayMetrics : Java.Lang.Object
 	{
-		public int WidthPixels, HeightPixels, DensityDpi;
-		public float Density, ScaledDensity, Xdpi, Ydpi;
+		public int WidthPixels, HeightPixels;
+		public float Density;
 
 		internal void Fill ()
 		{
 			var s = Device.Current.Settings;
 			WidthPixels = s.ScreenWidth; HeightPixels = s.ScreenHeight;
-			Density = ScaledDensity = s.Density; DensityDpi = (int)(160 * s.Density); Xdpi = Ydpi = DensityDpi;
+			Density = s.Density;
 		}
 	}
 

@@ -53,8 +53,6 @@ namespace Android.Views
 
 		public virtual bool PerformClick () { if (Click == null) return false; Click (this, EventArgs.Empty); return true; }
 		public bool PerformHapticFeedback (FeedbackConstants feedback, FeedbackFlags flags) { return true; }
-		public bool IsFocused { get { return Device.Current.Focused == this; } }
-
 		/// <summary>Moves the focus here: the view that had it hears it go, then this one hears it come.</summary>
 		public bool RequestFocus ()
 		{
@@ -135,8 +133,6 @@ namespace Android.Views
 		public ViewGroup (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public ViewGroup (Context context, IAttributeSet attrs, int defStyle) : base (context, attrs, defStyle) { }
 
-		public int ChildCount { get { return children.Count; } }
-		public View GetChildAt (int index) { return children [index]; }
 		public virtual void AddView (View child) { AddView (child, child.LayoutParameters ?? NewParams ()); }
 		public virtual void AddView (View child, LayoutParams p)
 		{
@@ -159,7 +155,7 @@ namespace Android.Views
 
 		public partial class LayoutParams : Java.Lang.Object
 		{
-			public const int MatchParent = -1, FillParent = -1, WrapContent = -2;
+			public const int MatchParent = -1, WrapContent = -2;
 			public LayoutParams (int width, int height) { Width = width; Height = height; }
 			public int Width { get; set; }
 			public int Height { get; set; }
@@ -170,7 +166,6 @@ namespace Android.Views
 			public MarginLayoutParams (int width, int height) : base (width, height) { }
 			public int LeftMargin { get; set; }
 			public int TopMargin { get; set; }
-			public int RightMargin { get; set; }
 			public int BottomMargin { get; set; }
 		}
 	}
@@ -179,11 +174,7 @@ namespace Android.Views
 
 	public class MotionEvent : Java.Lang.Object
 	{
-		public MotionEvent (MotionEventActions action, float x, float y) { Action = action; X = x; Y = y; }
+		public MotionEvent (MotionEventActions action) { Action = action; }
 		public MotionEventActions Action { get; }
-		public float X { get; }
-		public float Y { get; }
-		public float GetX () { return X; }
-		public float GetY () { return Y; }
 	}
 }

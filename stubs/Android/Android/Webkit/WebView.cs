@@ -43,7 +43,6 @@ namespace Android.Webkit
 	public class CookieManager : Java.Lang.Object
 	{
 		public static CookieManager Instance { get; } = new CookieManager ();
-		public bool AcceptCookie { get; private set; }
-		public void SetAcceptCookie (bool accept) { AcceptCookie = accept; }
+		public void SetAcceptCookie (bool accept) { }
 	}
 }

@@ -68,7 +68,7 @@ namespace Android.Widget
 		readonly List<View> items = new List<View> ();
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-		public int SelectedItemPosition { get; private set; } = -1;
+		internal int SelectedItemPosition = -1;
 		public int Count { get { return RawAdapter?.Count ?? 0; } }
 
 		internal void SetAdapter (IAdapter adapter)

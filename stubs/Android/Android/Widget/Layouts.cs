@@ -1,4 +1,4 @@
-// Stand-in for the layouts of Android.Widget (LinearLayout, RelativeLayout, FrameLayout, TableLayout, TableRow, ScrollView) (Mono.Android).
+// Stand-in for the layouts of Android.Widget (LinearLayout, RelativeLayout, FrameLayout, TableLayout, TableRow) (Mono.Android).
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -53,11 +53,5 @@ namespace Android.Widget
 	{
 		public TableRow (Context context) : base (context) { }
 		public TableRow (Context context, IAttributeSet attrs) : base (context, attrs) { }
-	}
-
-	public partial class ScrollView : FrameLayout
-	{
-		public ScrollView (Context context) : base (context) { }
-		public ScrollView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 }

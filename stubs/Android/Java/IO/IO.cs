@@ -5,7 +5,6 @@ namespace Java.IO
 	{
 		public File (string path) { Path = path; }
 		public string Path { get; }
-		public string AbsolutePath { get { return System.IO.Path.GetFullPath (Path); } }
 		public override string ToString () { return Path; }
 	}
 

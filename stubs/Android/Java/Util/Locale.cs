@@ -4,8 +4,6 @@ namespace Java.Util
 	public class Locale : Java.Lang.Object
 	{
 		public static readonly Locale Us = new Locale ("en", "US");
-		public Locale (string language, string country) { Language = language; Country = country; }
-		public string Language { get; }
-		public string Country { get; }
+		public Locale (string language, string country) { }
 	}
 }
