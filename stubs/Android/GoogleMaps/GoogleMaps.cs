@@ -1,6 +1,7 @@
 // Stand-in for Android.GoogleMaps (Mono.Android.GoogleMaps, Maps API v1): keeps overlays, centre and zoom; draws nothing.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using Android.Content;
 using Android.Graphics;
@@ -68,6 +69,7 @@ namespace Android.GoogleMaps
 		}
 
 		/// <summary>A tap on the n-th pin of the map's itemized overlays.</summary>
+		int IPickable.Picks { get { return Pins ().Count (); } }
 		void IPickable.PickItem (int index)
 		{
 			int n = 0;

@@ -138,7 +138,14 @@ namespace Android.Host
 			Do (() => { if (v is EditText) v.RequestFocus (); v.PerformClick (); });
 		}
 		public void Type (string idName, string text) { var v = (TextView)Find (idName); Do (() => { v.RequestFocus (); v.Text = text; }); }
-		public void PickItem (string idName, int index) { var v = (IPickable)Find (idName); Do (() => v.PickItem (index)); }
+		public void PickItem (string idName, int index)
+		{
+			var v = (IPickable)Find (idName);
+			int n = 0;
+			Ui.Invoke (() => n = v.Picks);
+			if (index < 0 || index >= n) throw new ArgumentException (idName + " has no item " + index);
+			Do (() => v.PickItem (index));
+		}
 		public bool Connected { get; private set; } = true;
 
 		/// <summary>The CONNECTIVITY_ACTION broadcast for the current state (sticky: a receiver gets it as it registers).</summary>

@@ -104,6 +104,7 @@ namespace Android.Host
 	/// <summary>A view whose items the user can pick (lists, galleries, map pins).</summary>
 	public interface IPickable
 	{
+		int Picks { get; }
 		void PickItem (int index);
 	}
 }

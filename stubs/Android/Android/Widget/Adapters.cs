@@ -31,7 +31,9 @@ namespace Android.Widget
 		public abstract Java.Lang.Object GetItem (int position);
 		public abstract long GetItemId (int position);
 		public abstract View GetView (int position, View convertView, ViewGroup parent);
-		public virtual void NotifyDataSetChanged () { }
+		internal event Action Changed;
+		/// <summary>The views showing this adapter lay their items out again.</summary>
+		public virtual void NotifyDataSetChanged () { Changed?.Invoke (); }
 	}
 
 	public abstract class BaseAdapter<T> : BaseAdapter
@@ -58,29 +60,40 @@ namespace Android.Widget
 		}
 	}
 
-	/// <summary>A view whose children come from an adapter; item views are made again as it is laid out.</summary>
+	/// <summary>A view whose children come from an adapter: the items are laid out (GetView) on the UI thread after the adapter is set or says its data changed.</summary>
 	public abstract class AdapterView : ViewGroup, IPickable
 	{
 		protected AdapterView (Context context) : base (context) { }
 		protected AdapterView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		internal IAdapter RawAdapter;
+		int IPickable.Picks { get { return items.Count; } }
 		void IPickable.PickItem (int index) { PickItem (index); }
 		readonly List<View> items = new List<View> ();
+		bool layoutPending;
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 		internal int SelectedItemPosition = -1;
-		public int Count { get { return RawAdapter?.Count ?? 0; } }
 
 		internal void SetAdapter (IAdapter adapter)
 		{
+			if (RawAdapter is BaseAdapter old) old.Changed -= RequestLayout;
 			RawAdapter = adapter; SelectedItemPosition = -1;
 			RemoveAllViews (); items.Clear ();
+			if (adapter is BaseAdapter b) b.Changed += RequestLayout;
+			RequestLayout ();
+		}
+
+		void RequestLayout ()
+		{
+			if (layoutPending) return;
+			layoutPending = true;
+			Context.Dev.Ui.Post (() => { layoutPending = false; LayoutItems (); });
 		}
 
 		/// <summary>Lays the items out again, giving each its old view to reuse.</summary>
-		internal void LayoutItems ()
+		internal virtual void LayoutItems ()
 		{
-			int n = Count;
+			int n = RawAdapter?.Count ?? 0;
 			var old = new List<View> (items);
 			RemoveAllViews (); items.Clear ();
 			for (int i = 0; i < n; i++) {
@@ -100,8 +113,6 @@ namespace Android.Widget
 		/// <summary>A tap on the item: a clickable item view takes it itself, else ItemClick is raised.</summary>
 		internal virtual void PickItem (int position)
 		{
-			LayoutItems ();
-			if (position < 0 || position >= items.Count) throw new ArgumentOutOfRangeException (nameof (position));
 			var v = items [position];
 			if (v.Clickable && v.PerformClick ()) return;
 			if (Enabled) ItemClick?.Invoke (this, new ItemClickEventArgs (this, v, position, RawAdapter.GetItemId (position)));
@@ -109,7 +120,6 @@ namespace Android.Widget
 
 		internal override void RenderChildren (StringBuilder sb, int depth)
 		{
-			LayoutItems ();
 			for (int i = 0; i < items.Count; i++) {
 				sb.Append (' ', depth * 2).AppendLine ("[" + i + "]" + (i == SelectedItemPosition ? " (selected)" : ""));
 				items [i].Render (sb, depth + 1);
@@ -162,11 +172,9 @@ namespace Android.Widget
 	{
 		public Gallery (Context context) : base (context) { }
 		public Gallery (Context context, IAttributeSet attrs) : base (context, attrs) { }
-		public ISpinnerAdapter Adapter {
-			get { return (ISpinnerAdapter)RawAdapter; }
-			set { SetAdapter (value); if (value != null && value.Count > 0) Context.Dev.Ui.Post (() => { if (RawAdapter == value) { LayoutItems (); Select (0); } }); }
-		}
+		public ISpinnerAdapter Adapter { get { return (ISpinnerAdapter)RawAdapter; } set { SetAdapter (value); } }
 		public void SetSpacing (int spacing) { }
-		internal override void PickItem (int position) { LayoutItems (); Select (position); base.PickItem (position); }
+		internal override void LayoutItems () { base.LayoutItems (); if (SelectedItemPosition < 0 && RawAdapter.Count > 0) Select (0); }
+		internal override void PickItem (int position) { Select (position); base.PickItem (position); }
 	}
 }

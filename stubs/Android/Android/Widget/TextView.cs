@@ -153,6 +153,7 @@ namespace Android.Widget
 	/// <summary>The user drags it to a progress through PickItem.</summary>
 	public partial class SeekBar : ProgressBar, IPickable
 	{
+		int IPickable.Picks { get { return Max + 1; } }
 		void IPickable.PickItem (int progress) { SetProgress (progress, true); }
 		public SeekBar (Context context) : base (context) { }
 		public SeekBar (Context context, IAttributeSet attrs) : base (context, attrs) { }
