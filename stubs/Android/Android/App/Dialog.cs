@@ -47,22 +47,28 @@ namespace Android.App
 	{
 		protected AlertDialog (Context context) : base (context) { }
 		string message;
+		TextView messageView;
 		View view;
-		int icon;
 		readonly SortedDictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> buttons = new SortedDictionary<int, (string, EventHandler<DialogClickEventArgs>)> ();
 
-		public void SetMessage (string message) { this.message = message; }
-		public void SetMessage (Java.Lang.ICharSequence message) { this.message = message?.ToString (); }
-		public void SetIcon (int iconId) { icon = iconId; }
+		public void SetMessage (string message) { this.message = message; if (messageView != null) messageView.Text = message; }
+		public void SetMessage (Java.Lang.ICharSequence message) { SetMessage (message?.ToString ()); }
+		public void SetIcon (int iconId) { }
 		public void SetView (View view) { this.view = view; }
 		public void SetButton (int whichButton, string text, EventHandler<DialogClickEventArgs> handler) { buttons [whichButton] = (text, handler); }
 
-		/// <summary>Builds the dialog's views as it shows: message (android:id/message), custom view, buttons that dismiss it.</summary>
+		/// <summary>Builds the dialog's views as it first shows: message (android:id/message), custom view, buttons that dismiss it.</summary>
 		public override void Show ()
 		{
+			if (Content == null) Build ();
+			base.Show ();
+		}
+
+		void Build ()
+		{
 			var box = new LinearLayout (Context);
-			if (message != null) box.AddView (new TextView (Context) { Id = Android.Resource.Id.Message, Text = message });
-			if (view != null && view.Parent == null) box.AddView (view);
+			if (message != null) box.AddView (messageView = new TextView (Context) { Id = Android.Resource.Id.Message, Text = message });
+			if (view != null) box.AddView (view);
 			foreach (var b in buttons) {
 				var which = b.Key; var h = b.Value.handler;
 				var btn = new Button (Context) { Text = b.Value.text };
@@ -70,7 +76,6 @@ namespace Android.App
 				box.AddView (btn);
 			}
 			SetContentView (box);
-			base.Show ();
 		}
 
 		public class Builder : Java.Lang.Object
