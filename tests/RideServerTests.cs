@@ -89,6 +89,22 @@ namespace Passenger.Tests
 				WaitFor (() => Application.MyProfile.PassengerID > 0, "account created");
 			}
 
+			/// <summary>Signs up and books a ride from the closest driver; gives the reservation number.</summary>
+			public string Book (string phone)
+			{
+				SignUp (phone);
+				Run (() => {
+					var r = Application.CurrentReservation = new RideReservation { ServiceTip = 20, DriverID = 0 };
+					r.PickUpAddress.Latitude = 39.7392m;
+					r.PickUpAddress.Longitude = -104.9903m;
+					r.PickUpAddress.Street = "619 E Colfax Ave";
+					r.CCard = Application.MyProfile.GetDefaultCard ();
+					Application.MyProfile.AddReservation (r);
+				});
+				WaitFor (() => Application.CurrentReservation.ReservationNo > 0 && AppInfo.CurrentStep == PassengerStep.RequestRide, "ride requested");
+				return Application.CurrentReservation.ReservationNo.ToString ();
+			}
+
 			/// <summary>What a driver's phone sends.</summary>
 			public async Task<string> Driver (string action, string json)
 			{
@@ -201,17 +217,7 @@ namespace Passenger.Tests
 		public async Task ReservationMovesFromRequestToRatedAsTheDriverDrives ()
 		{
 			await using var ride = await Ride.Start ();
-			ride.SignUp ("3035551237");
-			ride.Run (() => {
-				var r = Application.CurrentReservation = new RideReservation { ServiceTip = 20, DriverID = 0 };
-				r.PickUpAddress.Latitude = 39.7392m;
-				r.PickUpAddress.Longitude = -104.9903m;
-				r.PickUpAddress.Street = "619 E Colfax Ave";
-				r.CCard = Application.MyProfile.GetDefaultCard ();
-				Application.MyProfile.AddReservation (r);
-			});
-			ride.WaitFor (() => Application.CurrentReservation.ReservationNo > 0 && AppInfo.CurrentStep == PassengerStep.RequestRide, "ride requested");
-			string no = Application.CurrentReservation.ReservationNo.ToString ();
+			string no = ride.Book ("3035551237");
 
 			Assert.Contains ("not this driver's", await ride.Driver ("Arrive", "{\"DriverID\":12,\"ReservationNo\":" + no + "}"));
 			await ride.Driver ("Accept", "{\"DriverID\":12,\"ReservationNo\":" + no + "}");
@@ -228,6 +234,35 @@ namespace Passenger.Tests
 			Assert.Equal (18.40m * 0.2m + 1m, Application.CurrentReservation.RideEndedServiceTipFee);
 
 			ride.Run (() => AppInfo.RateRide (true, "Great ride"));
+			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.RatingSubmitted, "rating submitted");
+			Assert.Empty (Application.MyProfile.GetReservationSync ().ReservationList);
+		}
+	
+		[Fact]
+		public async Task RiderCancelsTheRequest_TheReservationIsClosedForDrivers ()
+		{
+			await using var ride = await Ride.Start ();
+			string no = ride.Book ("3035551238");
+
+			ride.Device.Tap ("btnCancel");
+
+			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.SelectDriverMap, "back on the home map");
+			Assert.Empty (Application.MyProfile.GetReservationSync ().ReservationList);
+			Assert.Contains ("not found", await ride.Driver ("Accept", "{\"DriverID\":11,\"ReservationNo\":" + no + "}"));
+		}
+
+		[Fact]
+		public async Task DriverCancelsAfterAccepting_TheRiderRatesAndTheReservationCloses ()
+		{
+			await using var ride = await Ride.Start ();
+			string no = ride.Book ("3035551239");
+			await ride.Driver ("Accept", "{\"DriverID\":11,\"ReservationNo\":" + no + "}");
+			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.DriverEnRoute, "driver en route");
+
+			await ride.Driver ("Cancel", "{\"DriverID\":11,\"ReservationNo\":" + no + "}");
+			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.DriverCancelled, "driver cancelled");
+			ride.Device.Tap ("btnDislike");
+
 			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.RatingSubmitted, "rating submitted");
 			Assert.Empty (Application.MyProfile.GetReservationSync ().ReservationList);
 		}
