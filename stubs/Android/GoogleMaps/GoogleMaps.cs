@@ -1,6 +1,7 @@
 // Stand-in for Android.GoogleMaps (Mono.Android.GoogleMaps, Maps API v1): keeps overlays, centre and zoom; draws nothing.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using Android.Content;
 using Android.Graphics;
@@ -68,6 +69,7 @@ namespace Android.GoogleMaps
 		}
 
 		/// <summary>A tap on the n-th pin of the map's itemized overlays.</summary>
+		int IPickable.Picks { get { return Pins ().Count (); } }
 		void IPickable.PickItem (int index)
 		{
 			int n = 0;
@@ -91,9 +93,7 @@ namespace Android.GoogleMaps
 		public new class LayoutParams : ViewGroup.LayoutParams
 		{
 			public const int ModeMap = 0, ModeView = 1;
-			public LayoutParams (int width, int height, GeoPoint point, int alignment) : base (width, height) { Point = point; Alignment = alignment; }
-			public GeoPoint Point { get; set; }
-			public int Alignment { get; set; }
+			public LayoutParams (int width, int height, GeoPoint point, int alignment) : base (width, height) { }
 			public int Mode { get; set; }
 		}
 	}
@@ -150,7 +150,6 @@ namespace Android.GoogleMaps
 		public MyLocationOverlay (Context context, MapView mapView) { }
 		public bool IsMyLocationEnabled { get; private set; }
 		public bool EnableMyLocation () { IsMyLocationEnabled = true; return true; }
-		public void DisableMyLocation () { IsMyLocationEnabled = false; }
 		public GeoPoint MyLocation {
 			get {
 				var s = Device.Current.Settings;
