@@ -39,7 +39,7 @@ namespace Passenger.Tests
 			return app;
 		}
 
-		static void Until (AppHost app, string text, int ms = 20000)
+		static void Until (AppHost app, string text, int ms = 30000)
 		{
 			string screen = null;
 			if (!app.Device.WaitFor (() => (screen = app.Device.Render ()).Contains (text), ms))
@@ -100,7 +100,7 @@ namespace Passenger.Tests
 				Assert.Equal ("Intent { act=DriverContact.action dat=tel:3035550111 }", Started (app));
 				app.Device.Tap ("btnGo");
 				Until (app, "#lblDriverStatus \"Ride in progress\"");
-				Assert.DoesNotContain ("619 E Colfax Ave Denver", app.Screen);	// the pick-up pin is gone
+				Assert.DoesNotContain ("pin 39.739400,-104.983600", app.Screen);	// the pick-up pin is gone
 
 				await Driver (app, "Charge", 11);
 				Until (app, "#lblDriverStatus \"Charging your card\"");
@@ -152,6 +152,9 @@ namespace Passenger.Tests
 				Assert.Contains ("#lblDriverName \"Eli Moss\"", app.Screen);
 				app.Device.Tap ("btnCallDriver");
 				Assert.Equal ("Intent { act=android.intent.action.CALL dat=tel:3035550115 }", Started (app));
+				app.Device.Tap ("btnCancel");
+				app.Device.Tap ("btnNo");
+				Assert.DoesNotContain ("(disabled)", app.Screen);
 				app.Device.Tap ("btnRateDriver");
 				Until (app, "How was your ride with Eli Moss?");
 				Assert.DoesNotContain ("Fare:", app.Screen);

@@ -48,6 +48,9 @@ namespace Passenger.Forms
             // than one cancel dialog.
             btnCancel.Enabled = false;
             btnCancel.PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
+            // CancelRide's No enables the map's cancel button again: here it is this one.
+            if (Application.MyApplication.MyMap != null)
+                Application.MyApplication.MyMap.btnCancel = btnCancel;
             new CancelRide().Show();
         }
 
