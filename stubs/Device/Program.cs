@@ -6,7 +6,7 @@
 //   DEVICE_PHONE, DEVICE_CARRIER, DEVICE_SIM, DEVICE_ANDROID_ID   line number, carrier name, SIM serial, android_id
 //   DEVICE_SCREEN     width x height in pixels (default 480x800); DEVICE_DENSITY (default 1.5)
 //   DEVICE_GPS        the fix as "lat,lng" (default: none)
-// (<id> is a view's id name, or the class name of a view without one, e.g. MyMapView)
+// (<id> is a view's id name, or the class name of a view without one, e.g. MyMapView); list[2]/<id> is a view in item 2 of a list
 // Commands: tap <id> | type <id> <text> | pick <id> <index> (list/gallery item, map pin, or seek bar progress) | button <text> | back | gps <lat> <lng> | network on|off | screen | quit
 using System;
 using System.Globalization;

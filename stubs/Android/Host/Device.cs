@@ -122,11 +122,18 @@ namespace Android.Host
 			return r;
 		}
 
-		/// <summary>The shown view with that id name (or, for views without an id, that class name), topmost dialog first.</summary>
+		/// <summary>The shown view with that id name (or, for views without an id, that class name), topmost dialog first;
+		/// "list[2]/name" is the view with that name in item 2 of a list, gallery or grid.</summary>
 		public View Find (string idName)
 		{
 			View found = null;
-			Ui.Invoke (() => found = Roots ().Select (v => v.FindShown (idName)).FirstOrDefault (v => v != null));
+			var m = System.Text.RegularExpressions.Regex.Match (idName, @"^(\w+)\[(\d+)\]/(.+)$");
+			Ui.Invoke (() => {
+				found = Roots ().Select (v => v.FindShown (m.Success ? m.Groups [1].Value : idName)).FirstOrDefault (v => v != null);
+				if (m.Success && found is AdapterView a && int.Parse (m.Groups [2].Value) < a.Count)
+					found = a.ItemView (int.Parse (m.Groups [2].Value)).FindShown (m.Groups [3].Value);
+				else if (m.Success) found = null;
+			});
 			return found ?? throw new ArgumentException ("No view shown with id " + idName);
 		}
 

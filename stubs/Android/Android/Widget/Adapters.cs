@@ -31,7 +31,8 @@ namespace Android.Widget
 		public abstract Java.Lang.Object GetItem (int position);
 		public abstract long GetItemId (int position);
 		public abstract View GetView (int position, View convertView, ViewGroup parent);
-		public virtual void NotifyDataSetChanged () { }
+		internal event Action Changed;
+		public virtual void NotifyDataSetChanged () { Changed?.Invoke (); }
 	}
 
 	public abstract class BaseAdapter<T> : BaseAdapter
@@ -58,7 +59,7 @@ namespace Android.Widget
 		}
 	}
 
-	/// <summary>A view whose children come from an adapter; item views are made again as it is laid out.</summary>
+	/// <summary>A view whose children come from an adapter; item views are made again when the adapter, its count or its data changes.</summary>
 	public abstract class AdapterView : ViewGroup, IPickable
 	{
 		protected AdapterView (Context context) : base (context) { }
@@ -71,16 +72,26 @@ namespace Android.Widget
 		public int SelectedItemPosition { get; private set; } = -1;
 		public int Count { get { return RawAdapter?.Count ?? 0; } }
 
+		bool stale;
+		void OnChanged () { stale = true; }
+
 		internal void SetAdapter (IAdapter adapter)
 		{
-			RawAdapter = adapter; SelectedItemPosition = -1;
+			if (RawAdapter is BaseAdapter old) old.Changed -= OnChanged;
+			if (adapter is BaseAdapter b) b.Changed += OnChanged;
+			RawAdapter = adapter; SelectedItemPosition = -1; stale = true;
 			RemoveAllViews (); items.Clear ();
 		}
 
-		/// <summary>Lays the items out again, giving each its old view to reuse.</summary>
+		/// <summary>A view shown in an item.</summary>
+		internal View ItemView (int position) { LayoutItems (); return items [position]; }
+
+		/// <summary>Lays the items out again when stale, giving each its old view to reuse.</summary>
 		internal void LayoutItems ()
 		{
 			int n = Count;
+			if (!stale && n == items.Count) return;
+			stale = false;
 			var old = new List<View> (items);
 			RemoveAllViews (); items.Clear ();
 			for (int i = 0; i < n; i++) {
