@@ -315,7 +315,7 @@ namespace Passenger.Server
 				}
 				if (number != "" && !number.Contains ('*')) {
 					card["CardNumber"] = number;
-					card["CardNumberDisplay"] = new string ('*', number.Length - 4) + number.Substring (number.Length - 4);
+					card["CardNumberDisplay"] = number.Substring (0, 1) + new string ('*', number.Length - 5) + number.Substring (number.Length - 4);	// the app reads the card type from the first digit
 					card["CardType"] = number[0] == '4' ? "Visa" : number[0] == '5' ? "MasterCard" : number[0] == '3' ? "AmericanExpress" : "Discover";
 				}
 				foreach (string f in new[] { "CardHolder", "CardExpMonth", "CardExpYear", "CVV" })
