@@ -74,6 +74,9 @@ namespace Android.Widget
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 		internal int SelectedItemPosition = -1;
 
+		internal int Count { get { return items.Count; } }
+		internal View ItemView (int position) { return items [position]; }
+
 		internal void SetAdapter (IAdapter adapter)
 		{
 			if (RawAdapter is BaseAdapter old) old.Changed -= RequestLayout;
