@@ -7,7 +7,7 @@
 //   DEVICE_SCREEN     width x height in pixels (default 480x800); DEVICE_DENSITY (default 1.5)
 //   DEVICE_GPS        the fix as "lat,lng" (default: none)
 // (<id> is a view's id name, or the class name of a view without one, e.g. MyMapView)
-// Commands: tap <id> | type <id> <text> | pick <id> <index> (list/gallery item, map pin, or seek bar progress) | button <text> | back | gps <lat> <lng> | network on|off | screen | quit
+// Commands: tap <id> | type <id> <text> | pick <id> <index> (list/gallery item, map pin, or seek bar progress) | drag <id> <dx> <dy> (map, pixels) | button <text> | back | gps <lat> <lng> | network on|off | screen | quit
 using System;
 using System.Globalization;
 using System.IO;
@@ -52,13 +52,14 @@ static class Program
 				case "tap": device.Tap (w [1]); break;
 				case "type": device.Type (w [1], w.Length > 2 ? w [2] : ""); break;
 				case "pick": device.PickItem (w [1], int.Parse (w [2])); break;
+				case "drag": var d = w [2].Split (' '); device.DragMap (w [1], int.Parse (d [0]), int.Parse (d [1])); break;
 				case "button": device.DialogButton (line.Trim ().Substring (6).Trim ()); break;
 				case "back": device.Back (); break;
 				case "gps": device.SetFix (double.Parse (w [1], inv), double.Parse (w [2], inv)); break;
 				case "network": device.SetNetwork (w [1] == "on"); break;
 				case "screen": shown = null; break;
 				case "quit": device.Quit (); return 0;
-				default: Console.WriteLine ("? commands: tap <id> | type <id> <text> | pick <id> <index> | button <text> | back | gps <lat> <lng> | network on|off | screen | quit"); break;
+				default: Console.WriteLine ("? commands: tap <id> | type <id> <text> | pick <id> <index> | drag <id> <dx> <dy> | button <text> | back | gps <lat> <lng> | network on|off | screen | quit"); break;
 				}
 			} catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is InvalidOperationException) {
 				Console.WriteLine ("! " + e.Message);

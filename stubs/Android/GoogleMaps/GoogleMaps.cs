@@ -75,6 +75,22 @@ namespace Android.GoogleMaps
 			throw new ArgumentOutOfRangeException (nameof (index));
 		}
 
+		/// <summary>A finger drags the map by (dx, dy) pixels and lifts: overlays (topmost first), then the view, see the touches; the map then draws two frames as it settles.</summary>
+		internal void Drag (int dx, int dy)
+		{
+			var s = Device.Current.Settings;
+			int x = s.ScreenWidth / 2, y = s.ScreenHeight / 2;
+			var centre = Projection.FromPixels (x - dx, y - dy);
+			foreach (var e in new [] { new MotionEvent (MotionEventActions.Down, x, y), new MotionEvent (MotionEventActions.Move, x + dx, y + dy), new MotionEvent (MotionEventActions.Up, x + dx, y + dy) }) {
+				if (e.Action == MotionEventActions.Move) MapCenter = centre;
+				bool handled = false;
+				for (int i = Overlays.Count - 1; i >= 0 && !handled; i--) handled = Overlays [i]?.OnTouchEvent (e, this) ?? false;
+				if (!handled) OnTouchEvent (e);
+			}
+			for (int frame = 0; frame < 2; frame++)
+				foreach (var o in new List<Overlay> (Overlays)) { o?.Draw (null, this, true); o?.Draw (null, this, false); }
+		}
+
 		internal override string Describe () { return "centre " + MapCenter + " zoom " + ZoomLevel; }
 
 		internal override void RenderChildren (StringBuilder sb, int depth)

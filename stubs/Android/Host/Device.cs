@@ -139,6 +139,8 @@ namespace Android.Host
 		}
 		public void Type (string idName, string text) { var v = (TextView)Find (idName); Do (() => { v.RequestFocus (); v.Text = text; }); }
 		public void PickItem (string idName, int index) { var v = (IPickable)Find (idName); Do (() => v.PickItem (index)); }
+		/// <summary>Drags the map with that id (or class name) by (dx, dy) pixels.</summary>
+		public void DragMap (string idName, int dx, int dy) { var m = (Android.GoogleMaps.MapView)Find (idName); Do (() => m.Drag (dx, dy)); }
 		public bool Connected { get; private set; } = true;
 
 		/// <summary>The CONNECTIVITY_ACTION broadcast for the current state (sticky: a receiver gets it as it registers).</summary>
