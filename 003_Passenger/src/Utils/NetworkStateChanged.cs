@@ -14,7 +14,7 @@ namespace Passenger.Utils {
 public override void OnReceive(global::Android.Content.Context context, global::Android.Content.Intent intent) {
 			// The extra is read as a boolean that defaults to false, so an intent without it takes
 			// the reconnect path below.
-			bool bNewStatus = intent.GetBooleanExtra(ConnectivityManager.ExtraNetworkInfo, false);
+			bool bNewStatus = intent.GetBooleanExtra(ConnectivityManager.ExtraNoConnectivity, false);
             if (bNewStatus)
             {
                 Application.LogEvent("Network Connected");
