@@ -83,7 +83,7 @@ namespace Android.GoogleMaps
 			var s = Device.Current.Settings;
 			int x = s.ScreenWidth / 2, y = s.ScreenHeight / 2;
 			var centre = Projection.FromPixels (x - dx, y - dy);
-			foreach (var e in new [] { new MotionEvent (MotionEventActions.Down, x, y), new MotionEvent (MotionEventActions.Move, x + dx, y + dy), new MotionEvent (MotionEventActions.Up, x + dx, y + dy) }) {
+			foreach (var e in new [] { new MotionEvent (MotionEventActions.Down), new MotionEvent (MotionEventActions.Move), new MotionEvent (MotionEventActions.Up) }) {
 				if (e.Action == MotionEventActions.Move) MapCenter = centre;
 				bool handled = false;
 				for (int i = Overlays.Count - 1; i >= 0 && !handled; i--) handled = Overlays [i]?.OnTouchEvent (e, this) ?? false;
