@@ -170,11 +170,10 @@ namespace Android.Host
 		/// <summary>Presses a dialog's button, or failing that a shown button, with that text.</summary>
 		public void DialogButton (string text)
 		{
-			Do (() => {
-				var b = Roots ().Select (v => v.FindText (text)).FirstOrDefault (v => v != null);
-				if (b == null) throw new ArgumentException ("No button shown with text " + text);
-				b.PerformClick ();
-			});
+			View b = null;
+			Ui.Invoke (() => b = Roots ().Select (v => v.FindText (text)).FirstOrDefault (v => v != null));
+			if (b == null) throw new ArgumentException ("No button shown with text " + text);
+			Do (() => b.PerformClick ());
 		}
 
 		public void Back ()
