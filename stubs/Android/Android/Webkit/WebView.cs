@@ -24,7 +24,7 @@ namespace Android.Webkit
 		internal override string Describe ()
 		{
 			if (data == null) return Url == null ? null : "<" + Url + ">";
-			var text = Regex.Replace (WebUtility.HtmlDecode (Regex.Replace (Regex.Replace (data, "<br\\s*/?>|</p>", "\n", RegexOptions.IgnoreCase), "<[^>]*>", "")), "\\s*\n\\s*", "\n").Trim ();
+			var text = Regex.Replace (WebUtility.HtmlDecode (Regex.Replace (Regex.Replace (data, "<br\\s*/?>|</p>", "\n", RegexOptions.IgnoreCase), "<style[^>]*>.*?</style>|<[^>]*>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline)), "\\s*\n\\s*", "\n").Trim ();
 			return "\"" + text.Replace ("\n", "\\n") + "\"";
 		}
 	}
