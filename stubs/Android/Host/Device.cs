@@ -153,6 +153,8 @@ namespace Android.Host
 			if (index < 0 || index >= n) throw new ArgumentException (idName + " has no item " + index);
 			Do (() => v.PickItem (index));
 		}
+		/// <summary>Drags the map with that id (or class name) by (dx, dy) pixels.</summary>
+		public void DragMap (string idName, int dx, int dy) { var m = (Android.GoogleMaps.MapView)Find (idName); Do (() => m.Drag (dx, dy)); }
 		public bool Connected { get; private set; } = true;
 
 		/// <summary>The CONNECTIVITY_ACTION broadcast for the current state (sticky: a receiver gets it as it registers).</summary>
