@@ -67,7 +67,7 @@ namespace Passenger.Server
 				if (over ()) return Results.Json (limit);
 				var p = Point (location);
 				string text = (input ?? "").Trim ();
-				var found = Nearest (p.lat, p.lng).Where (a => a.Formatted.Contains (text, StringComparison.OrdinalIgnoreCase))
+				var found = Nearest (p.lat, p.lng).Where (a => text.Split (new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries).All (w => a.Formatted.Contains (w, StringComparison.OrdinalIgnoreCase)))
 					.OrderBy (a => a.Formatted.StartsWith (text, StringComparison.OrdinalIgnoreCase) ? 0 : 1).Take (5)
 					.Select (a => new { description = a.Formatted, id = a.Reference, reference = a.Reference,
 						matched_substrings = new[] { new { length = text.Length, offset = a.Formatted.IndexOf (text, StringComparison.OrdinalIgnoreCase) } },

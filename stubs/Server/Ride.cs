@@ -396,6 +396,7 @@ namespace Passenger.Server
 				JsonObject d = pDriver.DeepClone ().AsObject ();
 				d["GPS"]["GpsTime"] = Now ();
 				d["GPS"]["TeldaTiaDriver"] = true;
+				d["GPS"]["Settings"] ??= new JsonArray ();
 				return d;
 			}
 

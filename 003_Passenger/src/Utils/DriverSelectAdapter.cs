@@ -49,6 +49,7 @@ namespace Passenger.Utils
 			if (convertView == null) {
 				if (driverCard == null) {
 					driverCard = new DriverCard ();
+					driver.DriverCardView = driverCard;
 					// The Tag holds the driver as JSON so DriverSelect can rebuild the chosen
 					// driver from the button alone.
 					driverCard.cardButton.Tag = JsonConvert.SerializeObject (driver);
@@ -127,9 +128,9 @@ namespace Passenger.Utils
 			int resNumber2 = Resource.Drawable.mins;
 			List<string> Settings = d.GPS.Settings;
 
-			// When the GPS settings have no "NoETA" entry, the ETA digits, colon and minutes label
+			// When the GPS settings have a "NoETA" entry, the ETA digits, colon and minutes label
 			// are all hidden.
-			if (Settings.FirstOrDefault (c1 => c1.Equals ("NoETA")) == null) {
+			if (Settings.FirstOrDefault (c1 => c1.Equals ("NoETA")) != null) {
 				ShowRemainingTimeImages (c, true);
 			} else if (!StringUtils.IsNullOrEmpty (d.MinsAway)) {
 				ShowRemainingTimeImages (c, false);

@@ -168,5 +168,12 @@ namespace Android.Widget
 		}
 		public void SetSpacing (int spacing) { }
 		internal override void PickItem (int position) { LayoutItems (); Select (position); base.PickItem (position); }
+		/// <summary>A finger reaches the centred (selected) card first.</summary>
+		internal override View Find (Func<View, bool> match, bool shown)
+		{
+			int i = SelectedItemPosition;
+			var v = (!shown || Visibility == ViewStates.Visible) && i >= 0 && i < ChildCount ? GetChildAt (i).Find (match, shown) : null;
+			return v ?? base.Find (match, shown);
+		}
 	}
 }
