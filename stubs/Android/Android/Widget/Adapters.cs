@@ -68,7 +68,7 @@ namespace Android.Widget
 		internal IAdapter RawAdapter;
 		int IPickable.Picks { get { return items.Count; } }
 		void IPickable.PickItem (int index) { PickItem (index); }
-		readonly List<View> items = new List<View> ();
+		internal readonly List<View> items = new List<View> ();
 		bool layoutPending;
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
@@ -180,7 +180,7 @@ namespace Android.Widget
 		internal override View Find (Func<View, bool> match, bool shown)
 		{
 			int i = SelectedItemPosition;
-			var v = (!shown || Visibility == ViewStates.Visible) && i >= 0 && i < ChildCount ? GetChildAt (i).Find (match, shown) : null;
+			var v = (!shown || Visibility == ViewStates.Visible) && i >= 0 && i < items.Count ? items [i].Find (match, shown) : null;
 			return v ?? base.Find (match, shown);
 		}
 	}
