@@ -16,14 +16,14 @@ namespace Passenger.Server
 	/// <summary>
 	/// Bodies are the JSON of the app's TalraTix classes. Calls about a signed-in passenger carry
 	/// its PassengerToken as the segment after the request name. The Driver service also takes
-	/// what a driver's phone sends (Accept, Move, Arrive, Start, Complete, Cancel with DriverID,
+	/// what a driver's phone sends (Accept, Decline, Move, Arrive, Start, Complete, Cancel with DriverID,
 	/// ReservationNo, Latitude, Longitude, Fare); each sets the reservation's PushAlertCode as the
 	/// app's PushMessageCodes name it.
 	/// </summary>
 	public static class Ride
 	{
 		// PushMessageCodes of the app.
-		const int DriverEnRoute = 10, DriverArrived = 20, PassCancelled = 30, RideInProgress = 40, RideComplete = 50, NewRide = 100, DriverCancelled = 110;
+		const int NoCarsAvail = 5, DriverEnRoute = 10, DriverArrived = 20, PassCancelled = 30, RideInProgress = 40, RideComplete = 50, NewRide = 100, DriverCancelled = 110;
 
 		public static void Map (WebApplication app, string dataDir, IConfiguration config)
 		{
@@ -423,7 +423,7 @@ namespace Passenger.Server
 				if (d == null || res == null || Str (res, "Status") == "FULFILLED")
 					return Error ("The driver or the open reservation was not found.");
 				long assigned = (long)Num (res, "DriverID");
-				if (pAction == "accept" ? Num (res, "PushAlertCode") != NewRide || (assigned > 0 && assigned != Num (d, "DriverID")) : assigned != Num (d, "DriverID"))
+				if (pAction == "accept" || pAction == "decline" ? Num (res, "PushAlertCode") != NewRide || (assigned > 0 && assigned != Num (d, "DriverID")) : assigned != Num (d, "DriverID"))
 					return Error ("The reservation is not this driver's to " + pAction + ".");
 
 				switch (pAction) {
@@ -432,6 +432,9 @@ namespace Passenger.Server
 					res["FleetName"] = Str (d, "Fleet");
 					Move (res, DriverEnRoute, "ACCEPTED", "Driver en route");
 					break;
+				case "decline":
+					Move (res, NoCarsAvail, "NO CARS", "No cars available");
+					return res.DeepClone ().AsObject ();
 				case "move":
 					d["GPS"]["Latitude"] = Num (pBody, "Latitude");
 					d["GPS"]["Longitude"] = Num (pBody, "Longitude");
