@@ -228,7 +228,11 @@ namespace Passenger.Server
 				case "passenger/addreservation":
 					return AddReservation (pass, body);
 				case "passenger/getreservations":
-					return new JsonObject { ["PassengerID"] = Num (pass, "PassengerID"), ["ReservationList"] = new JsonArray (Open (pass).Select (r => r.DeepClone ()).ToArray ()) };
+					JsonArray open = new JsonArray (Open (pass).Select (r => r.DeepClone ()).ToArray ());
+					// "No cars" is told once, as its push would be; then the request is over.
+					foreach (JsonObject r in Open (pass).Where (r => Num (r, "PushAlertCode") == NoCarsAvail).ToList ())
+						r["Status"] = "FULFILLED";
+					return new JsonObject { ["PassengerID"] = Num (pass, "PassengerID"), ["ReservationList"] = open };
 				}
 
 				JsonObject res = Open (pass).FirstOrDefault (r => Num (r, "ReservationNo") == Num (body, "ReservationNo"));

@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
+using LanvoDex.GPS;
+using TalraTix;
+using Xunit;
+
+namespace Passenger.Tests
+{
+	/// <summary>J5 addresses, J6 choosing a driver, J7 confirming and booking; then the rules they rest on.</summary>
+	public class BookingJobsTests
+	{
+		const string Phone = "3035550100", Password = "secret12";
+
+		#region Helpers
+
+		/// <summary>A first run up to the home map (e-mail, optional referral code, tour).</summary>
+		static async Task<AppHost> StartOnMap (ServerHost server = null, string referral = null)
+		{
+			var app = await AppHost.Start (server);
+			app.Device.Type ("editTextEMail", "ana@example.org");
+			if (referral != null)
+				app.Device.Type ("editTextReferralCode", referral);
+			app.Device.Tap ("imageButtonLogin");
+			Assert.True (Shows (app, "#btnStart"));
+			app.Device.Tap ("btnStart");
+			Assert.True (Shows (app, "pin 39.751000,-105.000200 \"Carla Nguyen\""));
+			return app;
+		}
+
+		static bool Shows (AppHost app, string text, int ms = 10000)
+		{
+			var until = DateTime.UtcNow.AddMilliseconds (ms);
+			do {
+				if (app.Screen.Contains (text))
+					return true;
+				Thread.Sleep (100);
+			} while (DateTime.UtcNow < until);
+			return false;
+		}
+
+		static object Reservation (AppHost app) { return app.Get ("Passenger.Application", "CurrentReservation"); }
+
+		static object P (object o, string path)
+		{
+			foreach (string name in path.Split ('.'))
+				o = o.GetType ().GetProperty (name).GetValue (o);
+			return o;
+		}
+
+		static async Task<JsonObject> Post (ServerHost server, string svc, string req, object body)
+		{
+			using var http = new HttpClient ();
+			var resp = await http.PostAsync ($"{server.Url}/TalraTix/Services/{svc}Service.svc/{req}",
+				new StringContent (System.Text.Json.JsonSerializer.Serialize (body), Encoding.UTF8, "application/json"));
+			return JsonNode.Parse (await resp.Content.ReadAsStringAsync ()).AsObject ();
+		}
+
+		static Task<JsonObject> NewPassenger (ServerHost server, bool withCard)
+		{
+			var cards = withCard ? new[] { new { CardNumber = "4111111111111111", CardHolder = "Ana Rider", CardExpMonth = "12", CardExpYear = "29", CVV = "123" } } : new object[0];
+			return Post (server, "Passenger", "CreateAccount", new { Name = "Ana Rider", LoginPhone = Phone, Password, Email = "ana@example.org", CardList = cards });
+		}
+
+		/// <summary>From the confirm screen: book, sign in on the login screen it leads to, back on the confirm screen.</summary>
+		static void SignInFromConfirm (AppHost app)
+		{
+			app.Device.Tap ("btnBookRide");
+			Assert.True (Shows (app, "#btnSignIn"));
+			app.Device.Tap ("btnSignIn");
+			app.Device.Type ("signInTxtCell", Phone);
+			app.Device.Type ("signInTxtPassword", Password);
+			app.Device.Tap ("logInBtnOk");
+			Assert.True (Shows (app, "\"Confirm Ride\""));
+		}
+
+		#endregion
+
+		[Fact]
+		public async Task AddressSearchSetsThePickUpAndDropOffFromThePlaceChosen ()
+		{
+			await using var app = await StartOnMap ();
+			app.Device.Tap ("btnSearch");
+			Assert.True (Shows (app, "#placeTextView \"619 E Colfax Ave, Denver\""));	// the current address, before typing
+			app.Device.Tap ("btnBack");
+			Assert.True (Shows (app, "Button #btnPickUp"));
+
+			app.Device.Tap ("btnSearch");
+			app.Device.Type ("txtSearch", "Larimer");
+			Assert.True (Shows (app, "#placeTextView \"1417 Larimer St, Denver\""));
+			app.Device.PickItem ("lvSearch", 0);
+			Assert.True (Shows (app, "#txtDetail \"1417 Larimer St\""));
+			Assert.Equal (39.747017m, P (Reservation (app), "PickUpAddress.Latitude"));
+
+			app.Device.PickItem ("lvDetails", 3);
+			Assert.Contains ("hint \"ED ", app.Screen);
+			app.Device.Type ("txtSearch", "wazee");
+			Assert.True (Shows (app, "\"763 Wazee St, Denver\""));
+			app.Device.PickItem ("lvSearch", 0);
+			Assert.True (Shows (app, "#txtDetail \"763 Wazee St\""));
+			Assert.Equal (-104.999407m, P (Reservation (app), "DropOffAddress.Longitude"));
+			Assert.Equal ("1417 Larimer St", P (Reservation (app), "PickUpAddress.Street"));
+		}
+
+		[Fact]
+		public async Task DriverIsChosenFromTheVipOfferAPinTheCardsAndAgainFromTheConfirmation ()
+		{
+			await using var app = await StartOnMap (referral: "303-555-0112");
+			Assert.True (Shows (app, "#lblSelectDriver \"Would you like Ben Okafor to be your driver?\""));
+			app.Device.Tap ("btnYes");
+			Assert.Equal (12L, P (Reservation (app), "DriverID"));
+			Assert.DoesNotContain ("#btnYes", app.Screen);
+
+			app.Device.PickItem ("MyMapView", 2);	// Carla's pin: her card first, then the rest by minutes away
+			Assert.True (Shows (app, "#redDigitRight"));
+			string screen = app.Screen;
+			int carla = screen.IndexOf ("\"Carla Nguyen\""), ben = screen.IndexOf ("\"Ben Okafor\""), ana = screen.IndexOf ("\"Ana Ruiz\"");
+			Assert.True (carla < ben && ben < ana, screen);
+			Assert.Contains ("#baseRateText \"Base rate $5.00, $2.75 per mile\"", screen);
+			Assert.Contains ("#textView14 \"100% of passengers like this driver\"", screen);
+			Assert.Contains ("#likesText \"12 likes\"", screen);
+			string mins = MapHelper.DrivingDistance (new Coordinate (39.7394m, -104.9836m), new Coordinate (39.751m, -105.0002m)).TravelTime.ToString ("00");
+			Assert.True (Shows (app, $"#redDigitLeft @drawable/pin_num_{mins[0]}"));	// Carla's card is the first
+			screen = app.Screen;
+			Assert.Contains ($"#redDigitRight @drawable/pin_num_{mins[1]}", screen.Substring (screen.IndexOf ("#redDigitRight"), 40));
+
+			app.Device.PickItem ("gallery1", 0);
+			app.Device.Tap ("cardButton");
+			Assert.True (Shows (app, "\"Confirm Ride\""));
+			Assert.Equal (13L, P (Reservation (app), "DriverID"));
+
+			app.Device.PickItem ("lvDetails", 1);	// change the driver
+			Assert.True (Shows (app, "Gallery #gallery1\n  [0] (selected)"));
+			app.Device.PickItem ("gallery1", 1);
+			app.Device.Tap ("cardButton");
+			Assert.True (Shows (app, "\"Confirm Ride\""));
+			Assert.Equal (11L, P (Reservation (app), "DriverID"));
+		}
+
+		[Fact]
+		public async Task RideIsConfirmedWithNotesTipAndPromoBookedCancelledAndNoCarsShown ()
+		{
+			await using var server = await ServerHost.Start ();
+			await NewPassenger (server, true);
+			await using var app = await StartOnMap (server);
+			app.Device.Tap ("btnPickUp");
+			Assert.True (Shows (app, "\"Confirm Ride\""));
+
+			app.Device.PickItem ("lvDetails", 6);
+			app.Device.Type ("NotesTextEditView", "Gate code 42");
+			app.Device.Tap ("NotesOkImageButton");
+			Assert.True (Shows (app, "#txtDetail \"Gate code 42\""));
+
+			app.Device.PickItem ("lvDetails", 5);
+			app.Device.PickItem ("seekBarTip", 15);
+			Assert.Contains ("#lblTipAmount \"25%\"", app.Screen);
+			app.Device.Tap ("btnSelect");
+
+			app.Device.PickItem ("lvDetails", 7);
+			app.Device.Type ("txtPromo", "welcome5");
+			app.Device.DialogButton ("tcBookRideApply");
+			Assert.True (Shows (app, "#txtDetail \"tcBookRidePromoApplied\""));
+
+			SignInFromConfirm (app);
+			Assert.Contains ("#txtDetail \"************1111\"", app.Screen);
+			app.Device.Tap ("btnBookRide");
+			Assert.True (Shows (app, "ImageView #imgNum2 @drawable/pin_num_2"));	// the count goes up each second
+			object res = Reservation (app);
+			Assert.Equal ((25, "Gate code 42", 5.00m, "NEW"), ((int)P (res, "ServiceTip"), (string)P (res, "Notes"), (decimal)P (res, "CouponAmount"), (string)P (res, "Status")));
+
+			app.Device.Tap ("btnCancel");
+			Assert.True (Shows (app, "Button #btnPickUp"));
+			Assert.DoesNotContain ("#imgNum1", app.Screen);
+
+			app.Device.Tap ("btnPickUp");
+			Assert.True (Shows (app, "\"Confirm Ride\""));
+			app.Device.Tap ("btnBookRide");
+			Assert.True (Shows (app, "#imgNum1"));
+			var declined = await Post (server, "Driver", "Decline", new { DriverID = 12, ReservationNo = (long)P (Reservation (app), "ReservationNo") });
+			Assert.Equal (5, (int)declined["PushAlertCode"]);
+			Assert.True (Shows (app, "\"No Cars Available\""));
+			Assert.Contains ("#btnNear \"619 E Colfax Ave", app.Screen);
+			app.Device.Tap ("btnBack");
+			Assert.True (Shows (app, "Button #btnPickUp"));
+			Thread.Sleep (6000);	// the request's polling has stopped
+			Assert.DoesNotContain ("No Cars Available", app.Screen);
+		}
+	}
+}
