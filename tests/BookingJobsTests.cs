@@ -23,6 +23,7 @@ namespace Passenger.Tests
 		static async Task<AppHost> StartOnMap (ServerHost server = null, string referral = null)
 		{
 			var app = await AppHost.Start (server);
+			Assert.True (Shows (app, "#editTextEMail"));
 			app.Device.Type ("editTextEMail", "ana@example.org");
 			if (referral != null)
 				app.Device.Type ("editTextReferralCode", referral);
@@ -189,6 +190,100 @@ namespace Passenger.Tests
 			Assert.True (Shows (app, "Button #btnPickUp"));
 			Thread.Sleep (6000);	// the request's polling has stopped
 			Assert.DoesNotContain ("No Cars Available", app.Screen);
+		}
+
+		[Theory]
+		[InlineData ("1600", "The Number 1600 You Have Given Is Not Between 1700 & 1798.")]
+		[InlineData ("x17", "The First Value Should Be A Number")]
+		[InlineData ("1701", null)]
+		public async Task PickUpOnAnAddressRangeAsksForAStreetNumberWithinIt (string number, string error)
+		{
+			await using var app = await StartOnMap ();
+			app.Device.SetFix (39.7533, -105.0003);
+			app.Device.Tap ("btnCurrentLoc");
+			Assert.True (Shows (app, "#btnAddress \"1700-1798 Wynkoop St"));
+			app.Device.Tap ("btnPickUp");
+			Assert.Contains ("Provide A Number Between 1700 & 1798.", app.Screen);
+			app.Device.Type ("EditText", number);
+			app.Device.DialogButton ("Ok");
+			if (error != null) {
+				Assert.Contains (error, app.Screen);
+				app.Device.DialogButton ("Ok");
+				Assert.Contains ("Provide A Number Between 1700 & 1798.", app.Screen);	// asked again
+				Assert.Contains ("#btnAddress \"1700-1798 Wynkoop St", app.Screen);
+			} else {
+				Assert.True (Shows (app, "#txtDetail \"1701 Wynkoop St"));
+				Assert.Equal (39.7533m, P (Reservation (app), "PickUpAddress.Latitude"));
+			}
+		}
+
+		[Fact]
+		public async Task BookingAsksForSignInThenACardAndABadPromoCodeIsRefused ()
+		{
+			await using var server = await ServerHost.Start ();
+			await NewPassenger (server, false);
+			await using var app = await StartOnMap (server);
+			app.Device.Tap ("btnPickUp");
+			Assert.True (Shows (app, "\"Confirm Ride\""));
+
+			app.Device.PickItem ("lvDetails", 7);
+			app.Device.Type ("txtPromo", "BOGUS");
+			app.Device.DialogButton ("tcBookRideApply");
+			Assert.True (Shows (app, "The promo code BOGUS is not valid."));
+			app.Device.DialogButton ("Ok");
+			Assert.Equal (0m, P (Reservation (app), "CouponAmount"));
+			Assert.Contains ("#txtDetail \"tcBookRidePromoByRidePromptUser\"", app.Screen);
+
+			SignInFromConfirm (app);	// booking while signed out leads to sign-in
+			app.Device.Tap ("btnBookRide");
+			Assert.True (Shows (app, "tcBookRideCardRequired"));
+			Assert.Equal (0L, P (Reservation (app), "ReservationNo"));
+			var open = await Post (server, "Passenger", "GetReservations/" + P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken"), new { });
+			Assert.Empty (open["ReservationList"].AsArray ());
+		}
+
+		[Fact]
+		public async Task DriverListIsSortedByMinutesAway ()
+		{
+			await using var app = await StartOnMap ();
+			var appInfo = app.App.GetType ("Passenger.Utils.AppInfo");
+			app.Device.Ui.Invoke (() => {
+				var drivers = (System.Collections.IList)P (app.Get ("Passenger.Application", "CurrentDrivers"), "LocalDrivers");
+				var mins = new Dictionary<string, string> { { "Ben Okafor", "12" }, { "Ana Ruiz", "03" }, { "Carla Nguyen", "07" } };
+				foreach (object d in drivers)
+					d.GetType ().GetProperty ("MinsAway").SetValue (d, mins [(string)P (d, "DriverName")]);
+				appInfo.GetProperty ("CurrentStep").SetValue (null, Enum.Parse (app.App.GetType ("Passenger.Enums.PassengerStep"), "SelectDriver"));
+				app.App.GetType ("Passenger.Application").GetMethod ("DisplayStep").Invoke (null, null);
+			});
+			Assert.True (Shows (app, "#nameText"));
+			string screen = app.Screen;
+			int ana = screen.IndexOf ("\"Ana Ruiz\""), carla = screen.IndexOf ("\"Carla Nguyen\""), ben = screen.IndexOf ("\"Ben Okafor\"");
+			Assert.True (ana < carla && carla < ben, screen);
+		}
+
+		[Theory]
+		[InlineData (0, 1.00)]
+		[InlineData (25, 1.00)]		// both ends belong to the band
+		[InlineData (25.005, 2.00)]	// between bands: the last band's fee
+		[InlineData (40, 2.00)]
+		[InlineData (5000, 2.00)]	// above every band: the last band's fee
+		[InlineData (60, 2.00)]		// a band whose fee is 0 also takes the last band's fee
+		public void ServiceFeeComesFromTheBandHoldingTheAmount (double amount, double fee)
+		{
+			var device = new DeviceLoginResult { TPFeesList = new List<MelvaVoFee> {
+				new MelvaVoFee { StartAmount = 0, EndAmount = 25, Fee = 1.00m },
+				new MelvaVoFee { StartAmount = 50, EndAmount = 75, Fee = 0 },
+				new TaxiPassFee { StartAmount = 25.01m, EndAmount = 1000, Fee = 2.00m } } };
+			Assert.Equal ((decimal)fee, device.GetMelvaVoFee ((decimal)amount));
+		}
+
+		[Fact]
+		public void ServiceFeeWithoutBandsIsZero ()
+		{
+			var device = new DeviceLoginResult ();
+			Assert.Equal (0m, device.GetMelvaVoFee (12));
+			Assert.NotNull (device.TPFeesList);
+			Assert.Equal (0m, new DeviceLoginResult { TPFeesList = new List<MelvaVoFee> () }.GetMelvaVoFee (12));
 		}
 	}
 }
