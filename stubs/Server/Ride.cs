@@ -16,14 +16,14 @@ namespace Passenger.Server
 	/// <summary>
 	/// Bodies are the JSON of the app's TalraTix classes. Calls about a signed-in passenger carry
 	/// its PassengerToken as the segment after the request name. The Driver service also takes
-	/// what a driver's phone sends (Accept, Decline, Move, Arrive, Start, Complete, Cancel with DriverID,
+	/// what a driver's phone sends (Accept, Decline, Move, Arrive, Start, Charge, Complete, Cancel with DriverID,
 	/// ReservationNo, Latitude, Longitude, Fare); each sets the reservation's PushAlertCode as the
 	/// app's PushMessageCodes name it.
 	/// </summary>
 	public static class Ride
 	{
 		// PushMessageCodes of the app.
-		const int NoCarsAvail = 5, DriverEnRoute = 10, DriverArrived = 20, PassCancelled = 30, RideInProgress = 40, RideComplete = 50, NewRide = 100, DriverCancelled = 110;
+		const int NoCarsAvail = 5, DriverEnRoute = 10, DriverArrived = 20, PassCancelled = 30, RideInProgress = 40, RideComplete = 50, ChargingCard = 70, NewRide = 100, DriverCancelled = 110;
 
 		public static void Map (WebApplication app, string dataDir, IConfiguration config)
 		{
@@ -393,13 +393,13 @@ namespace Passenger.Server
 
 			/// <summary>
 			/// The driver with its fix; the stand-in's drivers report their fix continuously, so it
-			/// is as of now.
+			/// is as of now. A driver is tracked unless the data file says otherwise.
 			/// </summary>
 			static JsonObject Located (JsonObject pDriver)
 			{
 				JsonObject d = pDriver.DeepClone ().AsObject ();
 				d["GPS"]["GpsTime"] = Now ();
-				d["GPS"]["TeldaTiaDriver"] = true;
+				d["GPS"]["TeldaTiaDriver"] = (bool?)d["GPS"]["TeldaTiaDriver"] ?? true;
 				d["GPS"]["Settings"] ??= new JsonArray ();
 				return d;
 			}
@@ -448,6 +448,9 @@ namespace Passenger.Server
 					break;
 				case "start":
 					Move (res, RideInProgress, "STARTED", "Ride in progress");
+					break;
+				case "charge":
+					Move (res, ChargingCard, "CHARGING", "Charging your card");
 					break;
 				case "complete":
 					decimal fare = Num (pBody, "Fare");
