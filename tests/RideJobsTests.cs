@@ -31,7 +31,7 @@ namespace Passenger.Tests
 			d.Type ("txtCardExpiry", "12/29");
 			d.Type ("txtCardCVV", "123");
 			d.Tap ("btnOk");
-			Until (app, "************1111");
+			Until (app, "***1111\"");
 			if (!book)
 				return app;
 			d.Tap ("btnBookRide");
@@ -97,7 +97,7 @@ namespace Passenger.Tests
 				await Driver (app, "Arrive", 11);
 				Until (app, "Your ride is here!");
 				app.Device.Tap ("btnCallDriver");
-				Assert.Equal ("Intent { act=DriverContact.action dat=tel:3035550111 }", Started (app));
+				Assert.Equal ("Intent { act=DriverContact.action dat=tel:(303) 555-0111 }", Started (app));
 				app.Device.Tap ("btnGo");
 				Until (app, "#lblDriverStatus \"Ride in progress\"");
 				Assert.DoesNotContain ("pin 39.739400,-104.983600", app.Screen);	// the pick-up pin is gone
@@ -151,7 +151,7 @@ namespace Passenger.Tests
 				Until (app, "this driver is not tracked");
 				Assert.Contains ("#lblDriverName \"Eli Moss\"", app.Screen);
 				app.Device.Tap ("btnCallDriver");
-				Assert.Equal ("Intent { act=android.intent.action.CALL dat=tel:3035550115 }", Started (app));
+				Assert.Equal ("Intent { act=android.intent.action.CALL dat=tel:(303) 555-0115 }", Started (app));
 				app.Device.Tap ("btnCancel");
 				app.Device.Tap ("btnNo");
 				Assert.DoesNotContain ("(disabled)", app.Screen);
