@@ -265,14 +265,18 @@ namespace TalraTix
 		}
 
 		/// <summary>
-		/// The rider moves the ride on (the ride has started); the map's poll then brings the new
-		/// status.
+		/// The rider moves the ride on (the ride has started); the map shows the new status.
 		/// </summary>
 		public async void UpdateReservationStatus(LanvoDex.Passenger.Enums.ReservationStatus pStatus)
 		{
 			RideReservation answer = await RideService.PostAsync<RideReservation>("Passenger", Request("UpdateReservationStatus"), StatusRequest(pStatus.ToString()));
 
-			RideService.OnUiThread(answer, answer == null ? null : answer.ErrorMsg, null);
+			RideService.OnUiThread(answer, answer == null ? null : answer.ErrorMsg, () =>
+			{
+				Application.CurrentReservation = answer;
+				if (Application.MyApplication.MyMap != null)
+					Application.MyApplication.MyMap.UpdatePage();
+			});
 		}
 
 		/// <summary>
