@@ -113,9 +113,10 @@ namespace Passenger.Tests
 		{
 			await using var app = await StartOnMap (referral: "303-555-0112");
 			Assert.True (Shows (app, "#lblSelectDriver \"Would you like Ben Okafor to be your driver?\""));
-			app.Device.Tap ("btnYes");
-			Assert.Equal (12L, P (Reservation (app), "DriverID"));
+			app.Device.Tap ("btnNo");	// (yes is in StartJobsTests)
 			Assert.DoesNotContain ("#btnYes", app.Screen);
+			Assert.Equal (0L, P (Reservation (app), "DriverID"));
+			Assert.Equal (12L, P (app.Get ("Passenger.Forms.SelectDriverMap", "MyLastDriverVIP"), "DriverID"));
 
 			app.Device.PickItem ("MyMapView", 2);	// Carla's pin: her card first, then the rest by minutes away
 			Assert.True (Shows (app, "#redDigitRight"));
@@ -168,7 +169,7 @@ namespace Passenger.Tests
 			Assert.True (Shows (app, "#txtDetail \"tcBookRidePromoApplied\""));
 
 			SignInFromConfirm (app);
-			Assert.Contains ("#txtDetail \"************1111\"", app.Screen);
+			Assert.Contains ("#txtDetail \"4***********1111\"", app.Screen);
 			app.Device.Tap ("btnBookRide");
 			Assert.True (Shows (app, "ImageView #imgNum2 @drawable/pin_num_2"));	// the count goes up each second
 			object res = Reservation (app);
