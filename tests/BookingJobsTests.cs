@@ -120,6 +120,7 @@ namespace Passenger.Tests
 
 			app.Device.PickItem ("MyMapView", 2);	// Carla's pin: her card first, then the rest by minutes away
 			Assert.True (Shows (app, "#redDigitRight"));
+			Assert.DoesNotContain ("#imageViewNoAvailability", app.Screen);
 			string screen = app.Screen;
 			int carla = screen.IndexOf ("\"Carla Nguyen\""), ben = screen.IndexOf ("\"Ben Okafor\""), ana = screen.IndexOf ("\"Ana Ruiz\"");
 			Assert.True (carla < ben && ben < ana, screen);
@@ -216,6 +217,22 @@ namespace Passenger.Tests
 				Assert.True (Shows (app, "#txtDetail \"1701 Wynkoop St"));
 				Assert.Equal (39.7533m, P (Reservation (app), "PickUpAddress.Latitude"));
 			}
+		}
+
+		[Fact]
+		public async Task WithNoDriversNearbyPickUpIsRefusedAndTheListShowsNone ()
+		{
+			await using var app = await StartOnMap ();
+			app.Device.SetFix (39.5, -104.5);
+			app.Device.Tap ("btnCurrentLoc");
+			Assert.True (Shows (app, "#lblNoDrivers"));
+			app.Device.Tap ("btnPickUp");
+			Assert.Contains ("\"Select A Driver\"", app.Screen);
+			app.Device.DialogButton ("Ok");
+			Assert.Equal ("SelectDriverMap", app.Get ("Passenger.Utils.AppInfo", "CurrentStep").ToString ());
+			app.Device.Tap ("btnDriverList");
+			Assert.True (Shows (app, "ImageView #imageViewNoAvailability"));
+			Assert.DoesNotContain ("#gallery1", app.Screen);
 		}
 
 		[Fact]
