@@ -179,6 +179,8 @@ namespace Passenger.Tests
 			app.Device.Tap ("btnCancel");
 			Assert.True (Shows (app, "Button #btnPickUp"));
 			Assert.DoesNotContain ("#imgNum1", app.Screen);
+			string token = (string)P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken");
+			Assert.Empty ((await Post (server, "Passenger", "GetReservations/" + token, new { }))["ReservationList"].AsArray ());
 
 			app.Device.Tap ("btnPickUp");
 			Assert.True (Shows (app, "\"Confirm Ride\""));
@@ -190,7 +192,7 @@ namespace Passenger.Tests
 			Assert.Contains ("#btnNear \"619 E Colfax Ave", app.Screen);
 			app.Device.Tap ("btnBack");
 			Assert.True (Shows (app, "Button #btnPickUp"));
-			Thread.Sleep (6000);	// the request's polling has stopped
+			Thread.Sleep (6500);	// the app's 6 s pulse finds no open request to show again
 			Assert.DoesNotContain ("No Cars Available", app.Screen);
 		}
 
@@ -256,8 +258,8 @@ namespace Passenger.Tests
 			app.Device.Tap ("btnBookRide");
 			Assert.True (Shows (app, "tcBookRideCardRequired"));
 			Assert.Equal (0L, P (Reservation (app), "ReservationNo"));
-			var open = await Post (server, "Passenger", "GetReservations/" + P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken"), new { });
-			Assert.Empty (open["ReservationList"].AsArray ());
+			string token = (string)P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken");
+			Assert.Empty ((await Post (server, "Passenger", "GetReservations/" + token, new { }))["ReservationList"].AsArray ());
 		}
 
 		[Fact]
