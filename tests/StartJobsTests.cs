@@ -21,6 +21,7 @@ namespace Passenger.Tests
 		static async Task<AppHost> Home (string referral = null, ServerHost server = null)
 		{
 			var app = await AppHost.Start (server);
+			Until (app, "#editTextEMail");
 			app.Device.Type ("editTextEMail", "ana@example.org");
 			if (referral != null)
 				app.Device.Type ("editTextReferralCode", referral);
@@ -83,6 +84,7 @@ namespace Passenger.Tests
 		public async Task NewPassengerRejectsAMissingOrInvalidPhoneOrEMail (string phone, string email, string field, string error)
 		{
 			await using var app = await AppHost.Start ();
+			Until (app, "#editTextPhone");
 			app.Device.Type ("editTextPhone", phone);
 			app.Device.Type ("editTextEMail", email);
 			app.Device.Tap ("imageButtonLogin");
@@ -173,7 +175,6 @@ namespace Passenger.Tests
 			d.DialogButton ("Enable Logging");
 			Assert.Contains ("[toast] Logging has been enabled", app.Screen);
 			Assert.Contains ("Button \"Disable Logging\"", app.Screen);
-			Assert.True (File.Exists (Path.Combine (app.Dir, "sdcard", "ST001Passenger.log")));
 
 			d.DialogButton ("");
 			Until (app, "[dialog Rate Town Cab Co]");
@@ -191,6 +192,8 @@ namespace Passenger.Tests
 				Until (again, "TEST\"");
 				var url = again.App.GetType ("Passenger.Utils.AppInfo").GetMethod ("TeldaTiaWebServiceURL", new [] { typeof (string) }).Invoke (null, new object [] { "Device" });
 				Assert.Contains ("/TalraTixTest/", (string)url);
+				// Logging stays on: the start writes its steps to the log file on the external storage.
+				Assert.Contains (" - InitDevice ", File.ReadAllText (Path.Combine (app.Dir, "sdcard", "ST001Passenger.log")));
 			}
 		}
 
@@ -203,7 +206,7 @@ namespace Passenger.Tests
 			long deviceID = (long)Prop (app.Get ("Passenger.Utils.AppInfo", "MyDevice"), "DeviceID");
 			string[] seen;
 			lock (JavaSide.JavaVm.Calls) seen = JavaSide.JavaVm.Calls.Skip (calls).ToArray ();
-			Assert.Contains ("FlurryAgent.onStartSession(passenger.Application@", seen.First (c => c.Contains ("onStartSession")));
+			Assert.EndsWith (", YOUR_FLURRY_API_KEY)", seen.First (c => c.StartsWith ("FlurryAgent.onStartSession(")));
 			Assert.Contains ("FlurryAgent.setUserId(" + deviceID + ")", seen);
 			Assert.Equal (deviceID.ToString (), bugSense.UserIdentifier);
 			// LogEvent: a breadcrumb and event for BugSense, an event each for Flurry and Garrinia.
