@@ -201,14 +201,19 @@ namespace Passenger.Tests
 		public async Task AnalyticsAndCrashReportsReachTheirStandInsWithTheAppsValues ()
 		{
 			int calls = JavaSide.JavaVm.Calls.Count;
-			await using var app = await Home ();
+			await using var app = await AtProfile ();
 			var bugSense = BugSense.Xamarin.BugSenseHandler.Instance;
 			long deviceID = (long)Prop (app.Get ("Passenger.Utils.AppInfo", "MyDevice"), "DeviceID");
+			object passengerID = Prop (app.Get ("Passenger.Application", "MyProfile"), "PassengerID");
 			string[] seen;
 			lock (JavaSide.JavaVm.Calls) seen = JavaSide.JavaVm.Calls.Skip (calls).ToArray ();
 			Assert.EndsWith (", YOUR_FLURRY_API_KEY)", seen.First (c => c.StartsWith ("FlurryAgent.onStartSession(")));
 			Assert.Contains ("FlurryAgent.setUserId(" + deviceID + ")", seen);
 			Assert.Equal (deviceID.ToString (), bugSense.UserIdentifier);
+			// The signed-in passenger: Garrinia's user and e-mail, BugSense's extra data.
+			Assert.Contains ("Garrinia.changeUser(" + passengerID + ")", seen);
+			Assert.Contains ("GarriniaUser.setEmail(ana@example.org)", seen);
+			Assert.Contains (bugSense.CrashExtraData, x => x.Key == "passengerid" && x.Value == passengerID.ToString ());
 			// LogEvent: a breadcrumb and event for BugSense, an event each for Flurry and Garrinia.
 			Assert.Contains ("Choose Driver Page", bugSense.BreadCrumbs);
 			Assert.Contains ("Choose Driver Page", bugSense.Events);
