@@ -6,7 +6,7 @@
 //   DEVICE_PHONE, DEVICE_CARRIER, DEVICE_SIM, DEVICE_ANDROID_ID   line number, carrier name, SIM serial, android_id
 //   DEVICE_SCREEN     width x height in pixels (default 480x800); DEVICE_DENSITY (default 1.5)
 //   DEVICE_GPS        the fix as "lat,lng" (default: none)
-// (<id> is a view's id name, or the class name of a view without one, e.g. MyMapView)
+// (<id> is a view's id name, or the class name of a view without one, e.g. MyMapView); list[2]/<id> is a view in item 2 of a list
 // Commands: tap <id> | type <id> <text> | pick <id> <index> (list/gallery item, map pin, or seek bar progress) | drag <id> <dx> <dy> (map, pixels) | button <text> | back | gps <lat> <lng> | network on|off | screen | quit
 using System;
 using System.Globalization;
@@ -19,6 +19,7 @@ static class Program
 {
 	static readonly object outLock = new object ();
 	static string shown;
+	static int started;
 
 	static string Env (string name, string def) { var v = Environment.GetEnvironmentVariable (name); return string.IsNullOrEmpty (v) ? def : v; }
 
@@ -76,6 +77,7 @@ static class Program
 		lock (outLock) {
 			string screen;
 			try { screen = device.Render (); } catch (InvalidOperationException) { return; }
+			while (started < device.StartedActivities.Count) Console.WriteLine ("==== started " + device.StartedActivities [started++] + " ====");
 			if (screen == shown && !final) return;
 			shown = screen;
 			Console.WriteLine ("==== screen ====");

@@ -68,11 +68,14 @@ namespace Android.Widget
 		internal IAdapter RawAdapter;
 		int IPickable.Picks { get { return items.Count; } }
 		void IPickable.PickItem (int index) { PickItem (index); }
-		readonly List<View> items = new List<View> ();
+		internal readonly List<View> items = new List<View> ();
 		bool layoutPending;
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 		internal int SelectedItemPosition = -1;
+
+		internal int Count { get { return items.Count; } }
+		internal View ItemView (int position) { return items [position]; }
 
 		internal void SetAdapter (IAdapter adapter)
 		{
@@ -176,5 +179,12 @@ namespace Android.Widget
 		public void SetSpacing (int spacing) { }
 		internal override void LayoutItems () { base.LayoutItems (); if (SelectedItemPosition < 0 && RawAdapter.Count > 0) Select (0); }
 		internal override void PickItem (int position) { Select (position); base.PickItem (position); }
+		/// <summary>A finger reaches the centred (selected) card first.</summary>
+		internal override View Find (Func<View, bool> match, bool shown)
+		{
+			int i = SelectedItemPosition;
+			var v = (!shown || Visibility == ViewStates.Visible) && i >= 0 && i < items.Count ? items [i].Find (match, shown) : null;
+			return v ?? base.Find (match, shown);
+		}
 	}
 }
