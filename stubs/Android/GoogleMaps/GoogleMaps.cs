@@ -77,18 +77,24 @@ namespace Android.GoogleMaps
 			throw new ArgumentOutOfRangeException (nameof (index));
 		}
 
-		/// <summary>A finger drags the map by (dx, dy) pixels and lifts: overlays (topmost first), then the view, see the touches; the map then draws two frames as it settles.</summary>
+		GeoPoint dragTo;
+
+		/// <summary>Overlays see a touch first (topmost first); unless one takes it, a move pans the map.</summary>
+		public override bool OnTouchEvent (MotionEvent e)
+		{
+			for (int i = Overlays.Count - 1; i >= 0; i--)
+				if (Overlays [i]?.OnTouchEvent (e, this) == true) return true;
+			if (e.Action == MotionEventActions.Move && dragTo != null) MapCenter = dragTo;
+			return true;
+		}
+
+		/// <summary>A finger drags the map by (dx, dy) pixels and lifts; the map then draws two frames as it settles.</summary>
 		internal void Drag (int dx, int dy)
 		{
 			var s = Device.Current.Settings;
-			int x = s.ScreenWidth / 2, y = s.ScreenHeight / 2;
-			var centre = Projection.FromPixels (x - dx, y - dy);
-			foreach (var e in new [] { new MotionEvent (MotionEventActions.Down), new MotionEvent (MotionEventActions.Move), new MotionEvent (MotionEventActions.Up) }) {
-				if (e.Action == MotionEventActions.Move) MapCenter = centre;
-				bool handled = false;
-				for (int i = Overlays.Count - 1; i >= 0 && !handled; i--) handled = Overlays [i]?.OnTouchEvent (e, this) ?? false;
-				if (!handled) OnTouchEvent (e);
-			}
+			dragTo = Projection.FromPixels (s.ScreenWidth / 2 - dx, s.ScreenHeight / 2 - dy);
+			foreach (var a in new [] { MotionEventActions.Down, MotionEventActions.Move, MotionEventActions.Up }) OnTouchEvent (new MotionEvent (a));
+			dragTo = null;
 			for (int frame = 0; frame < 2; frame++)
 				foreach (var o in new List<Overlay> (Overlays)) { o?.Draw (null, this, true); o?.Draw (null, this, false); }
 		}
