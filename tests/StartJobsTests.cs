@@ -182,6 +182,9 @@ namespace Passenger.Tests
 			Assert.DoesNotContain ("[dialog Rate", app.Screen);
 			Assert.Contains ("\"dontshowagain\":true", File.ReadAllText (Path.Combine (app.Dir, "data", "shared_prefs", "apprater.json")));
 			d.DialogButton ("");
+			d.DialogButton ("Remind me later");
+			Assert.Contains ("\"launch_count\":0", File.ReadAllText (Path.Combine (app.Dir, "data", "shared_prefs", "apprater.json")));
+			d.DialogButton ("");
 			d.DialogButton ("Rate Town Cab Co");
 			Assert.StartsWith ("market://details?id=", d.StartedActivities.Last ().Data.ToString ());
 
