@@ -18,9 +18,9 @@ namespace Passenger.Tests
 		}
 
 		/// <summary>The first run as a new passenger (with a referral code if given), through the tour to the home map with its drivers.</summary>
-		static async Task<AppHost> Home (string referral = null, ServerHost server = null)
+		static async Task<AppHost> Home (string referral = null, ServerHost server = null, bool fix = true)
 		{
-			var app = await AppHost.Start (server);
+			var app = await AppHost.Start (server, settings: s => { if (!fix) s.Latitude = s.Longitude = null; });
 			Until (app, "#editTextEMail");
 			app.Device.Type ("editTextEMail", "ana@example.org");
 			if (referral != null)
@@ -28,7 +28,7 @@ namespace Passenger.Tests
 			app.Device.Tap ("imageButtonLogin");
 			Until (app, "#btnStart");
 			app.Device.Tap ("btnStart");
-			Until (app, "\"Ben Okafor\"");
+			Until (app, fix ? "\"Ben Okafor\"" : "#btnPickUp");
 			return app;
 		}
 
@@ -104,6 +104,15 @@ namespace Passenger.Tests
 			app.Device.Tap ("btnCurrentLoc");
 			Until (app, "centre 39.736500,-104.984700");
 			Until (app, "my location 39.736500,-104.984700");
+		}
+
+		[Fact]
+		public async Task WithoutAFixTheHomeMapShowsTheWholeCountryAndAsksForGps ()
+		{
+			await using var app = await Home (fix: false);
+			Until (app, "GPS Location Unavailable");
+			Assert.Contains ("centre 39.584051,-97.989532 zoom 5", app.Screen);
+			Assert.Contains ("#lblNoDrivers \"No drivers nearby\"", app.Screen);
 		}
 
 		[Fact]
