@@ -7,7 +7,7 @@ namespace Passenger.Tests
 	public class StepTests
 	{
 		// Back goes through Application.ProcessStep (joined to PassengerProcess.EntryPointAsync) and
-		// AppInfo.SetCurrentStepFromPreviousStep (joined to ReturnToPreviousStep); AppStartUp shows nothing.
+		// AppInfo.ReturnToPreviousStep; AppStartUp shows nothing.
 		[Fact]
 		public void BackReturnsToThePreviousStep ()
 		{

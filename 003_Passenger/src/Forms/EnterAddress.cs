@@ -73,7 +73,7 @@ namespace Passenger.Forms
                 //Check if previous
                 if (AppInfo.PreviousStep != PassengerStep.NoAction)
                 {
-                    AppInfo.SetCurrentStepFromPreviousStep();
+                    AppInfo.ReturnToPreviousStep();
                     AppInfo.PreviousStep = PassengerStep.NoAction;
                 }
                 else

@@ -28,7 +28,7 @@ namespace Passenger.Navigation
 			switch (AppInfo.CurrentStep) {
 			case PassengerStep.PricingInfo:
 				if (!pOkPressed) {
-					AppInfo.SetCurrentStepFromPreviousStep ();
+					AppInfo.ReturnToPreviousStep ();
 				}
 				break;
 			case PassengerStep.CardDeclined:
@@ -37,7 +37,7 @@ namespace Passenger.Navigation
 				break;
 			case PassengerStep.CreditCardList:
 				if (!pOkPressed) {
-					AppInfo.SetCurrentStepFromPreviousStep ();
+					AppInfo.ReturnToPreviousStep ();
 				}
 				break;
 			case PassengerStep.ConfirmPickUp:
@@ -77,12 +77,12 @@ namespace Passenger.Navigation
 				break;
 			case PassengerStep.Login:
 				if (!pOkPressed) {
-					AppInfo.SetCurrentStepFromPreviousStep ();
+					AppInfo.ReturnToPreviousStep ();
 				}
 				break;
 			case PassengerStep.ReferDriver:
 				if (!pOkPressed) {
-					AppInfo.SetCurrentStepFromPreviousStep ();
+					AppInfo.ReturnToPreviousStep ();
 				}
 				break;
 			case PassengerStep.PickUpNotes:
@@ -155,7 +155,7 @@ namespace Passenger.Navigation
 			case PassengerStep.Feedback:
 				// The step is restored before sending, so the previous screen is shown whether or
 				// not feedback text was entered.
-				AppInfo.SetCurrentStepFromPreviousStep ();
+				AppInfo.ReturnToPreviousStep ();
 				// Feedback is sent only on confirm and only when the notes text is not null or
 				// empty.
 				if (pOkPressed && LanvoDex.StringUtils.IsNullOrEmpty (Notes.Value) == false) {
@@ -190,7 +190,7 @@ namespace Passenger.Navigation
 					throw new Exception (string.Format ("Credit card was declined. Address: {0}", AppInfo.CurrentStep.ToString ()));
 				}
 				Console.WriteLine ("Credit card was declined. Address: {0}", AppInfo.CurrentStep);
-				AppInfo.SetCurrentStepFromPreviousStep ();
+				AppInfo.ReturnToPreviousStep ();
 				break;
 			}
 

@@ -97,11 +97,6 @@ namespace Passenger.Utils
 			ForceReturnToStep = PassengerStep.NoAction;
 		}
 
-		internal static void SetCurrentStepFromPreviousStep()
-		{
-			ReturnToPreviousStep();
-		}
-
 		//returns version number as double
 		public static double AppVersionAsDouble
 		{
