@@ -169,7 +169,8 @@ namespace TalraTix
 				if (AppInfo.CurrentStep == PassengerStep.CreditCard)
 					AppInfo.ReturnToPreviousStep();
 
-				if (Application.MyApplication.SelectCardView != null)
+				// SelectCard stays set after it closes: it is the one shown only over the ride's confirmation.
+				if (Application.MyApplication.SelectCardView != null && AppInfo.CurrentStep == PassengerStep.ConfirmPickUp)
 					Application.MyApplication.SelectCardView.InitData();
 				else
 					Application.DisplayStep();
