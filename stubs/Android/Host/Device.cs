@@ -130,9 +130,8 @@ namespace Android.Host
 			var m = System.Text.RegularExpressions.Regex.Match (idName, @"^(\w+)\[(\d+)\]/(.+)$");
 			Ui.Invoke (() => {
 				found = Roots ().Select (v => v.FindShown (m.Success ? m.Groups [1].Value : idName)).FirstOrDefault (v => v != null);
-				if (m.Success && found is AdapterView a && int.Parse (m.Groups [2].Value) < a.Count)
-					found = a.ItemView (int.Parse (m.Groups [2].Value)).FindShown (m.Groups [3].Value);
-				else if (m.Success) found = null;
+				if (m.Success)
+					found = (found as AdapterView)?.ItemView (int.Parse (m.Groups [2].Value))?.FindShown (m.Groups [3].Value);
 			});
 			return found ?? throw new ArgumentException ("No view shown with id " + idName);
 		}
@@ -145,7 +144,14 @@ namespace Android.Host
 			Do (() => { if (v is EditText) v.RequestFocus (); v.PerformClick (); });
 		}
 		public void Type (string idName, string text) { var v = (TextView)Find (idName); Do (() => { v.RequestFocus (); v.Text = text; }); }
-		public void PickItem (string idName, int index) { var v = (IPickable)Find (idName); Do (() => v.PickItem (index)); }
+		public void PickItem (string idName, int index)
+		{
+			var v = (IPickable)Find (idName);
+			int n = 0;
+			Ui.Invoke (() => n = v.Picks);
+			if (index < 0 || index >= n) throw new ArgumentException (idName + " has no item " + index);
+			Do (() => v.PickItem (index));
+		}
 		public bool Connected { get; private set; } = true;
 
 		/// <summary>The CONNECTIVITY_ACTION broadcast for the current state (sticky: a receiver gets it as it registers).</summary>

@@ -32,6 +32,7 @@ namespace Android.Widget
 		public abstract long GetItemId (int position);
 		public abstract View GetView (int position, View convertView, ViewGroup parent);
 		internal event Action Changed;
+		/// <summary>The views showing this adapter lay their items out again.</summary>
 		public virtual void NotifyDataSetChanged () { Changed?.Invoke (); }
 	}
 
@@ -59,39 +60,43 @@ namespace Android.Widget
 		}
 	}
 
-	/// <summary>A view whose children come from an adapter; item views are made again when the adapter, its count or its data changes.</summary>
+	/// <summary>A view whose children come from an adapter: the items are laid out (GetView) on the UI thread after the adapter is set or says its data changed.</summary>
 	public abstract class AdapterView : ViewGroup, IPickable
 	{
 		protected AdapterView (Context context) : base (context) { }
 		protected AdapterView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		internal IAdapter RawAdapter;
+		int IPickable.Picks { get { return items.Count; } }
 		void IPickable.PickItem (int index) { PickItem (index); }
 		readonly List<View> items = new List<View> ();
+		bool layoutPending;
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-		public int SelectedItemPosition { get; private set; } = -1;
-		public int Count { get { return RawAdapter?.Count ?? 0; } }
-
-		bool stale;
-		void OnChanged () { stale = true; }
+		internal int SelectedItemPosition = -1;
 
 		internal void SetAdapter (IAdapter adapter)
 		{
-			if (RawAdapter is BaseAdapter old) old.Changed -= OnChanged;
-			if (adapter is BaseAdapter b) b.Changed += OnChanged;
-			RawAdapter = adapter; SelectedItemPosition = -1; stale = true;
+			if (RawAdapter is BaseAdapter old) old.Changed -= RequestLayout;
+			RawAdapter = adapter; SelectedItemPosition = -1;
 			RemoveAllViews (); items.Clear ();
+			if (adapter is BaseAdapter b) b.Changed += RequestLayout;
+			RequestLayout ();
 		}
 
-		/// <summary>A view shown in an item.</summary>
-		internal View ItemView (int position) { LayoutItems (); return items [position]; }
-
-		/// <summary>Lays the items out again when stale, giving each its old view to reuse.</summary>
-		internal void LayoutItems ()
+		void RequestLayout ()
 		{
-			int n = Count;
-			if (!stale && n == items.Count) return;
-			stale = false;
+			if (layoutPending) return;
+			layoutPending = true;
+			Context.Dev.Ui.Post (() => { layoutPending = false; LayoutItems (); });
+		}
+
+		/// <summary>The view of an item, or null.</summary>
+		internal View ItemView (int position) { return position < items.Count ? items [position] : null; }
+
+		/// <summary>Lays the items out again, giving each its old view to reuse.</summary>
+		internal virtual void LayoutItems ()
+		{
+			int n = RawAdapter?.Count ?? 0;
 			var old = new List<View> (items);
 			RemoveAllViews (); items.Clear ();
 			for (int i = 0; i < n; i++) {
@@ -111,8 +116,6 @@ namespace Android.Widget
 		/// <summary>A tap on the item: a clickable item view takes it itself, else ItemClick is raised.</summary>
 		internal virtual void PickItem (int position)
 		{
-			LayoutItems ();
-			if (position < 0 || position >= items.Count) throw new ArgumentOutOfRangeException (nameof (position));
 			var v = items [position];
 			if (v.Clickable && v.PerformClick ()) return;
 			if (Enabled) ItemClick?.Invoke (this, new ItemClickEventArgs (this, v, position, RawAdapter.GetItemId (position)));
@@ -120,7 +123,6 @@ namespace Android.Widget
 
 		internal override void RenderChildren (StringBuilder sb, int depth)
 		{
-			LayoutItems ();
 			for (int i = 0; i < items.Count; i++) {
 				sb.Append (' ', depth * 2).AppendLine ("[" + i + "]" + (i == SelectedItemPosition ? " (selected)" : ""));
 				items [i].Render (sb, depth + 1);
@@ -173,11 +175,9 @@ namespace Android.Widget
 	{
 		public Gallery (Context context) : base (context) { }
 		public Gallery (Context context, IAttributeSet attrs) : base (context, attrs) { }
-		public ISpinnerAdapter Adapter {
-			get { return (ISpinnerAdapter)RawAdapter; }
-			set { SetAdapter (value); if (value != null && value.Count > 0) Context.Dev.Ui.Post (() => { if (RawAdapter == value) { LayoutItems (); Select (0); } }); }
-		}
+		public ISpinnerAdapter Adapter { get { return (ISpinnerAdapter)RawAdapter; } set { SetAdapter (value); } }
 		public void SetSpacing (int spacing) { }
-		internal override void PickItem (int position) { LayoutItems (); Select (position); base.PickItem (position); }
+		internal override void LayoutItems () { base.LayoutItems (); if (SelectedItemPosition < 0 && RawAdapter.Count > 0) Select (0); }
+		internal override void PickItem (int position) { Select (position); base.PickItem (position); }
 	}
 }
