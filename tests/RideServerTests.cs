@@ -154,7 +154,7 @@ namespace Passenger.Tests
 
 			ride.Run (() => new RidePassenger { LoginPhone = "3035551234", Password = "secret2" }.SignIn ());
 			ride.WaitFor (() => Application.MyProfile.PassengerToken == token && Application.MyProfile.Password == "secret2", "signed in with the new password");
-			Assert.Equal ("************1111", Application.MyProfile.GetCardNo ());
+			Assert.Equal ("4***********1111", Application.MyProfile.GetCardNo ());
 
 			ride.Restart ();
 			ride.WaitFor (() => AppInfo.MyDevice.DeviceID > 0 && Application.MyProfile.PassengerToken == token, "the saved profile is loaded after the next login");
@@ -170,7 +170,7 @@ namespace Passenger.Tests
 			ride.Run (() => Application.MyProfile.AddAndUpdateCards (new RideCard { CardNumber = "5555555555554444", CardExpMonth = "01", CardExpYear = "39", IsDefault = true }));
 			ride.WaitFor (() => Application.MyProfile.CardList.Count == 2, "second card saved");
 			RideCard master = Application.MyProfile.GetDefaultCard ();
-			Assert.Equal ("************4444", master.CardNumberDisplay);
+			Assert.Equal ("5***********4444", master.CardNumberDisplay);
 			Assert.Equal ("MasterCard", master.CardType);
 			Assert.Null (master.CardNumber);
 
