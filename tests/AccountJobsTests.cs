@@ -155,54 +155,52 @@ namespace Passenger.Tests
 		}
 
 		[Fact]
-		public async Task J4_RiderAddsEditsDefaultsAndDeletesCards_ThenAddsAndChoosesOneForTheRide ()
+		public async Task J4_RiderAddsAndChoosesACardForTheRide_ThenAddsEditsDefaultsAndDeletesCards ()
 		{
 			await using var server = await ServerHost.Start ();
 			await using var app = await Home (server);
 			SignUp (app);
+
+			// On the ride's confirmation: a card added in the popup is chosen for the ride.
+			app.Device.Tap ("btnPickUp");
+			Until (app, "\"4***********1111\"");
+			app.Device.PickItem ("lvDetails", 4);
+			Until (app, "#lv1");
+			app.Device.PickItem ("lv1", 1);
+			Until (app, "\"Save & Add Card\"");
+			Card (app, "378282246310005", "1128", "1234");
+			Until (app, "\"3**********0005\"");
+			app.Device.PickItem ("lv1", 1);
+			Assert.DoesNotContain ("#lv1", app.Screen);
+			Assert.Contains ("\"3**********0005\"", app.Screen);
+			var cards = (System.Collections.IList)Prop (Profile (app), "CardList");
+			object ride = app.Get ("Passenger.Application", "CurrentReservation");
+			Assert.Equal (Prop (cards[1], "CardToken"), Prop (Prop (ride, "CCard"), "CardToken"));
+
+			// The card list in the profile.
+			app.Device.Tap ("btnCancel");
+			Until (app, "#btnPickUp");
 			OpenProfile (app);
 			app.Device.PickItem ("profile_list", 4);
 			Until (app, "\" + add\"");
+			app.Device.PickItem ("lvDetails", 2);
+			Card (app, "5555555555554444", "1239", "321");
+			Until (app, "\"5***********4444\"");
 
-			app.Device.PickItem ("lvDetails", 1);
-			Card (app, "378282246310005", "0939", "1234");
-			Until (app, "\"3**********0005\"");
-
-			app.Device.PickItem ("lvDetails", 1);
+			app.Device.PickItem ("lvDetails", 2);
 			Until (app, "\"Update Card\"");
 			app.Device.Tap ("chkDefault");
-			app.Device.Type ("txtCardCVV", "4321");
+			app.Device.Type ("txtCardCVV", "654");
 			app.Device.Tap ("btnOk");
-			Assert.True (app.Device.WaitFor (() => (bool)Prop (((System.Collections.IList)Prop (Profile (app), "CardList"))[1], "IsDefault")), app.Screen);
+			Assert.True (app.Device.WaitFor (() => (bool)Prop (((System.Collections.IList)Prop (Profile (app), "CardList"))[2], "IsDefault")), app.Screen);
 			Until (app, "#lvDetails");
 
 			app.Device.PickItem ("lvDetails", 0);
 			app.Device.Tap ("btnDelete");
 			Until (app, "Delete the card 4***********1111?");
 			app.Device.Tap ("btnYes");
-			Assert.True (app.Device.WaitFor (() => ((System.Collections.IList)Prop (Profile (app), "CardList")).Count == 1), app.Screen);
+			Assert.True (app.Device.WaitFor (() => ((System.Collections.IList)Prop (Profile (app), "CardList")).Count == 2), app.Screen);
 			Assert.DoesNotContain ("1111", Until (app, "#lvDetails"));
-
-			// On the ride's confirmation: a card added in the popup is chosen for the ride.
-			app.Device.Tap ("btnBack");
-			Until (app, "#profile_cancel");
-			app.Device.Tap ("profile_cancel");
-			Until (app, "#btnPickUp");
-			app.Device.Tap ("btnPickUp");
-			Until (app, "\"3**********0005\"");
-			app.Device.PickItem ("lvDetails", 4);
-			Until (app, "#lv1");
-			app.Device.PickItem ("lv1", 1);
-			Until (app, "\"Save & Add Card\"");
-			Card (app, "5555555555554444", "1128", "321");
-			Until (app, "\"5***********4444\"");
-			app.Device.PickItem ("lv1", 1);
-
-			Assert.DoesNotContain ("#lv1", app.Screen);
-			Assert.Contains ("\"5***********4444\"", app.Screen);
-			var cards = (System.Collections.IList)Prop (Profile (app), "CardList");
-			object ride = app.Get ("Passenger.Application", "CurrentReservation");
-			Assert.Equal (Prop (cards[1], "CardToken"), Prop (Prop (ride, "CCard"), "CardToken"));
 		}
 
 		static string LastMonth { get { return DateTime.Today.AddMonths (-1).ToString ("MMyy", CultureInfo.InvariantCulture); } }
