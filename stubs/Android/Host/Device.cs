@@ -130,8 +130,9 @@ namespace Android.Host
 			var m = System.Text.RegularExpressions.Regex.Match (idName, @"^(\w+)\[(\d+)\]/(.+)$");
 			Ui.Invoke (() => {
 				found = Roots ().Select (v => v.FindShown (m.Success ? m.Groups [1].Value : idName)).FirstOrDefault (v => v != null);
-				if (m.Success)
-					found = (found as AdapterView)?.ItemView (int.Parse (m.Groups [2].Value))?.FindShown (m.Groups [3].Value);
+				if (m.Success && found is AdapterView a && int.Parse (m.Groups [2].Value) < a.Count)
+					found = a.ItemView (int.Parse (m.Groups [2].Value)).FindShown (m.Groups [3].Value);
+				else if (m.Success) found = null;
 			});
 			return found ?? throw new ArgumentException ("No view shown with id " + idName);
 		}
@@ -152,6 +153,8 @@ namespace Android.Host
 			if (index < 0 || index >= n) throw new ArgumentException (idName + " has no item " + index);
 			Do (() => v.PickItem (index));
 		}
+		/// <summary>Drags the map with that id (or class name) by (dx, dy) pixels.</summary>
+		public void DragMap (string idName, int dx, int dy) { var m = (Android.GoogleMaps.MapView)Find (idName); Do (() => m.Drag (dx, dy)); }
 		public bool Connected { get; private set; } = true;
 
 		/// <summary>The CONNECTIVITY_ACTION broadcast for the current state (sticky: a receiver gets it as it registers).</summary>
