@@ -113,12 +113,14 @@ namespace Passenger.Tests
 		{
 			await using var app = await StartOnMap (referral: "303-555-0112");
 			Assert.True (Shows (app, "#lblSelectDriver \"Would you like Ben Okafor to be your driver?\""));
-			app.Device.Tap ("btnYes");
-			Assert.Equal (12L, P (Reservation (app), "DriverID"));
+			app.Device.Tap ("btnNo");	// (yes is in StartJobsTests)
 			Assert.DoesNotContain ("#btnYes", app.Screen);
+			Assert.Equal (0L, P (Reservation (app), "DriverID"));
+			Assert.Equal (12L, P (app.Get ("Passenger.Forms.SelectDriverMap", "MyLastDriverVIP"), "DriverID"));
 
 			app.Device.PickItem ("MyMapView", 2);	// Carla's pin: her card first, then the rest by minutes away
 			Assert.True (Shows (app, "#redDigitRight"));
+			Assert.DoesNotContain ("#imageViewNoAvailability", app.Screen);
 			string screen = app.Screen;
 			int carla = screen.IndexOf ("\"Carla Nguyen\""), ben = screen.IndexOf ("\"Ben Okafor\""), ana = screen.IndexOf ("\"Ana Ruiz\"");
 			Assert.True (carla < ben && ben < ana, screen);
@@ -168,7 +170,7 @@ namespace Passenger.Tests
 			Assert.True (Shows (app, "#txtDetail \"tcBookRidePromoApplied\""));
 
 			SignInFromConfirm (app);
-			Assert.Contains ("#txtDetail \"************1111\"", app.Screen);
+			Assert.Contains ("#txtDetail \"4***********1111\"", app.Screen);
 			app.Device.Tap ("btnBookRide");
 			Assert.True (Shows (app, "ImageView #imgNum2 @drawable/pin_num_2"));	// the count goes up each second
 			object res = Reservation (app);
@@ -177,6 +179,8 @@ namespace Passenger.Tests
 			app.Device.Tap ("btnCancel");
 			Assert.True (Shows (app, "Button #btnPickUp"));
 			Assert.DoesNotContain ("#imgNum1", app.Screen);
+			string token = (string)P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken");
+			Assert.Empty ((await Post (server, "Passenger", "GetReservations/" + token, new { }))["ReservationList"].AsArray ());
 
 			app.Device.Tap ("btnPickUp");
 			Assert.True (Shows (app, "\"Confirm Ride\""));
@@ -188,7 +192,7 @@ namespace Passenger.Tests
 			Assert.Contains ("#btnNear \"619 E Colfax Ave", app.Screen);
 			app.Device.Tap ("btnBack");
 			Assert.True (Shows (app, "Button #btnPickUp"));
-			Thread.Sleep (6000);	// the request's polling has stopped
+			Thread.Sleep (6500);	// the app's 6 s pulse finds no open request to show again
 			Assert.DoesNotContain ("No Cars Available", app.Screen);
 		}
 
@@ -218,6 +222,22 @@ namespace Passenger.Tests
 		}
 
 		[Fact]
+		public async Task WithNoDriversNearbyPickUpIsRefusedAndTheListShowsNone ()
+		{
+			await using var app = await StartOnMap ();
+			app.Device.SetFix (39.5, -104.5);
+			app.Device.Tap ("btnCurrentLoc");
+			Assert.True (Shows (app, "#lblNoDrivers"));
+			app.Device.Tap ("btnPickUp");
+			Assert.Contains ("\"Select A Driver\"", app.Screen);
+			app.Device.DialogButton ("Ok");
+			Assert.Equal ("SelectDriverMap", app.Get ("Passenger.Utils.AppInfo", "CurrentStep").ToString ());
+			app.Device.Tap ("btnDriverList");
+			Assert.True (Shows (app, "ImageView #imageViewNoAvailability"));
+			Assert.DoesNotContain ("#gallery1", app.Screen);
+		}
+
+		[Fact]
 		public async Task BookingAsksForSignInThenACardAndABadPromoCodeIsRefused ()
 		{
 			await using var server = await ServerHost.Start ();
@@ -238,8 +258,8 @@ namespace Passenger.Tests
 			app.Device.Tap ("btnBookRide");
 			Assert.True (Shows (app, "tcBookRideCardRequired"));
 			Assert.Equal (0L, P (Reservation (app), "ReservationNo"));
-			var open = await Post (server, "Passenger", "GetReservations/" + P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken"), new { });
-			Assert.Empty (open["ReservationList"].AsArray ());
+			string token = (string)P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken");
+			Assert.Empty ((await Post (server, "Passenger", "GetReservations/" + token, new { }))["ReservationList"].AsArray ());
 		}
 
 		[Fact]

@@ -18,16 +18,17 @@ namespace Passenger.Tests
 		}
 
 		/// <summary>The first run as a new passenger (with a referral code if given), through the tour to the home map with its drivers.</summary>
-		static async Task<AppHost> Home (string referral = null, ServerHost server = null)
+		static async Task<AppHost> Home (string referral = null, ServerHost server = null, bool fix = true)
 		{
-			var app = await AppHost.Start (server);
+			var app = await AppHost.Start (server, settings: s => { if (!fix) s.Latitude = s.Longitude = null; });
+			Until (app, "#editTextEMail");
 			app.Device.Type ("editTextEMail", "ana@example.org");
 			if (referral != null)
 				app.Device.Type ("editTextReferralCode", referral);
 			app.Device.Tap ("imageButtonLogin");
 			Until (app, "#btnStart");
 			app.Device.Tap ("btnStart");
-			Until (app, "\"Ben Okafor\"");
+			Until (app, fix ? "\"Ben Okafor\"" : "#btnPickUp");
 			return app;
 		}
 
@@ -83,6 +84,7 @@ namespace Passenger.Tests
 		public async Task NewPassengerRejectsAMissingOrInvalidPhoneOrEMail (string phone, string email, string field, string error)
 		{
 			await using var app = await AppHost.Start ();
+			Until (app, "#editTextPhone");
 			app.Device.Type ("editTextPhone", phone);
 			app.Device.Type ("editTextEMail", email);
 			app.Device.Tap ("imageButtonLogin");
@@ -102,6 +104,15 @@ namespace Passenger.Tests
 			app.Device.Tap ("btnCurrentLoc");
 			Until (app, "centre 39.736500,-104.984700");
 			Until (app, "my location 39.736500,-104.984700");
+		}
+
+		[Fact]
+		public async Task WithoutAFixTheHomeMapShowsTheWholeCountryAndAsksForGps ()
+		{
+			await using var app = await Home (fix: false);
+			Until (app, "GPS Location Unavailable");
+			Assert.Contains ("centre 39.584051,-97.989532 zoom 5", app.Screen);
+			Assert.Contains ("#lblNoDrivers \"No drivers nearby\"", app.Screen);
 		}
 
 		[Fact]
@@ -173,13 +184,15 @@ namespace Passenger.Tests
 			d.DialogButton ("Enable Logging");
 			Assert.Contains ("[toast] Logging has been enabled", app.Screen);
 			Assert.Contains ("Button \"Disable Logging\"", app.Screen);
-			Assert.True (File.Exists (Path.Combine (app.Dir, "sdcard", "ST001Passenger.log")));
 
 			d.DialogButton ("");
 			Until (app, "[dialog Rate Town Cab Co]");
 			d.DialogButton ("No, thanks");
 			Assert.DoesNotContain ("[dialog Rate", app.Screen);
 			Assert.Contains ("\"dontshowagain\":true", File.ReadAllText (Path.Combine (app.Dir, "data", "shared_prefs", "apprater.json")));
+			d.DialogButton ("");
+			d.DialogButton ("Remind me later");
+			Assert.Contains ("\"launch_count\":0", File.ReadAllText (Path.Combine (app.Dir, "data", "shared_prefs", "apprater.json")));
 			d.DialogButton ("");
 			d.DialogButton ("Rate Town Cab Co");
 			Assert.StartsWith ("market://details?id=", d.StartedActivities.Last ().Data.ToString ());
@@ -191,6 +204,8 @@ namespace Passenger.Tests
 				Until (again, "TEST\"");
 				var url = again.App.GetType ("Passenger.Utils.AppInfo").GetMethod ("TeldaTiaWebServiceURL", new [] { typeof (string) }).Invoke (null, new object [] { "Device" });
 				Assert.Contains ("/TalraTixTest/", (string)url);
+				// Logging stays on: the start writes its steps to the log file on the external storage.
+				Assert.Contains (" - InitDevice ", File.ReadAllText (Path.Combine (app.Dir, "sdcard", "ST001Passenger.log")));
 			}
 		}
 
@@ -198,14 +213,19 @@ namespace Passenger.Tests
 		public async Task AnalyticsAndCrashReportsReachTheirStandInsWithTheAppsValues ()
 		{
 			int calls = JavaSide.JavaVm.Calls.Count;
-			await using var app = await Home ();
+			await using var app = await AtProfile ();
 			var bugSense = BugSense.Xamarin.BugSenseHandler.Instance;
 			long deviceID = (long)Prop (app.Get ("Passenger.Utils.AppInfo", "MyDevice"), "DeviceID");
+			object passengerID = Prop (app.Get ("Passenger.Application", "MyProfile"), "PassengerID");
 			string[] seen;
 			lock (JavaSide.JavaVm.Calls) seen = JavaSide.JavaVm.Calls.Skip (calls).ToArray ();
-			Assert.Contains ("FlurryAgent.onStartSession(passenger.Application@", seen.First (c => c.Contains ("onStartSession")));
+			Assert.EndsWith (", YOUR_FLURRY_API_KEY)", seen.First (c => c.StartsWith ("FlurryAgent.onStartSession(")));
 			Assert.Contains ("FlurryAgent.setUserId(" + deviceID + ")", seen);
 			Assert.Equal (deviceID.ToString (), bugSense.UserIdentifier);
+			// The signed-in passenger: Garrinia's user and e-mail, BugSense's extra data.
+			Assert.Contains ("Garrinia.changeUser(" + passengerID + ")", seen);
+			Assert.Contains ("GarriniaUser.setEmail(ana@example.org)", seen);
+			Assert.Contains (bugSense.CrashExtraData, x => x.Key == "passengerid" && x.Value == passengerID.ToString ());
 			// LogEvent: a breadcrumb and event for BugSense, an event each for Flurry and Garrinia.
 			Assert.Contains ("Choose Driver Page", bugSense.BreadCrumbs);
 			Assert.Contains ("Choose Driver Page", bugSense.Events);
