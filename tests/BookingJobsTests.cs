@@ -168,7 +168,7 @@ namespace Passenger.Tests
 			Assert.True (Shows (app, "#txtDetail \"tcBookRidePromoApplied\""));
 
 			SignInFromConfirm (app);
-			Assert.Contains ("#txtDetail \"************1111\"", app.Screen);
+			Assert.Contains ("#txtDetail \"4***********1111\"", app.Screen);
 			app.Device.Tap ("btnBookRide");
 			Assert.True (Shows (app, "ImageView #imgNum2 @drawable/pin_num_2"));	// the count goes up each second
 			object res = Reservation (app);

@@ -31,7 +31,7 @@ namespace Passenger.Tests
 			d.Type ("txtCardExpiry", "12/29");
 			d.Type ("txtCardCVV", "123");
 			d.Tap ("btnOk");
-			Until (app, "************1111");
+			Until (app, "4***********1111");
 			if (!book)
 				return app;
 			d.Tap ("btnBookRide");
