@@ -31,10 +31,14 @@ namespace LanvoDex
             return !IsNullOrEmpty(pValue) && Regex.IsMatch(pValue.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
         }
 
+        /// <summary>
+        /// A date, or a month and year such as a card's expiry ("MM/yy").
+        /// </summary>
         public static bool IsDate(string pValue)
         {
             DateTime lDate;
-            return DateTime.TryParse(pValue, CultureInfo.InvariantCulture, DateTimeStyles.None, out lDate);
+            return DateTime.TryParse(pValue, CultureInfo.InvariantCulture, DateTimeStyles.None, out lDate)
+                || DateTime.TryParseExact(pValue, new[] { "MM/yy", "M/yy", "MM/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out lDate);
         }
 
         public static DateTime ToDateTime(string pValue)
