@@ -248,8 +248,7 @@ namespace Passenger.Tests
 			app.Device.PickItem ("lv1", 1);
 			Until (app, "\"Save & Add Card\"");
 
-			string thisMonth = DateTime.Today.ToString ("MMyy", CultureInfo.InvariantCulture);
-			// The expiry is checked as a date "MM/yy", so its year must also pass as a day of the month.
+			// The expiry is checked as a month and year "MM/yy"; 0239 passes although 39 is no day of a month.
 			var cases = new[] {
 				new[] { "", "1128", "123", "txtCardNo", "Please enter a credit card number." },
 				new[] { "37828224631000", "1128", "1234", "txtCardNo", "Invalid Credit Card No." },
@@ -266,8 +265,8 @@ namespace Passenger.Tests
 				Assert.Matches ("#" + c[3] + " .* error \"" + c[4], app.Screen);
 			}
 
-			// Any 16-digit number and the current month pass here.
-			Card (app, "6011111111111117", thisMonth, "321");
+			// Any 16-digit number passes here.
+			Card (app, "6011111111111117", "0239", "321");
 			Until (app, "\"6***********1117\"");
 		}
 
