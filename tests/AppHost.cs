@@ -30,6 +30,7 @@ namespace Passenger.Tests
 			};
 			settings?.Invoke (s);
 			host.Device = new Device (s);
+			host.Device.AppEnded += () => EndTimers (host.App);
 			host.App = new AppContext ().LoadFromAssemblyPath (Path.Combine (System.AppContext.BaseDirectory, "Passenger.dll"));
 			host.Device.Start (host.App);
 			return host;
@@ -41,6 +42,19 @@ namespace Passenger.Tests
 			var t = App.GetType (typeName, true);
 			const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
 			return (object)t.GetField (member, all)?.GetValue (null) ?? t.GetProperty (member, all)?.GetValue (null);
+		}
+
+		/// <summary>Ends the app's timers as the end of its process would: quitting the device stand-in cannot stop them, and left
+		/// running they go on calling the next test's server (PASSENGER_WEB_HOST) and tie up the thread pool.</summary>
+		public static void EndTimers (Assembly app)
+		{
+			var t = app.GetType ("Passenger.Application", true);
+			const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+			((System.Timers.Timer)t.GetField ("mPulseTimer", all).GetValue (null))?.Dispose ();
+			object a = t.GetField ("MyApplication", all).GetValue (null);
+			object map = a == null ? null : t.GetField ("MyMap", all).GetValue (a), request = a == null ? null : t.GetField ("RequestRideView", all).GetValue (a);
+			map?.GetType ().GetMethod ("StopTimer").Invoke (map, null);
+			request?.GetType ().GetMethod ("StopCountDown").Invoke (request, null);
 		}
 
 		public string Screen { get { Device.WaitIdle (); return Device.Render (); } }

@@ -43,6 +43,7 @@ namespace Passenger.Tests
 			{
 				Device = new Device (new DeviceSettings { AppDataDir = Path.Combine (mDir, "data"), ExternalStorageDir = Path.Combine (mDir, "sd"),
 					PhoneNumber = "3035550199", Carrier = "Carrier", SimSerial = "89014103211118510720", AndroidId = "a1b2c3", Latitude = 39.7392, Longitude = -104.9903 });
+				Device.AppEnded += () => AppHost.EndTimers (typeof (Application).Assembly);
 				Device.Start (typeof (Application).Assembly);
 			}
 
