@@ -57,6 +57,14 @@ namespace Passenger.Tests
 			request?.GetType ().GetMethod ("StopCountDown").Invoke (request, null);
 		}
 
+		/// <summary>Waits until the screen shows the text.</summary>
+		public void Until (string text, int ms = 20000)
+		{
+			string screen = null;
+			if (!Device.WaitFor (() => (screen = Device.Render ()).Contains (text), ms))
+				Xunit.Assert.Fail ("Not shown: " + text + "\n" + screen);
+		}
+
 		public string Screen { get { Device.WaitIdle (); return Device.Render (); } }
 
 		public async ValueTask DisposeAsync ()

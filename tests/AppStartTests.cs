@@ -9,6 +9,7 @@ namespace Passenger.Tests
 		public async Task FirstRunShowsTheNewPassengerScreenAndItsControlsReachTheCode ()
 		{
 			await using (var app = await AppHost.Start ()) {
+				app.Until ("#editTextEMail");
 				Assert.Contains ("EditText #editTextPhone \"3035550100\"", app.Screen);
 				app.Device.Type ("editTextEMail", "not-an-email");
 				app.Device.Tap ("imageButtonLogin");
