@@ -14,36 +14,29 @@ namespace Passenger.Tests
 		{
 			var app = await AppHost.Start ();
 			var d = app.Device;
-			Until (app, "#editTextEMail");
+			app.Until ("#editTextEMail", 30000);
 			d.Type ("editTextEMail", "ann@example.com");
 			d.Tap ("imageButtonLogin");
-			Until (app, "#btnStart");
+			app.Until ("#btnStart", 30000);
 			d.Tap ("btnStart");
-			Until (app, "Ben Okafor");
+			app.Until ("Ben Okafor", 30000);
 			d.Tap ("btnPickUp");
 			d.Tap ("btnBookRide");
 			d.Type ("createAccountTxtName", "Ann Lee");
 			d.Type ("createAccountTxtPassword", "secret1");
 			d.Tap ("logInBtnOk");
-			Until (app, "#txtCardNo");
+			app.Until ("#txtCardNo", 30000);
 			d.Type ("txtCardHolder", "Ann Lee");
 			d.Type ("txtCardNo", "4111111111111111");
 			d.Type ("txtCardExpiry", "12/29");
 			d.Type ("txtCardCVV", "123");
 			d.Tap ("btnOk");
-			Until (app, "***1111\"");
+			app.Until ("***1111\"", 30000);
 			if (!book)
 				return app;
 			d.Tap ("btnBookRide");
-			Until (app, "Requesting your driver");
+			app.Until ("Requesting your driver", 30000);
 			return app;
-		}
-
-		static void Until (AppHost app, string text, int ms = 30000)
-		{
-			string screen = null;
-			if (!app.Device.WaitFor (() => (screen = app.Device.Render ()).Contains (text), ms))
-				Assert.Fail ("Not shown: " + text + "\n" + screen);
 		}
 
 		static long ReservationNo (AppHost app)
@@ -70,9 +63,9 @@ namespace Passenger.Tests
 		{
 			var app = await Booked (false);
 			app.Device.Tap ("btnCancel");
-			Until (app, "Request a Ride");
+			app.Until ("Request a Ride", 30000);
 			app.Device.Tap ("btnLogin");
-			Until (app, "#profile_list");
+			app.Until ("#profile_list", 30000);
 			return app;
 		}
 
@@ -87,26 +80,26 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 11);
-				Until (app, "#lblDriverStatus \"Driver en route\"");
+				app.Until ("#lblDriverStatus \"Driver en route\"", 30000);
 				Assert.Contains ("#lblDriverName \"Ana Ruiz\"", app.Screen);
 				Assert.Contains ("pin 39.742000,-104.991500 \"Current Location\"", app.Screen);
 				Assert.Contains ("#imgMilesNum2 @drawable/miles_", app.Screen);
 				await Driver (app, "Move", 11, ",\"Latitude\":39.7400,\"Longitude\":-104.9850");
-				Until (app, "pin 39.740000,-104.985000 \"Current Location\"");
+				app.Until ("pin 39.740000,-104.985000 \"Current Location\"", 30000);
 
 				await Driver (app, "Arrive", 11);
-				Until (app, "Your ride is here!");
+				app.Until ("Your ride is here!", 30000);
 				app.Device.Tap ("btnCallDriver");
 				Assert.Equal ("Intent { act=DriverContact.action dat=tel:(303) 555-0111 }", Started (app));
 				app.Device.Tap ("btnGo");
-				Until (app, "#lblDriverStatus \"Ride in progress\"");
+				app.Until ("#lblDriverStatus \"Ride in progress\"", 30000);
 				Assert.DoesNotContain ("pin 39.739400,-104.983600", app.Screen);	// the pick-up pin is gone
 
 				await Driver (app, "Charge", 11);
-				Until (app, "#lblDriverStatus \"Charging your card\"");
+				app.Until ("#lblDriverStatus \"Charging your card\"", 30000);
 				Assert.DoesNotContain ("#btnCancel", app.Screen);
 				await Driver (app, "Complete", 11, ",\"Fare\":18.40");
-				Until (app, "Rate Your Ride");
+				app.Until ("Rate Your Ride", 30000);
 			}
 		}
 
@@ -115,15 +108,15 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 12);
-				Until (app, "Driver en route");
+				app.Until ("Driver en route", 30000);
 				long no = ReservationNo (app);
 				app.Device.Tap ("btnCancel");
-				Until (app, "Are you sure you want to cancel your ride?");
+				app.Until ("Are you sure you want to cancel your ride?", 30000);
 				app.Device.Tap ("btnNo");
 				Assert.DoesNotContain ("(disabled)", app.Screen);
 				app.Device.Tap ("btnCancel");
 				app.Device.Tap ("btnYes");
-				Until (app, "Request a Ride");
+				app.Until ("Request a Ride", 30000);
 				Assert.Contains ("open reservation was not found", await Driver (app, "Arrive", 12, "", no));
 			}
 		}
@@ -133,13 +126,13 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 12);
-				Until (app, "Driver en route");
+				app.Until ("Driver en route", 30000);
 				await Driver (app, "Cancel", 12);
-				Until (app, "Your driver has cancelled.");
+				app.Until ("Your driver has cancelled.", 30000);
 				app.Device.Tap ("btnDislike");
-				Until (app, "Your rating has been submitted.");
+				app.Until ("Your rating has been submitted.", 30000);
 				app.Device.Tap ("imgRatingContinueButton");
-				Until (app, "Request a Ride");
+				app.Until ("Request a Ride", 30000);
 			}
 		}
 
@@ -148,7 +141,7 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 15);
-				Until (app, "this driver is not tracked");
+				app.Until ("this driver is not tracked", 30000);
 				Assert.Contains ("#lblDriverName \"Eli Moss\"", app.Screen);
 				app.Device.Tap ("btnCallDriver");
 				Assert.Equal ("Intent { act=android.intent.action.CALL dat=tel:(303) 555-0115 }", Started (app));
@@ -156,7 +149,7 @@ namespace Passenger.Tests
 				app.Device.Tap ("btnNo");
 				Assert.DoesNotContain ("(disabled)", app.Screen);
 				app.Device.Tap ("btnRateDriver");
-				Until (app, "How was your ride with Eli Moss?");
+				app.Until ("How was your ride with Eli Moss?", 30000);
 				Assert.DoesNotContain ("Fare:", app.Screen);
 			}
 		}
@@ -166,9 +159,9 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 11);
-				Until (app, "Driver en route");
+				app.Until ("Driver en route", 30000);
 				await Driver (app, "Complete", 11, ",\"Fare\":18.40");
-				Until (app, "How was your ride with Ana Ruiz?");
+				app.Until ("How was your ride with Ana Ruiz?", 30000);
 				var screen = app.Screen;
 				// fare, then 20% tip plus the $1 fee of the band, then the total
 				foreach (var line in new[] { "Fare:\"\n    TextView #lblDescription \"$18.40", "Service and Tip Fee:\"\n    TextView #lblDescription \"$4.68", "Total:\"\n    TextView #lblDescription \"$23.08" })
@@ -176,9 +169,9 @@ namespace Passenger.Tests
 				Assert.DoesNotContain ("Promotion:", screen);
 				app.Device.Type ("txtNote", "Smooth ride");
 				app.Device.Tap ("btnLike");
-				Until (app, "Thank you! Your rating has been submitted.");
+				app.Until ("Thank you! Your rating has been submitted.", 30000);
 				app.Device.Tap ("imgRatingContinueButton");
-				Until (app, "Request a Ride");
+				app.Until ("Request a Ride", 30000);
 				Assert.Contains ("\"LikesCount\":49", await Server (app, "GPS", "GetNearByDrivers", "{\"Latitude\":39.7394,\"Longitude\":-104.9836}"));
 			}
 		}
@@ -190,11 +183,11 @@ namespace Passenger.Tests
 				app.Device.PickItem ("profile_list", 9);
 				app.Device.Type ("txtDriverCell", "303555");
 				app.Device.Tap ("btnReferDriver");
-				Until (app, "Please enter a valid 10 digit mobile number");
+				app.Until ("Please enter a valid 10 digit mobile number", 30000);
 				app.Device.DialogButton ("Ok");
 				app.Device.Type ("txtDriverCell", "7205550199");
 				app.Device.Tap ("btnReferDriver");
-				Until (app, "Your invitation was sent to 7205550199.");
+				app.Until ("Your invitation was sent to 7205550199.", 30000);
 				Assert.Contains ("#profile_list", app.Screen);
 			}
 		}
@@ -204,12 +197,12 @@ namespace Passenger.Tests
 		{
 			await using (var app = await AtProfile ()) {
 				app.Device.PickItem ("profile_list", 6);
-				Until (app, "Pricing Info");
+				app.Until ("Pricing Info", 30000);
 				Assert.Contains ("#LbAccountpricingList \"Each added mile\"\n    TextView #LbItempricingList \"$2.25\"", app.Screen);
 				app.Device.Tap ("btnCallFleet");
 				Assert.Equal ("Intent { act=android.intent.action.DIAL dat=tel:3035550100 }", Started (app));
 				app.Device.Tap ("btnBack");
-				Until (app, "#profile_list");
+				app.Until ("#profile_list", 30000);
 			}
 		}
 
@@ -220,9 +213,9 @@ namespace Passenger.Tests
 				Func<bool> sent = () => JavaSide.JavaVm.Calls.Exists (c => c.Contains ("PassengerFeedback"));
 				JavaSide.JavaVm.Calls.Clear ();
 				app.Device.PickItem ("profile_list", 5);
-				Until (app, "Leave any other feedback here.");
+				app.Until ("Leave any other feedback here.", 30000);
 				app.Device.Tap ("NotesOkImageButton");
-				Until (app, "#profile_list");
+				app.Until ("#profile_list", 30000);
 				Assert.False (sent ());
 				app.Device.PickItem ("profile_list", 5);
 				app.Device.Type ("NotesTextEditView", "Please add a child seat option.");
@@ -250,16 +243,16 @@ namespace Passenger.Tests
 		public async Task AlertCodeToStep ()
 		{
 			await using (var app = await AppHost.Start ()) {
-				Until (app, "#editTextEMail");
+				app.Until ("#editTextEMail", 30000);
 				app.Device.Type ("editTextEMail", "ann@example.com");
 				app.Device.Tap ("imageButtonLogin");
-				Until (app, "#btnStart");
+				app.Until ("#btnStart", 30000);
 				app.Device.Tap ("btnStart");
-				Until (app, "Ben Okafor");
+				app.Until ("Ben Okafor", 30000);
 				Assert.False (Alert (app, -1));
 				foreach (var (code, step, shown) in new[] { (5, "NoCarsAvail", "#btnNear"), (30, "SelectDriverMap", "Request a Ride"), (100, "RequestRide", "Requesting your driver") }) {
 					Assert.True (Alert (app, code));
-					Until (app, shown);
+					app.Until (shown, 30000);
 					Assert.Equal (step, app.Get ("Passenger.Utils.AppInfo", "CurrentStep").ToString ());
 				}
 			}
@@ -272,13 +265,13 @@ namespace Passenger.Tests
 				app.Device.PickItem ("lvDetails", 7);
 				app.Device.Type ("txtPromo", "WELCOME5");
 				app.Device.DialogButton ("tcBookRideApply");
-				Until (app, "tcBookRidePromoApplied");
+				app.Until ("tcBookRidePromoApplied", 30000);
 				app.Device.Tap ("btnBookRide");
-				Until (app, "Requesting your driver");
+				app.Until ("Requesting your driver", 30000);
 				await Driver (app, "Accept", 11);
-				Until (app, "Driver en route");
+				app.Until ("Driver en route", 30000);
 				await Driver (app, "Complete", 11, ",\"Fare\":30");
-				Until (app, "Rate Your Ride");
+				app.Until ("Rate Your Ride", 30000);
 				// 20% tip plus the $2 fee of the band over $25, less the $5 promotion
 				foreach (var line in new[] { "Fare:\"\n    TextView #lblDescription \"$30.00", "Service and Tip Fee:\"\n    TextView #lblDescription \"$8.00", "Promotion:\"\n    TextView #lblDescription \"$5.00", "Total:\"\n    TextView #lblDescription \"$33.00" })
 					Assert.Contains (line, app.Screen);

@@ -10,25 +10,18 @@ namespace Passenger.Tests
 	/// <summary>Issue [E]: start and first run (J1), network notice (J16), tour (J12), admin menu (J14), national map (J15), analytics (J17).</summary>
 	public class StartJobsTests
 	{
-		static void Until (AppHost app, string text, int ms = 20000)
-		{
-			string screen = null;
-			if (!app.Device.WaitFor (() => (screen = app.Device.Render ()).Contains (text), ms))
-				Assert.Fail ("Not shown: " + text + "\n" + screen);
-		}
-
 		/// <summary>The first run as a new passenger (with a referral code if given), through the tour to the home map with its drivers.</summary>
 		static async Task<AppHost> Home (string referral = null, ServerHost server = null, bool fix = true)
 		{
 			var app = await AppHost.Start (server, settings: s => { if (!fix) s.Latitude = s.Longitude = null; });
-			Until (app, "#editTextEMail");
+			app.Until ("#editTextEMail");
 			app.Device.Type ("editTextEMail", "ana@example.org");
 			if (referral != null)
 				app.Device.Type ("editTextReferralCode", referral);
 			app.Device.Tap ("imageButtonLogin");
-			Until (app, "#btnStart");
+			app.Until ("#btnStart");
 			app.Device.Tap ("btnStart");
-			Until (app, fix ? "\"Ben Okafor\"" : "#btnPickUp");
+			app.Until (fix ? "\"Ben Okafor\"" : "#btnPickUp");
 			return app;
 		}
 
@@ -41,15 +34,15 @@ namespace Passenger.Tests
 			d.Type ("createAccountTxtName", "Ana Lopez");
 			d.Type ("createAccountTxtPassword", "secret12");
 			d.Tap ("logInBtnOk");
-			Until (app, "#txtCardNo");
+			app.Until ("#txtCardNo");
 			d.Type ("txtCardHolder", "Ana Lopez");
 			d.Type ("txtCardNo", "4111111111111111");
 			d.Type ("txtCardExpiry", "12/29");
 			d.Type ("txtCardCVV", "123");
 			d.Tap ("btnOk");
-			Until (app, "Request a Ride");
+			app.Until ("Request a Ride");
 			d.Tap ("btnLogin");
-			Until (app, "#profile_list");
+			app.Until ("#profile_list");
 			return app;
 		}
 
@@ -69,7 +62,7 @@ namespace Passenger.Tests
 				Assert.Contains ("my location 39.739400,-104.983600", s);
 			}
 			await using (var again = await AppHost.Start (server, dir)) {
-				Until (again, "\"Ben Okafor\"");
+				again.Until ("\"Ben Okafor\"");
 				Assert.DoesNotContain ("editTextPhone", again.Screen);
 				Assert.Equal ("ana@example.org", Prop (again.Get ("Passenger.Application", "CurrentFileInfo"), "EMail"));
 			}
@@ -84,7 +77,7 @@ namespace Passenger.Tests
 		public async Task NewPassengerRejectsAMissingOrInvalidPhoneOrEMail (string phone, string email, string field, string error)
 		{
 			await using var app = await AppHost.Start ();
-			Until (app, "#editTextPhone");
+			app.Until ("#editTextPhone");
 			app.Device.Type ("editTextPhone", phone);
 			app.Device.Type ("editTextEMail", email);
 			app.Device.Tap ("imageButtonLogin");
@@ -98,19 +91,19 @@ namespace Passenger.Tests
 			await using var app = await Home ();
 			// Dragging the map north-west stops it near Larimer St.
 			app.Device.DragMap ("MyMapView", 6130, 2836);
-			Until (app, "\"1417 Larimer St");
+			app.Until ("\"1417 Larimer St");
 			Assert.Contains ("my location 39.739400,-104.983600", app.Screen);
 			app.Device.SetFix (39.7365, -104.9847);
 			app.Device.Tap ("btnCurrentLoc");
-			Until (app, "centre 39.736500,-104.984700");
-			Until (app, "my location 39.736500,-104.984700");
+			app.Until ("centre 39.736500,-104.984700");
+			app.Until ("my location 39.736500,-104.984700");
 		}
 
 		[Fact]
 		public async Task WithoutAFixTheHomeMapShowsTheWholeCountryAndAsksForGps ()
 		{
 			await using var app = await Home (fix: false);
-			Until (app, "GPS Location Unavailable");
+			app.Until ("GPS Location Unavailable");
 			Assert.Contains ("centre 39.584051,-97.989532 zoom 5", app.Screen);
 			Assert.Contains ("#lblNoDrivers \"No drivers nearby\"", app.Screen);
 		}
@@ -119,7 +112,7 @@ namespace Passenger.Tests
 		public async Task AReferralCodeOfANearbyDriverOffersThatDriver ()
 		{
 			await using var app = await Home ("3035550111");
-			Until (app, "Would you like Ana Ruiz to be your driver?");
+			app.Until ("Would you like Ana Ruiz to be your driver?");
 			app.Device.Tap ("btnYes");
 			Assert.DoesNotContain ("lblVIPDriver", app.Screen);
 			Assert.Equal (11L, Prop (app.Get ("Passenger.Application", "CurrentReservation"), "DriverID"));
@@ -132,7 +125,7 @@ namespace Passenger.Tests
 			app.Device.SetNetwork (false);
 			Assert.Contains ("No network connection", app.Screen);
 			app.Device.SetNetwork (true);
-			Until (app, "\"Ben Okafor\"");
+			app.Until ("\"Ben Okafor\"");
 			Assert.DoesNotContain ("No network connection", app.Screen);
 		}
 
@@ -141,10 +134,10 @@ namespace Passenger.Tests
 		{
 			await using var app = await AtProfile ();
 			app.Device.PickItem ("profile_list", 7);
-			Until (app, "#lblTitleBar \"Tour\"");
+			app.Until ("#lblTitleBar \"Tour\"");
 			Assert.Contains ("@drawable/pic_tour_6", app.Screen);
 			app.Device.Tap ("btnStart");
-			Until (app, "#profile_list");
+			app.Until ("#profile_list");
 			Assert.Equal (true, Prop (app.Get ("Passenger.Application", "CurrentFileInfo"), "TourDisplayed"));
 		}
 
@@ -155,7 +148,7 @@ namespace Passenger.Tests
 			app.Device.PickItem ("profile_list", 8);
 			Assert.Contains ("WebView #SplashWebView <https://www.rideapp.example/NationalNetwork.html>", app.Screen);
 			app.Device.Back ();
-			Until (app, "#profile_list");
+			app.Until ("#profile_list");
 		}
 
 		static void AdminCode (AppHost app, string code)
@@ -172,21 +165,21 @@ namespace Passenger.Tests
 			await using var app = await AtProfile ();
 			var d = app.Device;
 			AdminCode (app, "1111");
-			Until (app, "The code you entered was not recognized.");
+			app.Until ("The code you entered was not recognized.");
 			d.Tap ("btnBack");
 			d.Tap ("btnLogin");
-			Until (app, "#profile_list");
+			app.Until ("#profile_list");
 			AdminCode (app, "2468");
-			Until (app, "\"Admin Menu\"");
+			app.Until ("\"Admin Menu\"");
 			d.PickItem ("profile_list", 10);
-			Until (app, "GridView #gridMenuButtons");
+			app.Until ("GridView #gridMenuButtons");
 
 			d.DialogButton ("Enable Logging");
 			Assert.Contains ("[toast] Logging has been enabled", app.Screen);
 			Assert.Contains ("Button \"Disable Logging\"", app.Screen);
 
 			d.DialogButton ("");
-			Until (app, "[dialog Rate Town Cab Co]");
+			app.Until ("[dialog Rate Town Cab Co]");
 			d.DialogButton ("No, thanks");
 			Assert.DoesNotContain ("[dialog Rate", app.Screen);
 			Assert.Contains ("\"dontshowagain\":true", File.ReadAllText (Path.Combine (app.Dir, "data", "shared_prefs", "apprater.json")));
@@ -201,7 +194,7 @@ namespace Passenger.Tests
 			d.DialogButton ("Ok");
 			Assert.True (d.Ended);
 			await using (var again = await AppHost.Start (app.Server, app.Dir)) {
-				Until (again, "TEST\"");
+				again.Until ("TEST\"");
 				var url = again.App.GetType ("Passenger.Utils.AppInfo").GetMethod ("TeldaTiaWebServiceURL", new [] { typeof (string) }).Invoke (null, new object [] { "Device" });
 				Assert.Contains ("/TalraTixTest/", (string)url);
 				// Logging stays on: the start writes its steps to the log file on the external storage.
