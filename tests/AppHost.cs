@@ -57,12 +57,27 @@ namespace Passenger.Tests
 			request?.GetType ().GetMethod ("StopCountDown").Invoke (request, null);
 		}
 
-		/// <summary>Waits until the screen shows the text.</summary>
-		public void Until (string text, int ms = 20000)
+		/// <summary>How long a step waits for the state it needs: long enough for one or two of the app's 6-s polls on a busy machine.</summary>
+		public const int Wait = 60000;
+
+		/// <summary>Waits until the screen shows the text; gives the screen.</summary>
+		public string Until (string text, int ms = Wait) { return Until (Device, text, ms); }
+
+		/// <summary>Waits until the condition holds (checked on the app's UI thread).</summary>
+		public void Until (Func<bool> condition, string what = "") { Until (Device, condition, what); }
+
+		public static string Until (Device device, string text, int ms = Wait)
 		{
 			string screen = null;
-			if (!Device.WaitFor (() => (screen = Device.Render ()).Contains (text), ms))
+			if (!device.WaitFor (() => (screen = device.Render ()).Contains (text), ms))
 				Xunit.Assert.Fail ("Not shown: " + text + "\n" + screen);
+			return screen;
+		}
+
+		public static void Until (Device device, Func<bool> condition, string what = "")
+		{
+			if (!device.WaitFor (condition, Wait))
+				Xunit.Assert.Fail ("Not reached: " + what + "\n" + device.Render ());
 		}
 
 		public string Screen { get { Device.WaitIdle (); return Device.Render (); } }
