@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -10,17 +9,6 @@ namespace Passenger.Tests
 	/// <summary>J2 account, J3 profile, J4 cards: through the app's screens on the device stand-in, then the checks they rest on.</summary>
 	public class AccountJobsTests
 	{
-		/// <summary>Waits until the screen shows the text; gives the screen.</summary>
-		static string Until (AppHost app, string text)
-		{
-			var until = DateTime.UtcNow.AddSeconds (20);
-			string s;
-			while (!(s = app.Screen).Contains (text) && DateTime.UtcNow < until)
-				Thread.Sleep (50);
-			Assert.True (s.Contains (text), "not shown: " + text + "\n" + s);
-			return s;
-		}
-
 		static object Prop (object o, string name) { return o.GetType ().GetProperty (name).GetValue (o); }
 
 		static object Profile (AppHost app) { return app.Get ("Passenger.Application", "MyProfile"); }
@@ -30,13 +18,13 @@ namespace Passenger.Tests
 		{
 			var app = await AppHost.Start (server, dir);
 			if (dir == null) {
-				Until (app, "#editTextEMail");
+				app.Until ("#editTextEMail");
 				app.Device.Type ("editTextEMail", "ana@example.org");
 				app.Device.Tap ("imageButtonLogin");
-				Until (app, "#btnStart");
+				app.Until ("#btnStart");
 				app.Device.Tap ("btnStart");
 			}
-			Until (app, "#btnPickUp");
+			app.Until ("\"Ben Okafor\"");	// the nearby drivers are in
 			return app;
 		}
 
@@ -52,7 +40,7 @@ namespace Passenger.Tests
 		static void CreateTab (AppHost app)
 		{
 			app.Device.Tap ("btnLogin");
-			Until (app, "#createAccountTxtName");
+			app.Until ("#createAccountTxtName");
 			app.Device.Type ("createAccountTxtName", "Ana Ruiz");
 			app.Device.Type ("createAccountTxtPassword", "secret1");
 			app.Device.Tap ("logInBtnOk");
@@ -62,17 +50,17 @@ namespace Passenger.Tests
 		static void SignUp (AppHost app)
 		{
 			CreateTab (app);
-			Until (app, "#txtCardNo");
+			app.Until ("#txtCardNo");
 			app.Device.Type ("txtCardHolder", "Ana Ruiz");
 			Card (app, "4111111111111111", "1239", "123");
-			Assert.True (app.Device.WaitFor (() => (long)Prop (Profile (app), "PassengerID") > 0), app.Screen);
-			Until (app, "#btnPickUp");
+			app.Until (() => (long)Prop (Profile (app), "PassengerID") > 0);
+			app.Until ("\"Ben Okafor\"");
 		}
 
 		static void OpenProfile (AppHost app)
 		{
 			app.Device.Tap ("btnLogin");
-			Until (app, "#profile_save");
+			app.Until ("#profile_save");
 		}
 
 		[Fact]
@@ -87,21 +75,21 @@ namespace Passenger.Tests
 
 			await using (var app = await Home (server)) {
 				app.Device.Tap ("btnLogin");
-				Until (app, "#btnSignIn");
+				app.Until ("#btnSignIn");
 				app.Device.Tap ("btnSignIn");
 				app.Device.Tap ("signInBtnForgotPassword");
-				Until (app, "Your password has been sent to 3035550100.");
+				app.Until ("Your password has been sent to 3035550100.");
 				app.Device.DialogButton ("Ok");
 
 				app.Device.Type ("signInTxtPassword", "wrong1");
 				app.Device.Tap ("logInBtnOk");
-				Until (app, "The password is not correct.");
+				app.Until ("The password is not correct.");
 				app.Device.DialogButton ("Ok");
 				app.Device.Type ("signInTxtPassword", "secret1");
 				app.Device.Tap ("logInBtnOk");
 
-				Assert.True (app.Device.WaitFor (() => (string)Prop (Profile (app), "Name") == "Ana Ruiz"), app.Screen);
-				Until (app, "#btnPickUp");
+				app.Until (() => (string)Prop (Profile (app), "Name") == "Ana Ruiz");
+				app.Until ("#btnPickUp");
 			}
 		}
 
@@ -118,7 +106,7 @@ namespace Passenger.Tests
 				app.Device.Type ("profile_list[1]/profile_value_text", "3035550199");
 				app.Device.Type ("profile_list[2]/profile_value_text", "ana.ruiz@example.org");
 				app.Device.Tap ("profile_save");
-				Until (app, "#btnPickUp");
+				app.Until ("#btnPickUp");
 
 				OpenProfile (app);
 				app.Device.PickItem ("profile_list", 3);
@@ -126,7 +114,7 @@ namespace Passenger.Tests
 				app.Device.Type ("txtNewPwd", "secret2");
 				app.Device.Type ("txtConfirmPwd", "secret2");
 				app.Device.Tap ("btnChange");
-				Until (app, "Your password has been changed.");
+				app.Until ("Your password has been changed.");
 			}
 
 			// The saved profile comes back on the next start; log out deletes it.
@@ -139,18 +127,18 @@ namespace Passenger.Tests
 				Assert.True (File.Exists (Path.Combine (dir, "sdcard", "ST001Profile.dat")));
 
 				app.Device.Tap ("profile_logout");
-				Until (app, "#btnPickUp");
+				app.Until ("#btnPickUp");
 				Assert.Equal (0L, (long)Prop (Profile (app), "PassengerID"));
 				Assert.False (File.Exists (Path.Combine (dir, "sdcard", "ST001Profile.dat")));
 
 				// The server took the new phone and password.
 				app.Device.Tap ("btnLogin");
-				Until (app, "#btnSignIn");
+				app.Until ("#btnSignIn");
 				app.Device.Tap ("btnSignIn");
 				app.Device.Type ("signInTxtCell", "3035550199");
 				app.Device.Type ("signInTxtPassword", "secret2");
 				app.Device.Tap ("logInBtnOk");
-				Assert.True (app.Device.WaitFor (() => (string)Prop (Profile (app), "Email") == "ana.ruiz@example.org"), app.Screen);
+				app.Until (() => (string)Prop (Profile (app), "Email") == "ana.ruiz@example.org");
 			}
 		}
 
@@ -163,13 +151,13 @@ namespace Passenger.Tests
 
 			// On the ride's confirmation: a card added in the popup is chosen for the ride.
 			app.Device.Tap ("btnPickUp");
-			Until (app, "\"4***********1111\"");
+			app.Until ("\"4***********1111\"");
 			app.Device.PickItem ("lvDetails", 4);
-			Until (app, "#lv1");
+			app.Until ("#lv1");
 			app.Device.PickItem ("lv1", 1);
-			Until (app, "\"Save & Add Card\"");
+			app.Until ("\"Save & Add Card\"");
 			Card (app, "378282246310005", "1128", "1234");
-			Until (app, "\"3**********0005\"");
+			app.Until ("\"3**********0005\"");
 			app.Device.PickItem ("lv1", 1);
 			Assert.DoesNotContain ("#lv1", app.Screen);
 			Assert.Contains ("\"3**********0005\"", app.Screen);
@@ -179,28 +167,28 @@ namespace Passenger.Tests
 
 			// The card list in the profile.
 			app.Device.Tap ("btnCancel");
-			Until (app, "#btnPickUp");
+			app.Until ("#btnPickUp");
 			OpenProfile (app);
 			app.Device.PickItem ("profile_list", 4);
-			Until (app, "\" + add\"");
+			app.Until ("\" + add\"");
 			app.Device.PickItem ("lvDetails", 2);
 			Card (app, "5555555555554444", "1239", "321");
-			Until (app, "\"5***********4444\"");
+			app.Until ("\"5***********4444\"");
 
 			app.Device.PickItem ("lvDetails", 2);
-			Until (app, "\"Update Card\"");
+			app.Until ("\"Update Card\"");
 			app.Device.Tap ("chkDefault");
 			app.Device.Type ("txtCardCVV", "654");
 			app.Device.Tap ("btnOk");
-			Assert.True (app.Device.WaitFor (() => (bool)Prop (((System.Collections.IList)Prop (Profile (app), "CardList"))[2], "IsDefault")), app.Screen);
-			Until (app, "#lvDetails");
+			app.Until (() => (bool)Prop (((System.Collections.IList)Prop (Profile (app), "CardList"))[2], "IsDefault"));
+			app.Until ("#lvDetails");
 
 			app.Device.PickItem ("lvDetails", 0);
 			app.Device.Tap ("btnDelete");
-			Until (app, "Delete the card 4***********1111?");
+			app.Until ("Delete the card 4***********1111?");
 			app.Device.Tap ("btnYes");
-			Assert.True (app.Device.WaitFor (() => ((System.Collections.IList)Prop (Profile (app), "CardList")).Count == 2), app.Screen);
-			Assert.DoesNotContain ("1111", Until (app, "#lvDetails"));
+			app.Until (() => ((System.Collections.IList)Prop (Profile (app), "CardList")).Count == 2);
+			Assert.DoesNotContain ("1111", app.Until ("#lvDetails"));
 		}
 
 		static string LastMonth { get { return DateTime.Today.AddMonths (-1).ToString ("MMyy", CultureInfo.InvariantCulture); } }
@@ -211,7 +199,7 @@ namespace Passenger.Tests
 			await using var server = await ServerHost.Start ();
 			await using var app = await Home (server);
 			CreateTab (app);
-			Until (app, "#txtCardNo");
+			app.Until ("#txtCardNo");
 
 			var cases = new[] {
 				new[] { "555555555555444", "1239", "123", "txtCardNo", "MasterCard number is not 16 digits." },
@@ -242,11 +230,11 @@ namespace Passenger.Tests
 			await using var app = await Home (server);
 			SignUp (app);
 			app.Device.Tap ("btnPickUp");
-			Until (app, "\"4***********1111\"");
+			app.Until ("\"4***********1111\"");
 			app.Device.PickItem ("lvDetails", 4);
-			Until (app, "#lv1");
+			app.Until ("#lv1");
 			app.Device.PickItem ("lv1", 1);
-			Until (app, "\"Save & Add Card\"");
+			app.Until ("\"Save & Add Card\"");
 
 			// The expiry is checked as a month and year "MM/yy"; 0239 passes although 39 is no day of a month.
 			var cases = new[] {
@@ -267,7 +255,7 @@ namespace Passenger.Tests
 
 			// Any 16-digit number passes here.
 			Card (app, "6011111111111117", "0239", "321");
-			Until (app, "\"6***********1117\"");
+			app.Until ("\"6***********1117\"");
 		}
 
 		[Fact]
@@ -278,7 +266,7 @@ namespace Passenger.Tests
 			SignUp (app);
 			OpenProfile (app);
 			app.Device.PickItem ("profile_list", 3);
-			Until (app, "#btnChange");
+			app.Until ("#btnChange");
 
 			var cases = new[] {
 				new[] { "", "abcd", "abcd", "txtCurrentPwd", "Please enter your current password." },
@@ -299,7 +287,7 @@ namespace Passenger.Tests
 			app.Device.Type ("txtNewPwd", "secret2");
 			app.Device.Type ("txtConfirmPwd", "secret2");
 			app.Device.Tap ("btnChange");
-			Until (app, "The current password is not correct.");
+			app.Until ("The current password is not correct.");
 			Assert.Equal ("secret1", Prop (Profile (app), "Password"));
 		}
 
@@ -315,11 +303,11 @@ namespace Passenger.Tests
 
 			CreateTab (app);
 			if (flag == "SkipCreditCard") {
-				Until (app, "Button #btnSkip \"Skip\"\n");
+				app.Until ("Button #btnSkip \"Skip\"\n");
 				app.Device.Tap ("btnSkip");
 			}
 
-			Assert.True (app.Device.WaitFor (() => (long)Prop (Profile (app), "PassengerID") > 0), app.Screen);
+			app.Until (() => (long)Prop (Profile (app), "PassengerID") > 0);
 			Assert.Empty ((System.Collections.IList)Prop (Profile (app), "CardList"));
 		}
 
@@ -329,7 +317,7 @@ namespace Passenger.Tests
 			await using var server = await ServerHost.Start ();
 			await using var app = await Home (server);
 			app.Device.Tap ("btnLogin");
-			Until (app, "#createAccountTxtName");
+			app.Until ("#createAccountTxtName");
 
 			var cases = new[] {
 				new[] { "Ana", "13035550100", "ana@example.org", "pw", "createAccountTxtCell", "Phone number needs 10 numbers" },
@@ -351,7 +339,7 @@ namespace Passenger.Tests
 			Assert.Matches ("#signInTxtPassword .* error \"Password is required", app.Screen);
 			app.Device.Type ("signInTxtCell", "303555");
 			app.Device.Tap ("signInBtnForgotPassword");
-			Until (app, "Please enter your 10 digit phone number");
+			app.Until ("Please enter your 10 digit phone number");
 		}
 
 		[Fact]
@@ -373,7 +361,7 @@ namespace Passenger.Tests
 			Assert.Contains ("\"30355\" error \"Please enter a 10 digit phone number.\"", app.Screen);
 
 			app.Device.Tap ("profile_save");
-			Until (app, "#btnPickUp");
+			app.Until ("#btnPickUp");
 			object p = Profile (app);
 			Assert.Equal (new object[] { "Ana Ruiz", "3035550100", "ana@example.org" }, new[] { Prop (p, "Name"), Prop (p, "LoginPhone"), Prop (p, "Email") });
 		}

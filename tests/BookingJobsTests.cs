@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json.Nodes;
-using System.Threading;
 using System.Threading.Tasks;
 using LanvoDex.GPS;
 using TalraTix;
@@ -23,26 +22,15 @@ namespace Passenger.Tests
 		static async Task<AppHost> StartOnMap (ServerHost server = null, string referral = null)
 		{
 			var app = await AppHost.Start (server);
-			Assert.True (Shows (app, "#editTextEMail"));
+			app.Until ("#editTextEMail");
 			app.Device.Type ("editTextEMail", "ana@example.org");
 			if (referral != null)
 				app.Device.Type ("editTextReferralCode", referral);
 			app.Device.Tap ("imageButtonLogin");
-			Assert.True (Shows (app, "#btnStart"));
+			app.Until ("#btnStart");
 			app.Device.Tap ("btnStart");
-			Assert.True (Shows (app, "pin 39.751000,-105.000200 \"Carla Nguyen\""));
+			app.Until ("pin 39.751000,-105.000200 \"Carla Nguyen\"");
 			return app;
-		}
-
-		static bool Shows (AppHost app, string text, int ms = 10000)
-		{
-			var until = DateTime.UtcNow.AddMilliseconds (ms);
-			do {
-				if (app.Screen.Contains (text))
-					return true;
-				Thread.Sleep (100);
-			} while (DateTime.UtcNow < until);
-			return false;
 		}
 
 		static object Reservation (AppHost app) { return app.Get ("Passenger.Application", "CurrentReservation"); }
@@ -72,12 +60,12 @@ namespace Passenger.Tests
 		static void SignInFromConfirm (AppHost app)
 		{
 			app.Device.Tap ("btnBookRide");
-			Assert.True (Shows (app, "#btnSignIn"));
+			app.Until ("#btnSignIn");
 			app.Device.Tap ("btnSignIn");
 			app.Device.Type ("signInTxtCell", Phone);
 			app.Device.Type ("signInTxtPassword", Password);
 			app.Device.Tap ("logInBtnOk");
-			Assert.True (Shows (app, "\"Confirm Ride\""));
+			app.Until ("\"Confirm Ride\"");
 		}
 
 		#endregion
@@ -87,23 +75,23 @@ namespace Passenger.Tests
 		{
 			await using var app = await StartOnMap ();
 			app.Device.Tap ("btnSearch");
-			Assert.True (Shows (app, "#placeTextView \"619 E Colfax Ave, Denver\""));	// the current address, before typing
+			app.Until ("#placeTextView \"619 E Colfax Ave, Denver\"");	// the current address, before typing
 			app.Device.Tap ("btnBack");
-			Assert.True (Shows (app, "Button #btnPickUp"));
+			app.Until ("Button #btnPickUp");
 
 			app.Device.Tap ("btnSearch");
 			app.Device.Type ("txtSearch", "Larimer");
-			Assert.True (Shows (app, "#placeTextView \"1417 Larimer St, Denver\""));
+			app.Until ("#placeTextView \"1417 Larimer St, Denver\"");
 			app.Device.PickItem ("lvSearch", 0);
-			Assert.True (Shows (app, "#txtDetail \"1417 Larimer St\""));
+			app.Until ("#txtDetail \"1417 Larimer St\"");
 			Assert.Equal (39.747017m, P (Reservation (app), "PickUpAddress.Latitude"));
 
 			app.Device.PickItem ("lvDetails", 3);
 			Assert.Contains ("hint \"ED ", app.Screen);
 			app.Device.Type ("txtSearch", "wazee");
-			Assert.True (Shows (app, "\"763 Wazee St, Denver\""));
+			app.Until ("\"763 Wazee St, Denver\"");
 			app.Device.PickItem ("lvSearch", 0);
-			Assert.True (Shows (app, "#txtDetail \"763 Wazee St\""));
+			app.Until ("#txtDetail \"763 Wazee St\"");
 			Assert.Equal (-104.999407m, P (Reservation (app), "DropOffAddress.Longitude"));
 			Assert.Equal ("1417 Larimer St", P (Reservation (app), "PickUpAddress.Street"));
 		}
@@ -112,14 +100,14 @@ namespace Passenger.Tests
 		public async Task DriverIsChosenFromTheVipOfferAPinTheCardsAndAgainFromTheConfirmation ()
 		{
 			await using var app = await StartOnMap (referral: "303-555-0112");
-			Assert.True (Shows (app, "#lblSelectDriver \"Would you like Ben Okafor to be your driver?\""));
+			app.Until ("#lblSelectDriver \"Would you like Ben Okafor to be your driver?\"");
 			app.Device.Tap ("btnNo");	// (yes is in StartJobsTests)
 			Assert.DoesNotContain ("#btnYes", app.Screen);
 			Assert.Equal (0L, P (Reservation (app), "DriverID"));
 			Assert.Equal (12L, P (app.Get ("Passenger.Forms.SelectDriverMap", "MyLastDriverVIP"), "DriverID"));
 
 			app.Device.PickItem ("MyMapView", 2);	// Carla's pin: her card first, then the rest by minutes away
-			Assert.True (Shows (app, "#redDigitRight"));
+			app.Until ("#redDigitRight");
 			Assert.DoesNotContain ("#imageViewNoAvailability", app.Screen);
 			string screen = app.Screen;
 			int carla = screen.IndexOf ("\"Carla Nguyen\""), ben = screen.IndexOf ("\"Ben Okafor\""), ana = screen.IndexOf ("\"Ana Ruiz\"");
@@ -128,20 +116,20 @@ namespace Passenger.Tests
 			Assert.Contains ("#textView14 \"100% of passengers like this driver\"", screen);
 			Assert.Contains ("#likesText \"12 likes\"", screen);
 			string mins = MapHelper.DrivingDistance (new Coordinate (39.7394m, -104.9836m), new Coordinate (39.751m, -105.0002m)).TravelTime.ToString ("00");
-			Assert.True (Shows (app, $"#redDigitLeft @drawable/pin_num_{mins[0]}"));	// Carla's card is the first
+			app.Until ($"#redDigitLeft @drawable/pin_num_{mins[0]}");	// Carla's card is the first
 			screen = app.Screen;
 			Assert.Contains ($"#redDigitRight @drawable/pin_num_{mins[1]}", screen.Substring (screen.IndexOf ("#redDigitRight"), 40));
 
 			app.Device.PickItem ("gallery1", 0);
 			app.Device.Tap ("cardButton");
-			Assert.True (Shows (app, "\"Confirm Ride\""));
+			app.Until ("\"Confirm Ride\"");
 			Assert.Equal (13L, P (Reservation (app), "DriverID"));
 
 			app.Device.PickItem ("lvDetails", 1);	// change the driver
-			Assert.True (Shows (app, "Gallery #gallery1\n  [0] (selected)"));
+			app.Until ("Gallery #gallery1\n  [0] (selected)");
 			app.Device.PickItem ("gallery1", 1);
 			app.Device.Tap ("cardButton");
-			Assert.True (Shows (app, "\"Confirm Ride\""));
+			app.Until ("\"Confirm Ride\"");
 			Assert.Equal (11L, P (Reservation (app), "DriverID"));
 		}
 
@@ -152,12 +140,12 @@ namespace Passenger.Tests
 			await NewPassenger (server, true);
 			await using var app = await StartOnMap (server);
 			app.Device.Tap ("btnPickUp");
-			Assert.True (Shows (app, "\"Confirm Ride\""));
+			app.Until ("\"Confirm Ride\"");
 
 			app.Device.PickItem ("lvDetails", 6);
 			app.Device.Type ("NotesTextEditView", "Gate code 42");
 			app.Device.Tap ("NotesOkImageButton");
-			Assert.True (Shows (app, "#txtDetail \"Gate code 42\""));
+			app.Until ("#txtDetail \"Gate code 42\"");
 
 			app.Device.PickItem ("lvDetails", 5);
 			app.Device.PickItem ("seekBarTip", 15);
@@ -167,32 +155,33 @@ namespace Passenger.Tests
 			app.Device.PickItem ("lvDetails", 7);
 			app.Device.Type ("txtPromo", "welcome5");
 			app.Device.DialogButton ("tcBookRideApply");
-			Assert.True (Shows (app, "#txtDetail \"tcBookRidePromoApplied\""));
+			app.Until ("#txtDetail \"tcBookRidePromoApplied\"");
 
 			SignInFromConfirm (app);
-			Assert.Contains ("#txtDetail \"4***********1111\"", app.Screen);
+			app.Until ("#txtDetail \"4***********1111\"");
 			app.Device.Tap ("btnBookRide");
-			Assert.True (Shows (app, "ImageView #imgNum2 @drawable/pin_num_2"));	// the count goes up each second
+			app.Until ("ImageView #imgNum2 @drawable/pin_num_2");	// the count goes up each second
 			object res = Reservation (app);
 			Assert.Equal ((25, "Gate code 42", 5.00m, "NEW"), ((int)P (res, "ServiceTip"), (string)P (res, "Notes"), (decimal)P (res, "CouponAmount"), (string)P (res, "Status")));
 
 			app.Device.Tap ("btnCancel");
-			Assert.True (Shows (app, "Button #btnPickUp"));
+			app.Until ("Button #btnPickUp");
 			Assert.DoesNotContain ("#imgNum1", app.Screen);
 			string token = (string)P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken");
 			Assert.Empty ((await Post (server, "Passenger", "GetReservations/" + token, new { }))["ReservationList"].AsArray ());
 
 			app.Device.Tap ("btnPickUp");
-			Assert.True (Shows (app, "\"Confirm Ride\""));
+			app.Until ("\"Confirm Ride\"");
 			app.Device.Tap ("btnBookRide");
-			Assert.True (Shows (app, "#imgNum1"));
+			app.Until ("#imgNum1");
 			var declined = await Post (server, "Driver", "Decline", new { DriverID = 12, ReservationNo = (long)P (Reservation (app), "ReservationNo") });
 			Assert.Equal (5, (int)declined["PushAlertCode"]);
-			Assert.True (Shows (app, "\"No Cars Available\""));
+			app.Until ("\"No Cars Available\"");
 			Assert.Contains ("#btnNear \"619 E Colfax Ave", app.Screen);
 			app.Device.Tap ("btnBack");
-			Assert.True (Shows (app, "Button #btnPickUp"));
-			Thread.Sleep (6500);	// the app's 6 s pulse finds no open request to show again
+			app.Until ("Button #btnPickUp");
+			int polls = server.Asked ("GetReservations");
+			app.Until (() => server.Asked ("GetReservations") >= polls + 2, "two of the app's 6 s pulses");	// they find no open request to show again
 			Assert.DoesNotContain ("No Cars Available", app.Screen);
 		}
 
@@ -205,7 +194,7 @@ namespace Passenger.Tests
 			await using var app = await StartOnMap ();
 			app.Device.SetFix (39.7533, -105.0003);
 			app.Device.Tap ("btnCurrentLoc");
-			Assert.True (Shows (app, "#btnAddress \"1700-1798 Wynkoop St"));
+			app.Until ("#btnAddress \"1700-1798 Wynkoop St");
 			app.Device.Tap ("btnPickUp");
 			Assert.Contains ("Provide A Number Between 1700 & 1798.", app.Screen);
 			app.Device.Type ("EditText", number);
@@ -216,7 +205,7 @@ namespace Passenger.Tests
 				Assert.Contains ("Provide A Number Between 1700 & 1798.", app.Screen);	// asked again
 				Assert.Contains ("#btnAddress \"1700-1798 Wynkoop St", app.Screen);
 			} else {
-				Assert.True (Shows (app, "#txtDetail \"1701 Wynkoop St"));
+				app.Until ("#txtDetail \"1701 Wynkoop St");
 				Assert.Equal (39.7533m, P (Reservation (app), "PickUpAddress.Latitude"));
 			}
 		}
@@ -227,13 +216,13 @@ namespace Passenger.Tests
 			await using var app = await StartOnMap ();
 			app.Device.SetFix (39.5, -104.5);
 			app.Device.Tap ("btnCurrentLoc");
-			Assert.True (Shows (app, "#lblNoDrivers"));
+			app.Until ("#lblNoDrivers");
 			app.Device.Tap ("btnPickUp");
 			Assert.Contains ("\"Select A Driver\"", app.Screen);
 			app.Device.DialogButton ("Ok");
 			Assert.Equal ("SelectDriverMap", app.Get ("Passenger.Utils.AppInfo", "CurrentStep").ToString ());
 			app.Device.Tap ("btnDriverList");
-			Assert.True (Shows (app, "ImageView #imageViewNoAvailability"));
+			app.Until ("ImageView #imageViewNoAvailability");
 			Assert.DoesNotContain ("#gallery1", app.Screen);
 		}
 
@@ -244,19 +233,19 @@ namespace Passenger.Tests
 			await NewPassenger (server, false);
 			await using var app = await StartOnMap (server);
 			app.Device.Tap ("btnPickUp");
-			Assert.True (Shows (app, "\"Confirm Ride\""));
+			app.Until ("\"Confirm Ride\"");
 
 			app.Device.PickItem ("lvDetails", 7);
 			app.Device.Type ("txtPromo", "BOGUS");
 			app.Device.DialogButton ("tcBookRideApply");
-			Assert.True (Shows (app, "The promo code BOGUS is not valid."));
+			app.Until ("The promo code BOGUS is not valid.");
 			app.Device.DialogButton ("Ok");
 			Assert.Equal (0m, P (Reservation (app), "CouponAmount"));
 			Assert.Contains ("#txtDetail \"tcBookRidePromoByRidePromptUser\"", app.Screen);
 
 			SignInFromConfirm (app);	// booking while signed out leads to sign-in
 			app.Device.Tap ("btnBookRide");
-			Assert.True (Shows (app, "tcBookRideCardRequired"));
+			app.Until ("tcBookRideCardRequired");
 			Assert.Equal (0L, P (Reservation (app), "ReservationNo"));
 			string token = (string)P (app.Get ("Passenger.Application", "MyProfile"), "PassengerToken");
 			Assert.Empty ((await Post (server, "Passenger", "GetReservations/" + token, new { }))["ReservationList"].AsArray ());
@@ -275,7 +264,7 @@ namespace Passenger.Tests
 				appInfo.GetProperty ("CurrentStep").SetValue (null, Enum.Parse (app.App.GetType ("Passenger.Enums.PassengerStep"), "SelectDriver"));
 				app.App.GetType ("Passenger.Application").GetMethod ("DisplayStep").Invoke (null, null);
 			});
-			Assert.True (Shows (app, "#nameText"));
+			app.Until ("#nameText");
 			string screen = app.Screen;
 			int ana = screen.IndexOf ("\"Ana Ruiz\""), carla = screen.IndexOf ("\"Carla Nguyen\""), ben = screen.IndexOf ("\"Ben Okafor\"");
 			Assert.True (ana < carla && carla < ben, screen);

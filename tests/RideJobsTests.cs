@@ -14,28 +14,30 @@ namespace Passenger.Tests
 		{
 			var app = await AppHost.Start ();
 			var d = app.Device;
-			app.Until ("#editTextEMail", 30000);
+			app.Until ("#editTextEMail");
 			d.Type ("editTextEMail", "ann@example.com");
 			d.Tap ("imageButtonLogin");
-			app.Until ("#btnStart", 30000);
+			app.Until ("#btnStart");
 			d.Tap ("btnStart");
-			app.Until ("Ben Okafor", 30000);
+			app.Until ("Ben Okafor");
 			d.Tap ("btnPickUp");
+			app.Until ("#btnBookRide");
 			d.Tap ("btnBookRide");
+			app.Until ("#createAccountTxtName");
 			d.Type ("createAccountTxtName", "Ann Lee");
 			d.Type ("createAccountTxtPassword", "secret1");
 			d.Tap ("logInBtnOk");
-			app.Until ("#txtCardNo", 30000);
+			app.Until ("#txtCardNo");
 			d.Type ("txtCardHolder", "Ann Lee");
 			d.Type ("txtCardNo", "4111111111111111");
 			d.Type ("txtCardExpiry", "12/29");
 			d.Type ("txtCardCVV", "123");
 			d.Tap ("btnOk");
-			app.Until ("***1111\"", 30000);
+			app.Until ("***1111\"");
 			if (!book)
 				return app;
 			d.Tap ("btnBookRide");
-			app.Until ("Requesting your driver", 30000);
+			app.Until ("Requesting your driver");
 			return app;
 		}
 
@@ -63,9 +65,9 @@ namespace Passenger.Tests
 		{
 			var app = await Booked (false);
 			app.Device.Tap ("btnCancel");
-			app.Until ("Request a Ride", 30000);
+			app.Until ("Request a Ride");
 			app.Device.Tap ("btnLogin");
-			app.Until ("#profile_list", 30000);
+			app.Until ("#profile_list");
 			return app;
 		}
 
@@ -80,26 +82,26 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 11);
-				app.Until ("#lblDriverStatus \"Driver en route\"", 30000);
-				Assert.Contains ("#lblDriverName \"Ana Ruiz\"", app.Screen);
-				Assert.Contains ("pin 39.742000,-104.991500 \"Current Location\"", app.Screen);
-				Assert.Contains ("#imgMilesNum2 @drawable/miles_", app.Screen);
+				app.Until ("#lblDriverStatus \"Driver en route\"");
+				app.Until ("#lblDriverName \"Ana Ruiz\"");
+				app.Until ("pin 39.742000,-104.991500 \"Current Location\"");
+				app.Until ("#imgMilesNum2 @drawable/miles_");
 				await Driver (app, "Move", 11, ",\"Latitude\":39.7400,\"Longitude\":-104.9850");
-				app.Until ("pin 39.740000,-104.985000 \"Current Location\"", 30000);
+				app.Until ("pin 39.740000,-104.985000 \"Current Location\"");
 
 				await Driver (app, "Arrive", 11);
-				app.Until ("Your ride is here!", 30000);
+				app.Until ("Your ride is here!");
 				app.Device.Tap ("btnCallDriver");
 				Assert.Equal ("Intent { act=DriverContact.action dat=tel:(303) 555-0111 }", Started (app));
 				app.Device.Tap ("btnGo");
-				app.Until ("#lblDriverStatus \"Ride in progress\"", 30000);
+				app.Until ("#lblDriverStatus \"Ride in progress\"");
 				Assert.DoesNotContain ("pin 39.739400,-104.983600", app.Screen);	// the pick-up pin is gone
 
 				await Driver (app, "Charge", 11);
-				app.Until ("#lblDriverStatus \"Charging your card\"", 30000);
+				app.Until ("#lblDriverStatus \"Charging your card\"");
 				Assert.DoesNotContain ("#btnCancel", app.Screen);
 				await Driver (app, "Complete", 11, ",\"Fare\":18.40");
-				app.Until ("Rate Your Ride", 30000);
+				app.Until ("Rate Your Ride");
 			}
 		}
 
@@ -108,15 +110,15 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 12);
-				app.Until ("Driver en route", 30000);
+				app.Until ("Driver en route");
 				long no = ReservationNo (app);
 				app.Device.Tap ("btnCancel");
-				app.Until ("Are you sure you want to cancel your ride?", 30000);
+				app.Until ("Are you sure you want to cancel your ride?");
 				app.Device.Tap ("btnNo");
 				Assert.DoesNotContain ("(disabled)", app.Screen);
 				app.Device.Tap ("btnCancel");
 				app.Device.Tap ("btnYes");
-				app.Until ("Request a Ride", 30000);
+				app.Until ("Request a Ride");
 				Assert.Contains ("open reservation was not found", await Driver (app, "Arrive", 12, "", no));
 			}
 		}
@@ -126,13 +128,13 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 12);
-				app.Until ("Driver en route", 30000);
+				app.Until ("Driver en route");
 				await Driver (app, "Cancel", 12);
-				app.Until ("Your driver has cancelled.", 30000);
+				app.Until ("Your driver has cancelled.");
 				app.Device.Tap ("btnDislike");
-				app.Until ("Your rating has been submitted.", 30000);
+				app.Until ("Your rating has been submitted.");
 				app.Device.Tap ("imgRatingContinueButton");
-				app.Until ("Request a Ride", 30000);
+				app.Until ("Request a Ride");
 			}
 		}
 
@@ -141,15 +143,15 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 15);
-				app.Until ("this driver is not tracked", 30000);
-				Assert.Contains ("#lblDriverName \"Eli Moss\"", app.Screen);
+				app.Until ("this driver is not tracked");
+				app.Until ("#lblDriverName \"Eli Moss\"");
 				app.Device.Tap ("btnCallDriver");
 				Assert.Equal ("Intent { act=android.intent.action.CALL dat=tel:(303) 555-0115 }", Started (app));
 				app.Device.Tap ("btnCancel");
 				app.Device.Tap ("btnNo");
 				Assert.DoesNotContain ("(disabled)", app.Screen);
 				app.Device.Tap ("btnRateDriver");
-				app.Until ("How was your ride with Eli Moss?", 30000);
+				app.Until ("How was your ride with Eli Moss?");
 				Assert.DoesNotContain ("Fare:", app.Screen);
 			}
 		}
@@ -159,19 +161,19 @@ namespace Passenger.Tests
 		{
 			await using (var app = await Booked ()) {
 				await Driver (app, "Accept", 11);
-				app.Until ("Driver en route", 30000);
+				app.Until ("Driver en route");
 				await Driver (app, "Complete", 11, ",\"Fare\":18.40");
-				app.Until ("How was your ride with Ana Ruiz?", 30000);
-				var screen = app.Screen;
+				app.Until ("How was your ride with Ana Ruiz?");
+				var screen = app.Until ("Total:\"\n    TextView #lblDescription");
 				// fare, then 20% tip plus the $1 fee of the band, then the total
 				foreach (var line in new[] { "Fare:\"\n    TextView #lblDescription \"$18.40", "Service and Tip Fee:\"\n    TextView #lblDescription \"$4.68", "Total:\"\n    TextView #lblDescription \"$23.08" })
 					Assert.Contains (line, screen);
 				Assert.DoesNotContain ("Promotion:", screen);
 				app.Device.Type ("txtNote", "Smooth ride");
 				app.Device.Tap ("btnLike");
-				app.Until ("Thank you! Your rating has been submitted.", 30000);
+				app.Until ("Thank you! Your rating has been submitted.");
 				app.Device.Tap ("imgRatingContinueButton");
-				app.Until ("Request a Ride", 30000);
+				app.Until ("Request a Ride");
 				Assert.Contains ("\"LikesCount\":49", await Server (app, "GPS", "GetNearByDrivers", "{\"Latitude\":39.7394,\"Longitude\":-104.9836}"));
 			}
 		}
@@ -183,12 +185,12 @@ namespace Passenger.Tests
 				app.Device.PickItem ("profile_list", 9);
 				app.Device.Type ("txtDriverCell", "303555");
 				app.Device.Tap ("btnReferDriver");
-				app.Until ("Please enter a valid 10 digit mobile number", 30000);
+				app.Until ("Please enter a valid 10 digit mobile number");
 				app.Device.DialogButton ("Ok");
 				app.Device.Type ("txtDriverCell", "7205550199");
 				app.Device.Tap ("btnReferDriver");
-				app.Until ("Your invitation was sent to 7205550199.", 30000);
-				Assert.Contains ("#profile_list", app.Screen);
+				app.Until ("Your invitation was sent to 7205550199.");
+				app.Until ("#profile_list");
 			}
 		}
 
@@ -197,12 +199,12 @@ namespace Passenger.Tests
 		{
 			await using (var app = await AtProfile ()) {
 				app.Device.PickItem ("profile_list", 6);
-				app.Until ("Pricing Info", 30000);
+				app.Until ("Pricing Info");
 				Assert.Contains ("#LbAccountpricingList \"Each added mile\"\n    TextView #LbItempricingList \"$2.25\"", app.Screen);
 				app.Device.Tap ("btnCallFleet");
 				Assert.Equal ("Intent { act=android.intent.action.DIAL dat=tel:3035550100 }", Started (app));
 				app.Device.Tap ("btnBack");
-				app.Until ("#profile_list", 30000);
+				app.Until ("#profile_list");
 			}
 		}
 
@@ -213,16 +215,17 @@ namespace Passenger.Tests
 				Func<bool> sent = () => JavaSide.JavaVm.Calls.Exists (c => c.Contains ("PassengerFeedback"));
 				JavaSide.JavaVm.Calls.Clear ();
 				app.Device.PickItem ("profile_list", 5);
-				app.Until ("Leave any other feedback here.", 30000);
+				app.Until ("Leave any other feedback here.");
 				app.Device.Tap ("NotesOkImageButton");
-				app.Until ("#profile_list", 30000);
+				app.Until ("#profile_list");
 				Assert.False (sent ());
 				app.Device.PickItem ("profile_list", 5);
 				app.Device.Type ("NotesTextEditView", "Please add a child seat option.");
 				app.Device.Tap ("NotesOkImageButton");
-				Assert.True (app.Device.WaitFor (sent));
+				app.Until (sent, "feedback sent");
 				// the server's answer: no problem shown
-				Assert.False (app.Device.WaitFor (() => app.Device.Render ().Contains ("There was a problem"), 2000));
+				app.Until (() => app.Server.Asked ("SendFeedback") == 1, "the server answered");
+				Assert.DoesNotContain ("There was a problem", app.Screen);
 			}
 		}
 
@@ -243,16 +246,16 @@ namespace Passenger.Tests
 		public async Task AlertCodeToStep ()
 		{
 			await using (var app = await AppHost.Start ()) {
-				app.Until ("#editTextEMail", 30000);
+				app.Until ("#editTextEMail");
 				app.Device.Type ("editTextEMail", "ann@example.com");
 				app.Device.Tap ("imageButtonLogin");
-				app.Until ("#btnStart", 30000);
+				app.Until ("#btnStart");
 				app.Device.Tap ("btnStart");
-				app.Until ("Ben Okafor", 30000);
+				app.Until ("Ben Okafor");
 				Assert.False (Alert (app, -1));
 				foreach (var (code, step, shown) in new[] { (5, "NoCarsAvail", "#btnNear"), (30, "SelectDriverMap", "Request a Ride"), (100, "RequestRide", "Requesting your driver") }) {
 					Assert.True (Alert (app, code));
-					app.Until (shown, 30000);
+					app.Until (shown);
 					Assert.Equal (step, app.Get ("Passenger.Utils.AppInfo", "CurrentStep").ToString ());
 				}
 			}
@@ -265,16 +268,17 @@ namespace Passenger.Tests
 				app.Device.PickItem ("lvDetails", 7);
 				app.Device.Type ("txtPromo", "WELCOME5");
 				app.Device.DialogButton ("tcBookRideApply");
-				app.Until ("tcBookRidePromoApplied", 30000);
+				app.Until ("tcBookRidePromoApplied");
 				app.Device.Tap ("btnBookRide");
-				app.Until ("Requesting your driver", 30000);
+				app.Until ("Requesting your driver");
 				await Driver (app, "Accept", 11);
-				app.Until ("Driver en route", 30000);
+				app.Until ("Driver en route");
 				await Driver (app, "Complete", 11, ",\"Fare\":30");
-				app.Until ("Rate Your Ride", 30000);
+				app.Until ("Rate Your Ride");
+				var screen = app.Until ("Total:\"\n    TextView #lblDescription");
 				// 20% tip plus the $2 fee of the band over $25, less the $5 promotion
 				foreach (var line in new[] { "Fare:\"\n    TextView #lblDescription \"$30.00", "Service and Tip Fee:\"\n    TextView #lblDescription \"$8.00", "Promotion:\"\n    TextView #lblDescription \"$5.00", "Total:\"\n    TextView #lblDescription \"$33.00" })
-					Assert.Contains (line, app.Screen);
+					Assert.Contains (line, screen);
 			}
 		}
 	}

@@ -61,33 +61,25 @@ namespace Passenger.Tests
 
 			public T Get<T> (Func<T> f) { T v = default (T); Device.Ui.Invoke (() => v = f ()); return v; }
 
-			public void WaitFor (Func<bool> condition, string what)
-			{
-				Assert.True (Device.WaitFor (condition, 20000), what + "\n" + Device.Render ());
-			}
-
-			/// <summary>Waits until the screen shows the text.</summary>
+			/// <summary>Waits until the screen shows the alert with the text, and closes it.</summary>
 			public void WaitText (string text)
 			{
-				var until = DateTime.UtcNow.AddSeconds (20);
-				while (!Device.Render ().Contains (text) && DateTime.UtcNow < until)
-					System.Threading.Thread.Sleep (50);
-				Assert.Contains (text, Device.Render ());
+				AppHost.Until (Device, text);
 				Device.DialogButton ("Ok");
 			}
 
 			/// <summary>Logs the device in and signs a new passenger up with a card.</summary>
 			public void SignUp (string phone)
 			{
-				WaitFor (() => AppInfo.CurrentStep == PassengerStep.NewPassenger, "first run asks for the new passenger");
+				AppHost.Until (Device, () => AppInfo.CurrentStep == PassengerStep.NewPassenger, "first run asks for the new passenger");
 				Run (() => Application.MyApplication.LoginDevice (""));
-				WaitFor (() => AppInfo.MyDevice.DeviceID > 0, "device login");
+				AppHost.Until (Device, () => AppInfo.MyDevice.DeviceID > 0, "device login");
 				Run (() => {
 					var p = new RidePassenger { Name = "Pat Rider", LoginPhone = phone, Password = "secret1", Email = "pat@mail.example" };
 					p.CardList.Add (new RideCard { CardNumber = "4111111111111111", CardHolder = "Pat Rider", CardExpMonth = "03", CardExpYear = "40", CVV = "123" });
 					p.CreateAccount ();
 				});
-				WaitFor (() => Application.MyProfile.PassengerID > 0, "account created");
+				AppHost.Until (Device, () => Application.MyProfile.PassengerID > 0, "account created");
 			}
 
 			/// <summary>Signs up and books a ride from the closest driver; gives the reservation number.</summary>
@@ -102,7 +94,7 @@ namespace Passenger.Tests
 					r.CCard = Application.MyProfile.GetDefaultCard ();
 					Application.MyProfile.AddReservation (r);
 				});
-				WaitFor (() => Application.CurrentReservation.ReservationNo > 0 && AppInfo.CurrentStep == PassengerStep.RequestRide, "ride requested");
+				AppHost.Until (Device, () => Application.CurrentReservation.ReservationNo > 0 && AppInfo.CurrentStep == PassengerStep.RequestRide, "ride requested");
 				return Application.CurrentReservation.ReservationNo.ToString ();
 			}
 
@@ -126,11 +118,11 @@ namespace Passenger.Tests
 		public async Task DeviceLoginLoadsAccountAndDeviceSettingsThenShowsTheTour ()
 		{
 			await using var ride = await Ride.Start ();
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.NewPassenger && Application.MyAccount.Name == "Town Cab Co", "account loaded, new passenger asked");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.NewPassenger && Application.MyAccount.Name == "Town Cab Co", "account loaded, new passenger asked");
 
 			ride.Run (() => Application.MyApplication.LoginDevice ("WELCOME5"));
 
-			ride.WaitFor (() => AppInfo.MyDevice.DeviceID > 0, "device registered");
+			AppHost.Until (ride.Device, () => AppInfo.MyDevice.DeviceID > 0, "device registered");
 			Assert.False (Application.IsAppStartingUp);
 			Assert.Equal (PassengerStep.TourSelectDriverMap, ride.Get (() => AppInfo.CurrentStep));
 			Assert.Equal (20, AppInfo.MyDevice.ServiceTipPct);
@@ -154,11 +146,11 @@ namespace Passenger.Tests
 			Assert.Null (Application.MyProfile.UpdatePassword (new ChangePassword { CurrentPassword = "secret1", NewPassword = "secret2" }).ErrorMsg);
 
 			ride.Run (() => new RidePassenger { LoginPhone = "3035551234", Password = "secret2" }.SignIn ());
-			ride.WaitFor (() => Application.MyProfile.PassengerToken == token && Application.MyProfile.Password == "secret2", "signed in with the new password");
+			AppHost.Until (ride.Device, () => Application.MyProfile.PassengerToken == token && Application.MyProfile.Password == "secret2", "signed in with the new password");
 			Assert.Equal ("4***********1111", Application.MyProfile.GetCardNo ());
 
 			ride.Restart ();
-			ride.WaitFor (() => AppInfo.MyDevice.DeviceID > 0 && Application.MyProfile.PassengerToken == token, "the saved profile is loaded after the next login");
+			AppHost.Until (ride.Device, () => AppInfo.MyDevice.DeviceID > 0 && Application.MyProfile.PassengerToken == token, "the saved profile is loaded after the next login");
 			Assert.Equal ("secret2", Application.MyProfile.Password);
 		}
 
@@ -169,7 +161,7 @@ namespace Passenger.Tests
 			ride.SignUp ("3035551235");
 
 			ride.Run (() => Application.MyProfile.AddAndUpdateCards (new RideCard { CardNumber = "5555555555554444", CardExpMonth = "01", CardExpYear = "39", IsDefault = true }));
-			ride.WaitFor (() => Application.MyProfile.CardList.Count == 2, "second card saved");
+			AppHost.Until (ride.Device, () => Application.MyProfile.CardList.Count == 2, "second card saved");
 			RideCard master = Application.MyProfile.GetDefaultCard ();
 			Assert.Equal ("5***********4444", master.CardNumberDisplay);
 			Assert.Equal ("MasterCard", master.CardType);
@@ -179,7 +171,7 @@ namespace Passenger.Tests
 			Assert.Contains ("The card number is not valid.", bad.Content);
 
 			ride.Run (() => Application.MyProfile.DeleteCard (master));
-			ride.WaitFor (() => Application.MyProfile.CardList.Count == 1 && Application.MyProfile.CardList[0].IsDefault, "card deleted, the other made default");
+			AppHost.Until (ride.Device, () => Application.MyProfile.CardList.Count == 1 && Application.MyProfile.CardList[0].IsDefault, "card deleted, the other made default");
 		}
 
 		[Fact]
@@ -203,7 +195,7 @@ namespace Passenger.Tests
 			ride.Run (() => new RideCoupon ().ValidateCoupon ("NOSUCH"));
 			ride.WaitText ("The promo code NOSUCH is not valid.");
 			ride.Run (() => new RideCoupon ().ValidateCoupon ("ride10"));
-			ride.WaitFor (() => Application.CurrentReservation.CouponAmount == 10m && Application.CurrentReservation.PromoCode == "RIDE10", "coupon applied");
+			AppHost.Until (ride.Device, () => Application.CurrentReservation.CouponAmount == 10m && Application.CurrentReservation.PromoCode == "RIDE10", "coupon applied");
 
 			ride.Run (() => new SupportFeedback { Feedback = "" }.SendFeedback ());
 			ride.WaitText ("Please enter your feedback.");
@@ -222,20 +214,20 @@ namespace Passenger.Tests
 
 			Assert.Contains ("not this driver's", await ride.Driver ("Arrive", "{\"DriverID\":12,\"ReservationNo\":" + no + "}"));
 			await ride.Driver ("Accept", "{\"DriverID\":12,\"ReservationNo\":" + no + "}");
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.DriverEnRoute && Application.CurrentReservation.DriverID == 12, "driver en route");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.DriverEnRoute && Application.CurrentReservation.DriverID == 12, "driver en route");
 
 			await ride.Driver ("Arrive", "{\"DriverID\":12,\"ReservationNo\":" + no + "}");
-			ride.WaitFor (() => Application.CurrentReservation.PushAlertCode == (int)PushMessageCodes.DriverArrived, "driver arrived");
+			AppHost.Until (ride.Device, () => Application.CurrentReservation.PushAlertCode == (int)PushMessageCodes.DriverArrived, "driver arrived");
 			ride.Run (() => Application.MyProfile.UpdateReservationStatus (LanvoDex.Passenger.Enums.ReservationStatus.STARTED));
-			ride.WaitFor (() => Application.CurrentReservation.PushAlertCode == (int)PushMessageCodes.RideInProgress, "ride started");
+			AppHost.Until (ride.Device, () => Application.CurrentReservation.PushAlertCode == (int)PushMessageCodes.RideInProgress, "ride started");
 
 			await ride.Driver ("Complete", "{\"DriverID\":12,\"ReservationNo\":" + no + ",\"Fare\":18.40}");
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.RateRide, "rate the ride");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.RateRide, "rate the ride");
 			Assert.Equal (18.40m, Application.CurrentReservation.RideEndedFare);
 			Assert.Equal (18.40m * 0.2m + 1m, Application.CurrentReservation.RideEndedServiceTipFee);
 
 			ride.Run (() => AppInfo.RateRide (true, "Great ride"));
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.RatingSubmitted, "rating submitted");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.RatingSubmitted, "rating submitted");
 			Assert.Empty (Application.MyProfile.GetReservationSync ().ReservationList);
 		}
 	
@@ -247,7 +239,7 @@ namespace Passenger.Tests
 
 			ride.Device.Tap ("btnCancel");
 
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.SelectDriverMap, "back on the home map");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.SelectDriverMap, "back on the home map");
 			Assert.Empty (Application.MyProfile.GetReservationSync ().ReservationList);
 			Assert.Contains ("not found", await ride.Driver ("Accept", "{\"DriverID\":11,\"ReservationNo\":" + no + "}"));
 		}
@@ -258,13 +250,13 @@ namespace Passenger.Tests
 			await using var ride = await Ride.Start ();
 			string no = ride.Book ("3035551239");
 			await ride.Driver ("Accept", "{\"DriverID\":11,\"ReservationNo\":" + no + "}");
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.DriverEnRoute, "driver en route");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.DriverEnRoute, "driver en route");
 
 			await ride.Driver ("Cancel", "{\"DriverID\":11,\"ReservationNo\":" + no + "}");
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.DriverCancelled, "driver cancelled");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.DriverCancelled, "driver cancelled");
 			ride.Device.Tap ("btnDislike");
 
-			ride.WaitFor (() => AppInfo.CurrentStep == PassengerStep.RatingSubmitted, "rating submitted");
+			AppHost.Until (ride.Device, () => AppInfo.CurrentStep == PassengerStep.RatingSubmitted, "rating submitted");
 			Assert.Empty (Application.MyProfile.GetReservationSync ().ReservationList);
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
@@ -11,11 +12,13 @@ namespace Passenger.Tests
 	public sealed class ServerHost : IAsyncDisposable
 	{
 		readonly WebApplication mApp;
+		readonly List<string> mAnswered;
 		public string Url { get; }
 
-		ServerHost (WebApplication app)
+		ServerHost (WebApplication app, List<string> answered)
 		{
 			mApp = app;
+			mAnswered = answered;
 			Url = app.Urls.First ();
 			Environment.SetEnvironmentVariable ("PASSENGER_WEB_HOST", Url);
 		}
@@ -23,9 +26,14 @@ namespace Passenger.Tests
 		public static async Task<ServerHost> Start (params string[] args)
 		{
 			var app = Passenger.Server.Program.Build (new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default", "Warning" }.Concat (args).ToArray ());
+			var answered = new List<string> ();
+			app.Use (async (ctx, next) => { await next (); lock (answered) answered.Add (ctx.Request.Path); });
 			await app.StartAsync ();
-			return new ServerHost (app);
+			return new ServerHost (app, answered);
 		}
+
+		/// <summary>How many requests whose path holds the text the server has answered.</summary>
+		public int Asked (string text) { lock (mAnswered) return mAnswered.Count (p => p.Contains (text)); }
 
 		public async ValueTask DisposeAsync ()
 		{

@@ -31,6 +31,7 @@ namespace Passenger.Tests
 			var app = await Home ();
 			var d = app.Device;
 			d.Tap ("btnLogin");
+			app.Until ("#createAccountTxtName");
 			d.Type ("createAccountTxtName", "Ana Lopez");
 			d.Type ("createAccountTxtPassword", "secret12");
 			d.Tap ("logInBtnOk");
@@ -55,8 +56,7 @@ namespace Passenger.Tests
 			string dir;
 			await using (var app = await Home (server: server)) {
 				dir = app.Dir;
-				string s = app.Screen;
-				Assert.Contains ("Button #btnAddress \"619 E Colfax Ave", s);
+				string s = app.Until ("Button #btnAddress \"619 E Colfax Ave");
 				Assert.Contains ("[2] pin 39.751000,-105.000200 \"Carla Nguyen\"", s);
 				Assert.Contains ("#imgClosestMinsNum2 @drawable/pin_num_3", s);
 				Assert.Contains ("my location 39.739400,-104.983600", s);

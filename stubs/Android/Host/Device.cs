@@ -86,7 +86,7 @@ namespace Android.Host
 		}
 
 		/// <summary>Waits until the UI queue stays idle for a short while (or the timeout passes).</summary>
-		public bool WaitIdle (int timeoutMs = 5000)
+		public bool WaitIdle (int timeoutMs = 60000)
 		{
 			var until = UiThread.Now + timeoutMs;
 			while (UiThread.Now < until && !Ended) {
