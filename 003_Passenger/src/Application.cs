@@ -1246,6 +1246,16 @@ namespace Passenger
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void OnNewIntent(Intent intent)
+		{
+			base.OnNewIntent(intent);
+
+			// The activity is SingleTask: a notification tapped while it runs comes here, and
+			// ProcessIntent reads it on the resume that follows.
+			Intent = intent;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ProcessIntent()
 		{
 			try

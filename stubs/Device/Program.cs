@@ -6,12 +6,18 @@
 //   DEVICE_PHONE, DEVICE_CARRIER, DEVICE_SIM, DEVICE_ANDROID_ID   line number, carrier name, SIM serial, android_id
 //   DEVICE_SCREEN     width x height in pixels (default 480x800); DEVICE_DENSITY (default 1.5)
 //   DEVICE_GPS        the fix as "lat,lng" (default: none)
+//   DEVICE_NOTIFICATION   the extras of a notification whose tap starts the app, as for the notification command (default: none, the launcher starts it)
 // (<id> is a view's id name, or the class name of a view without one, e.g. MyMapView); list[2]/<id> is a view in item 2 of a list
-// Commands: tap <id> | type <id> <text> | pick <id> <index> (list/gallery item, map pin, or seek bar progress) | drag <id> <dx> <dy> (map, pixels) | button <text> | back | gps <lat> <lng> | network on|off | screen | quit
+// Commands: tap <id> | type <id> <text> | pick <id> <index> (list/gallery item, map pin, or seek bar progress) | drag <id> <dx> <dy> (map, pixels) | button <text> | back
+//   | home (the app to the background) | recents (back from the background) | notification <key>=<value> ... (a tap on the app's notification with those extras; "..." holds spaces, " " is one space)
+//   | gps <lat> <lng> | network on|off | screen | quit
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.Host;
 
@@ -22,6 +28,9 @@ static class Program
 	static int started;
 
 	static string Env (string name, string def) { var v = Environment.GetEnvironmentVariable (name); return string.IsNullOrEmpty (v) ? def : v; }
+
+	/// <summary>key=value pairs, a value with spaces in double quotes.</summary>
+	static Dictionary<string, string> Extras (string s) { return Regex.Matches (s, "(\\S+?)=(?:\"([^\"]*)\"|(\\S*))").ToDictionary (m => m.Groups [1].Value, m => m.Groups [2].Success ? m.Groups [2].Value : m.Groups [3].Value); }
 
 	static int Main ()
 	{
@@ -40,7 +49,8 @@ static class Program
 
 		var device = new Device (s);
 		device.AppEnded += () => { Print (device, true); Environment.Exit (device.Crash != null ? 1 : 0); };
-		device.Start (Assembly.LoadFrom (Env ("DEVICE_APP", Path.Combine (AppContext.BaseDirectory, "Passenger.dll"))));
+		var notification = Env ("DEVICE_NOTIFICATION", "");
+		device.Start (Assembly.LoadFrom (Env ("DEVICE_APP", Path.Combine (AppContext.BaseDirectory, "Passenger.dll"))), notification == "" ? null : Device.Notification (Extras (notification)));
 		Print (device, false);
 		new Thread (() => { while (true) { Thread.Sleep (300); if (device.Ui.Idle) Print (device, false); } }) { IsBackground = true }.Start ();
 
@@ -56,11 +66,14 @@ static class Program
 				case "drag": var d = w [2].Split (' '); device.DragMap (w [1], int.Parse (d [0]), int.Parse (d [1])); break;
 				case "button": device.DialogButton (line.Trim ().Substring (6).Trim ()); break;
 				case "back": device.Back (); break;
+				case "home": device.Home (); break;
+				case "recents": device.Recents (); break;
+				case "notification": device.OpenNotification (Extras (line.Trim ().Substring (12))); break;
 				case "gps": device.SetFix (double.Parse (w [1], inv), double.Parse (w [2], inv)); break;
 				case "network": device.SetNetwork (w [1] == "on"); break;
 				case "screen": shown = null; break;
 				case "quit": device.Quit (); return 0;
-				default: Console.WriteLine ("? commands: tap <id> | type <id> <text> | pick <id> <index> | drag <id> <dx> <dy> | button <text> | back | gps <lat> <lng> | network on|off | screen | quit"); break;
+				default: Console.WriteLine ("? commands: tap <id> | type <id> <text> | pick <id> <index> | drag <id> <dx> <dy> | button <text> | back | home | recents | notification <key>=<value> ... | gps <lat> <lng> | network on|off | screen | quit"); break;
 				}
 			} catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is InvalidOperationException) {
 				Console.WriteLine ("! " + e.Message);

@@ -60,8 +60,8 @@ namespace Android.Host
 			Com.Facebook.Settings.PublishedInstalls.Clear ();
 		}
 
-		/// <summary>Loads the app assembly and starts its MainLauncher activity (OnCreate, OnStart, OnResume).</summary>
-		public void Start (Assembly app)
+		/// <summary>Loads the app assembly and starts its MainLauncher activity (OnCreate, OnStart, OnResume) from the launcher, or with a notification's intent.</summary>
+		public void Start (Assembly app, Intent intent = null)
 		{
 			App = app;
 			Res = new AppResources (app);
@@ -69,7 +69,7 @@ namespace Android.Host
 			Ui.Invoke (() => {
 				var a = (Activity)Activator.CreateInstance (type);
 				Activity = a;
-				a.Intent = new Intent (Intent.ActionMain);
+				a.Intent = intent ?? new Intent (Intent.ActionMain);
 				a.Create ();
 			});
 			WaitIdle ();
@@ -183,6 +183,24 @@ namespace Android.Host
 			Do (() => b.PerformClick ());
 		}
 
+		/// <summary>The home button: the app goes to the background (OnPause, OnStop).</summary>
+		public void Home () { Do (() => { if (!Background) Activity.Stop (); Background = true; }); }
+		public bool Background { get; private set; }
+
+		/// <summary>The intent of a tap on the app's notification: the launcher's, with the notification's extras.</summary>
+		public static Intent Notification (IDictionary<string, string> extras)
+		{
+			var i = new Intent (Intent.ActionMain);
+			foreach (var e in extras) i.PutExtra (e.Key, e.Value);
+			return i;
+		}
+
+		/// <summary>A tap on the app's notification while the app runs: the activity gets its intent and resumes.</summary>
+		public void OpenNotification (IDictionary<string, string> extras) { var i = Notification (extras); Do (() => { Activity.Resume (i, Background); Background = false; }); }
+
+		/// <summary>The app picked from the recent apps: back from the background with the intent it has.</summary>
+		public void Recents () { Do (() => { if (Background) Activity.Resume (null, true); Background = false; }); }
+
 		public void Back ()
 		{
 			Do (() => {
@@ -193,13 +211,14 @@ namespace Android.Host
 		}
 
 		public void Dispose () { Quit (); }
-		public void Quit () { if (!Ended) { try { Ui.Invoke (() => Activity?.Stop ()); } catch (Exception) { } End (); } }
+		public void Quit () { if (!Ended) { try { if (!Background) Ui.Invoke (() => Activity?.Stop ()); } catch (Exception) { } End (); } }
 
 		/// <summary>The screen as text: the content view, then each dialog and toast shown.</summary>
 		public string Render ()
 		{
 			var sb = new StringBuilder ();
 			if (Ended) return Crash != null ? "[app crashed: " + Crash.GetType ().Name + ": " + Crash.Message + "]\n" : "[app ended]\n";
+			if (Background) return "[app in the background]\n";
 			Ui.Invoke (() => {
 				Activity?.Content?.Render (sb, 0);
 				foreach (var s in Shown) {

@@ -37,6 +37,7 @@ namespace Android.App
 		protected virtual void OnPause () { }
 		protected virtual void OnStop () { }
 		protected virtual void OnDestroy () { }
+		protected virtual void OnNewIntent (Intent intent) { }
 		public virtual void OnLowMemory () { }
 		protected virtual void OnActivityResult (int requestCode, Result resultCode, Intent data) { }
 		protected virtual Dialog OnCreateDialog (int id) { return null; }
@@ -44,6 +45,9 @@ namespace Android.App
 
 		internal void Create () { OnCreate (null); if (!finishing) { OnStart (); OnResume (); } }
 		internal void Stop () { OnPause (); OnStop (); }
+		/// <summary>The running activity to the front (LaunchMode.SingleTask): paused if in front, else back from the background (OnStart);
+		/// OnNewIntent first if an intent comes (the activity's Intent stays unless the app sets it); then OnResume.</summary>
+		internal void Resume (Intent intent, bool stopped) { if (!stopped) OnPause (); if (intent != null) OnNewIntent (intent); if (stopped) OnStart (); OnResume (); }
 
 		/// <summary>Ends the activity; it is the app's only one, so the app leaves the screen.</summary>
 		public void Finish ()
