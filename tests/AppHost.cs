@@ -19,7 +19,7 @@ namespace Passenger.Tests
 		public string Dir { get; private set; }
 		bool mOwnServer;
 
-		public static async Task<AppHost> Start (ServerHost server = null, string dir = null, Action<DeviceSettings> settings = null)
+		public static async Task<AppHost> Start (ServerHost server = null, string dir = null, Action<DeviceSettings> settings = null, Android.Content.Intent intent = null)
 		{
 			var host = new AppHost { Server = server ?? await ServerHost.Start (), mOwnServer = server == null };
 			host.Dir = dir ?? Path.Combine (Path.GetTempPath (), "passenger-" + Guid.NewGuid ().ToString ("N"));
@@ -32,7 +32,7 @@ namespace Passenger.Tests
 			host.Device = new Device (s);
 			host.Device.AppEnded += () => EndTimers (host.App);
 			host.App = new AppContext ().LoadFromAssemblyPath (Path.Combine (System.AppContext.BaseDirectory, "Passenger.dll"));
-			host.Device.Start (host.App);
+			host.Device.Start (host.App, intent);
 			return host;
 		}
 

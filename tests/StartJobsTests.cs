@@ -234,27 +234,34 @@ namespace Passenger.Tests
 			Assert.Contains (seen, c => c.StartsWith ("Garrinia.closeSession("));
 		}
 
-		/// <summary>Issue [J]: a Garrinia push whose body is a single space, tapped with the app in the background, is a ride offer.</summary>
+		/// <summary>Issue [J]: a Garrinia push whose body is a single space, tapped with the app in the background or not running, is a ride offer.</summary>
 		[Fact]
 		public async Task ANotificationOfARideOfferBringsTheAppBackWithTheOfferOnce ()
 		{
 			int calls = JavaSide.JavaVm.Calls.Count;
-			await using var app = await Home ();
-			var d = app.Device;
 			System.Collections.Generic.Dictionary<string, string> Push (string body, string link) => new () {
 				{ "garrinia_notification_body", body }, { "garrinia_notification_opened_scheme", link }, { "garrinia_notification_opened_fallback_default_app", "Ben is 3 minutes away" } };
-			d.Home ();
-			d.OpenNotification (Push (" ", "ride://offer/7"));
-			app.Until ("[dialog Town Cab Co would like to offer you a ride!]\n  TextView \"Ben is 3 minutes away\"");
-			lock (JavaSide.JavaVm.Calls) Assert.Contains ("Garrinia.logPushNotificationOpened(ride://offer/7)", JavaSide.JavaVm.Calls.Skip (calls));
-			d.DialogButton ("Ok");
-			d.Home ();
-			d.Recents ();
-			Assert.DoesNotContain ("[dialog", app.Until ("\"Ben Okafor\""));
-			d.Home ();
-			d.OpenNotification (Push ("Ride offer", "ride://offer/8"));
-			Assert.DoesNotContain ("[dialog", app.Until ("\"Ben Okafor\""));
-			lock (JavaSide.JavaVm.Calls) Assert.DoesNotContain ("Garrinia.logPushNotificationOpened(ride://offer/8)", JavaSide.JavaVm.Calls.Skip (calls));
+			await using var server = await ServerHost.Start ();
+			string dir;
+			await using (var app = await Home (server: server)) {
+				var d = app.Device;
+				dir = app.Dir;
+				d.Home ();
+				d.OpenNotification (Push (" ", "ride://offer/7"));
+				app.Until ("[dialog Town Cab Co would like to offer you a ride!]\n  TextView \"Ben is 3 minutes away\"");
+				lock (JavaSide.JavaVm.Calls) Assert.Contains ("Garrinia.logPushNotificationOpened(ride://offer/7)", JavaSide.JavaVm.Calls.Skip (calls));
+				d.DialogButton ("Ok");
+				d.Home ();
+				d.Recents ();
+				Assert.DoesNotContain ("[dialog", app.Until ("\"Ben Okafor\""));
+				d.Home ();
+				d.OpenNotification (Push ("Ride offer", "ride://offer/8"));
+				Assert.DoesNotContain ("[dialog", app.Until ("\"Ben Okafor\""));
+				lock (JavaSide.JavaVm.Calls) Assert.DoesNotContain ("Garrinia.logPushNotificationOpened(ride://offer/8)", JavaSide.JavaVm.Calls.Skip (calls));
+			}
+			// The notification starts the app: the offer waits for the account it names.
+			await using (var again = await AppHost.Start (server, dir, intent: Android.Host.Device.Notification (Push (" ", "ride://offer/9"))))
+				again.Until ("[dialog Town Cab Co would like to offer you a ride!]");
 		}
 	}
 }

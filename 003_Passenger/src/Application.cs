@@ -1242,7 +1242,11 @@ namespace Passenger
 
 			Com.Facebook.Settings.PublishInstallAsync(this, "YOUR_FACEBOOK_APP_ID");
 
-			ProcessIntent();
+			// Until the account is loaded, GetAccount processes the intent once it is.
+			if (MyAccount.Name != null)
+			{
+				ProcessIntent();
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1256,7 +1260,7 @@ namespace Passenger
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ProcessIntent()
+		internal void ProcessIntent()
 		{
 			try
 			{

@@ -53,6 +53,9 @@ namespace TalraTix
 			if (account != null && string.IsNullOrEmpty(account.ErrorMsg))
 				RideService.Populate(content, this);
 
+			// A notification that started the app names the account, so it is handled now.
+			Application.MyApplication.RunOnUiThread(Application.MyApplication.ProcessIntent);
+
 			if (!pAskForPromo)
 				return;
 
