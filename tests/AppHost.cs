@@ -61,15 +61,15 @@ namespace Passenger.Tests
 		public const int Wait = 60000;
 
 		/// <summary>Waits until the screen shows the text; gives the screen.</summary>
-		public string Until (string text, int ms = Wait) { return Until (Device, text, ms); }
+		public string Until (string text) { return Until (Device, text); }
 
 		/// <summary>Waits until the condition holds (checked on the app's UI thread).</summary>
 		public void Until (Func<bool> condition, string what = "") { Until (Device, condition, what); }
 
-		public static string Until (Device device, string text, int ms = Wait)
+		public static string Until (Device device, string text)
 		{
 			string screen = null;
-			if (!device.WaitFor (() => (screen = device.Render ()).Contains (text), ms))
+			if (!device.WaitFor (() => (screen = device.Render ()).Contains (text), Wait))
 				Xunit.Assert.Fail ("Not shown: " + text + "\n" + screen);
 			return screen;
 		}
