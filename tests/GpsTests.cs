@@ -61,6 +61,10 @@ namespace Passenger.Tests
 				double lMiles = MapHelper.Distance (Colfax, Larimer, UnitsOfLength.Miles);
 				Assert.Equal (lMiles, (double)lDistances[0].Distance, 6);
 				Assert.Equal (lMiles * 2, (double)lDistances[0].TravelTime, 6);
+				var lPoint = new Coordinate (39.724m, -104.99m);	// the same point twice: rounding puts the cosine sum above 1
+				lDistances = MapHelper.DrivingDistance (lPoint, new List<Coordinate> { lPoint, Larimer });
+				Assert.Equal (2, lDistances.Count);
+				Assert.Equal (0m, lDistances[0].Distance);
 			}
 		}
 

@@ -48,8 +48,8 @@ namespace LanvoDex.GPS
             double theta = coordinate1.LongitudeAsDouble - coordinate2.LongitudeAsDouble;
             double dist = Math.Sin(coordinate1.LatitudeAsDouble.ToRadian()) * Math.Sin(coordinate2.LatitudeAsDouble.ToRadian()) + Math.Cos(coordinate1.LatitudeAsDouble.ToRadian()) * Math.Cos(coordinate2.LatitudeAsDouble.ToRadian()) * Math.Cos(theta.ToRadian());
             // Acos needs its argument within [-1, 1]; for identical points rounding can push the
-            // sum slightly above 1 and yield NaN.
-            dist = Math.Acos(dist);
+            // sum slightly above 1, so it is clamped there rather than yield NaN.
+            dist = Math.Acos(Math.Max(-1, Math.Min(1, dist)));
             dist = dist.ToDegree();
             // Degrees of arc times 60 gives nautical miles, times 1.1515 converts to statute
             // miles; e.g. 1 degree is about 69.09 miles.
@@ -133,7 +133,7 @@ namespace LanvoDex.GPS
             string lEnd = string.Format("{0}, {1}", pEnd.Latitude, pEnd.Longitude);
             string lURL = string.Format(WebHost(URL_DRIVING_DISTANCE_BING), lStart, lEnd, Bing_Key);
 
-            WebClient client = new WebClient();
+            using WebClient client = new WebClient();
 
             Uri uri = new Uri(lURL);
             string lContent=await client.DownloadStringTaskAsync(uri);
@@ -178,9 +178,12 @@ namespace LanvoDex.GPS
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(lURL);
-                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                string lResult=reader.ReadToEnd();
+                string lResult = "";
+                using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                {
+                    lResult = reader.ReadToEnd();
+                }
 
                 
                 {
@@ -240,9 +243,12 @@ namespace LanvoDex.GPS
             {
                 Uri lURI = new Uri(string.Format(WebHost(URL_REVERSE_GEOCODE), pLat, pLng));
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(lURI);
-                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                string lResult=reader.ReadToEnd();
+                string lResult = "";
+                using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                {
+                    lResult = reader.ReadToEnd();
+                }
 
                 lCodeDetail = JsonConvert.DeserializeObject<ReverseGeoCodeDetail>(lResult);
 
