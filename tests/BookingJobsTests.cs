@@ -268,6 +268,19 @@ namespace Passenger.Tests
 			string screen = app.Screen;
 			int ana = screen.IndexOf ("\"Ana Ruiz\""), carla = screen.IndexOf ("\"Carla Nguyen\""), ben = screen.IndexOf ("\"Ben Okafor\"");
 			Assert.True (ana < carla && carla < ben, screen);
+
+			// A scroll hands the adapter Ana's card for another driver, also for one whose card was dropped.
+			var gallery = (Android.Widget.Gallery)app.Device.Find ("gallery1");
+			int nameText = (int)app.App.GetType ("Passenger.Resource+Id").GetField ("nameText").GetValue (null);
+			string[] names = null;
+			app.Device.Ui.Invoke (() => {
+				var recycled = gallery.Adapter.GetView (0, null, gallery);
+				string second = ((Android.Widget.TextView)gallery.Adapter.GetView (1, recycled, gallery).FindViewById (nameText)).Text;
+				foreach (object d in (System.Collections.IList)P (app.Get ("Passenger.Application", "CurrentDrivers"), "LocalDrivers"))
+					d.GetType ().GetProperty ("DriverCardView").SetValue (d, null);
+				names = new[] { second, ((Android.Widget.TextView)gallery.Adapter.GetView (2, recycled, gallery).FindViewById (nameText)).Text };
+			});
+			Assert.Equal (new[] { "Carla Nguyen", "Ben Okafor" }, names);
 		}
 
 		[Theory]
@@ -276,7 +289,7 @@ namespace Passenger.Tests
 		[InlineData (25.005, 2.00)]	// between bands: the last band's fee
 		[InlineData (40, 2.00)]
 		[InlineData (5000, 2.00)]	// above every band: the last band's fee
-		[InlineData (60, 2.00)]		// a band whose fee is 0 also takes the last band's fee
+		[InlineData (60, 0)]		// a band whose fee is 0 gives 0
 		public void ServiceFeeComesFromTheBandHoldingTheAmount (double amount, double fee)
 		{
 			var device = new DeviceLoginResult { TPFeesList = new List<MelvaVoFee> {

@@ -119,10 +119,10 @@ namespace TalraTix
 				catch (Exception){
 					
 				}
-				// A zero result here means either no match or a matching band whose Fee is 0; both
-				// take the last band's fee. Example: bands 0–10 with fee 1 and 10.01–20 with fee 2
-				// give 2 for 15, and also 2 for 50.
-				if (_result == new decimal(0))
+				// Only when no band matches does the last band's fee apply; a matching band whose Fee
+				// is 0 gives 0. Example: bands 0–10 with fee 1 and 10.01–20 with fee 2 give 2 for
+				// 15, and also 2 for 50.
+				if (!TPFeesList.Any(p=> pAmount >= p.StartAmount && pAmount <= p.EndAmount))
 				{
 					_result = TPFeesList.Last().Fee;
 				}

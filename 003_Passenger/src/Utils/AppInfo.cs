@@ -524,14 +524,14 @@ namespace Passenger.Utils
             w.Accept = "application/json";
             w.Method = "POST";
 
-            using (var streamWriter = new StreamWriter(await w.GetRequestStreamAsync()))
-            {
-                streamWriter.Write(pDataAsJson);
-            }
-
             string r = "";
             try
             {
+                using (var streamWriter = new StreamWriter(await w.GetRequestStreamAsync()))
+                {
+                    streamWriter.Write(pDataAsJson);
+                }
+
                 var httpResponse = await w.GetResponseAsync();
                 var streamReader = new StreamReader(httpResponse.GetResponseStream(), System.Text.Encoding.UTF8);
                 r = await streamReader.ReadToEndAsync();

@@ -44,19 +44,18 @@ namespace Passenger.Utils
 		{
 			RideDriver driver = this.mDriverList [position];
 			var driverCard = driver.DriverCardView;
-			// A card view is created only when there is no recycled view; the click handler and
-			// serialized driver Tag are set only when the driver has no card yet.
-			if (convertView == null) {
-				if (driverCard == null) {
-					driverCard = new DriverCard ();
-					driver.DriverCardView = driverCard;
-					// The Tag holds the driver as JSON so DriverSelect can rebuild the chosen
-					// driver from the button alone.
-					driverCard.cardButton.Tag = JsonConvert.SerializeObject (driver);
-					driverCard.cardButton.Click += DriverSelect;
-				}
-				convertView = driverCard.DriverCardView;
+			// Each driver keeps its own card, so a recycled view (another driver's card) is not
+			// reused; the click handler and serialized driver Tag are set only when the driver has
+			// no card yet.
+			if (driverCard == null) {
+				driverCard = new DriverCard ();
+				driver.DriverCardView = driverCard;
+				// The Tag holds the driver as JSON so DriverSelect can rebuild the chosen
+				// driver from the button alone.
+				driverCard.cardButton.Tag = JsonConvert.SerializeObject (driver);
+				driverCard.cardButton.Click += DriverSelect;
 			}
+			convertView = driverCard.DriverCardView;
 			driverCard.nameText.Text = driver.DriverName;
 			if (driver.IsFleet) {
 				driverCard.cardButton.SetBackgroundResource (Resource.Drawable.companylinefinished);
