@@ -103,8 +103,8 @@ namespace TalraTix
 
                    if (asvc_settings != null)
                    {
-                       // Splitting at '=' truncates a URL whose query string has '='.
-                       network_url = asvc_settings.Split(new char[] { '=' })[1];
+                       // Split at the first '=' only, so a URL whose query string has '=' stays whole.
+                       network_url = asvc_settings.Split(new char[] { '=' }, 2)[1];
                    }
                }
 

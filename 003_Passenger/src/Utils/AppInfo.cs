@@ -532,9 +532,11 @@ namespace Passenger.Utils
                     streamWriter.Write(pDataAsJson);
                 }
 
-                var httpResponse = await w.GetResponseAsync();
-                var streamReader = new StreamReader(httpResponse.GetResponseStream(), System.Text.Encoding.UTF8);
-                r = await streamReader.ReadToEndAsync();
+                using (var httpResponse = await w.GetResponseAsync())
+                using (var streamReader = new StreamReader(httpResponse.GetResponseStream(), System.Text.Encoding.UTF8))
+                {
+                    r = await streamReader.ReadToEndAsync();
+                }
             }
             catch (WebException e)
             {
