@@ -211,6 +211,19 @@ namespace Passenger.Tests
 		}
 
 		[Fact]
+		public async Task PickUpOnAnAddressRangeKeepsTheSameNumbersLaterInTheAddress ()
+		{
+			await using var app = await StartOnMap ();
+			app.Device.SetFix (39.715, -104.999);
+			app.Device.Tap ("btnCurrentLoc");
+			app.Until ("#btnAddress \"6-8 US 6-85 Frontage Rd");
+			app.Device.Tap ("btnPickUp");
+			app.Device.Type ("EditText", "7");
+			app.Device.DialogButton ("Ok");
+			app.Until ("#txtDetail \"7 US 6-85 Frontage Rd Denver\"");
+		}
+
+		[Fact]
 		public async Task WithNoDriversNearbyPickUpIsRefusedAndTheListShowsNone ()
 		{
 			await using var app = await StartOnMap ();

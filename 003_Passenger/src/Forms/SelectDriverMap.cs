@@ -458,9 +458,9 @@ namespace Passenger.Forms
                 MinNo = Convert.ToInt32(@as[0]);
                 MaxNo = Convert.ToInt32(@as[1]);
             }
-            // Replace removes every copy of the street-number text, including any that appear
-            // later in the address.
-            string address = string.Join(" ", addressList.ToArray()).Replace(streetNo, "").Trim();
+            // Only the first word, the street number, is dropped; the same text later in the
+            // address stays.
+            string address = string.Join(" ", addressList.Skip(1).ToArray()).Trim();
             string pMsg = "Provide A Street Number.";
             // The range check applies only when the low end is above zero. A non-range number
             // leaves MinNo at -1, so any answer is accepted.
@@ -677,8 +677,8 @@ namespace Passenger.Forms
 
         /// <summary>
         /// Compares the map centre with the current address in microdegrees, and starts a reverse
-        /// lookup when they differ. The flag is set inside a posted UI callback and read straight
-        /// after posting. When this is already on the UI thread, the callback may not have run yet.
+        /// lookup when they differ. The check and the lookup it starts both run in the UI callback,
+        /// so a call from another thread (the timer) acts once the callback runs.
         /// </summary>
         private void CheckMapCenterAddress()
         {
@@ -697,21 +697,21 @@ namespace Passenger.Forms
                     Application.LogIt(string.Format(@"Old/New Lat: {0}/{2}; Old/New Lon: {3}/{1}", Application.CurrentAddress.LatitudeE6, lat, Application.CurrentAddress.LongitudeE6, lon));
                     retrieveAddr = true;
                 }
-            });
 
-            if ((retrieveAddr))
-            {
-                Application.LogIt("Driver Moved, Display Address Here!");
-                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                if ((retrieveAddr))
                 {
-                    DisplayAddress("Current Location ...");
-                });
-                new System.Threading.Thread(new System.Threading.ThreadStart(() =>
-                {
-                    // Microdegrees are turned into degrees, so 40712776 becomes 40.712776.
-                    UpdateMapCenterLocation(lat / 1000000.0, lon / 1000000.0);
-                })).Start();
-            }
+                    Application.LogIt("Driver Moved, Display Address Here!");
+                    ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                    {
+                        DisplayAddress("Current Location ...");
+                    });
+                    new System.Threading.Thread(new System.Threading.ThreadStart(() =>
+                    {
+                        // Microdegrees are turned into degrees, so 40712776 becomes 40.712776.
+                        UpdateMapCenterLocation(lat / 1000000.0, lon / 1000000.0);
+                    })).Start();
+                }
+            });
         }
 
         private void UpdateMapCenterLocation(double Lat, double Lon)
@@ -722,7 +722,10 @@ namespace Passenger.Forms
             if (Lat == 0 && Lon == 0 && this.drawMapOverlayNotCalled)
             {
                 this.drawMapOverlayNotCalled = false;
-                btnCurrentLoc_Click(null, null);
+                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                {
+                    btnCurrentLoc_Click(null, null);
+                });
                 return;
             }
 
@@ -1006,9 +1009,12 @@ namespace Passenger.Forms
                 catch (Exception)
                 {
                 }
-                // If building the pin failed, overlay is null here and is still added.
-                map.Overlays.Add(overlay);
-                OverlaysList.Add(overlay);
+                // If building the pin failed, overlay is null here and no pin is added.
+                if (overlay != null)
+                {
+                    map.Overlays.Add(overlay);
+                    OverlaysList.Add(overlay);
+                }
 
                 // DisplayVIPDriver is called once per driver. Its five-minute check on the same
                 // driver keeps the offer from showing again and again.
