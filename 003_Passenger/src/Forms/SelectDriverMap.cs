@@ -358,7 +358,7 @@ namespace Passenger.Forms
         /// <summary>
         /// Checks run in this order: drivers exist, then an address is set, then the street number
         /// is whole. Only after all three pass does the screen go on to confirm. Any exception is
-        /// swallowed, so a failure leaves the screen as it is with no message.
+        /// shown in an alert, and the screen stays as it is.
         /// </summary>
         public void btnPickUp_Click(object sender, System.EventArgs e)
         {           
@@ -387,7 +387,7 @@ namespace Passenger.Forms
                 // The first word is taken as the street number. A range such as "100-120" means
                 // the geocoder gave a span, so the rider must pick one number in it.
                 // Convert.ToInt32 throws on parts that are not numbers, and the catch below
-                // absorbs that.
+                // shows that error.
                 List<string> AddressList = Address.Split(' ').ToList();
                 string pStreetNo = AddressList[0];
                 if (pStreetNo.Contains("-"))
@@ -431,8 +431,10 @@ namespace Passenger.Forms
 
                 UpdatePickUpAddress(true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Application.HidePleaseWait();
+                Application.DisplayAlertMessage("Pick Up Location", ex.Message);
             }   
         }
 
@@ -694,7 +696,7 @@ namespace Passenger.Forms
                 lon = PointAfter.LongitudeE6;
                 if (Application.CurrentAddress.LatitudeE6 != lat || Application.CurrentAddress.LongitudeE6 != lon)
                 {
-                    Application.LogIt(string.Format(@"Old/New Lat: {0}/{2}; Old/New Lon: {3}/{1}", Application.CurrentAddress.LatitudeE6, lat, Application.CurrentAddress.LongitudeE6, lon));
+                    Application.LogIt(string.Format(@"Old/New Lat: {0}/{1}; Old/New Lon: {2}/{3}", Application.CurrentAddress.LatitudeE6, lat, Application.CurrentAddress.LongitudeE6, lon));
                     retrieveAddr = true;
                 }
 
@@ -1046,9 +1048,9 @@ namespace Passenger.Forms
                     lblClosestDriver.Visibility = Android.Views.ViewStates.Visible;
                     lblNoDrivers.Visibility = Android.Views.ViewStates.Gone;
                     lblMinutes.Text = pDriverList.Count == 1 ? "DRIVER CLOSEST" : "DRIVERS CLOSEST";
-                    // Counts above 99 show "*". Convert.ToInt32 then throws on it, and the catch
-                    // leaves the old digit images in place. Each digit d uses image index d+1.
-                    string Direction = (pDriverList.Count > 99 ? "*" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
+                    // Counts above 99 show "99", the most two digits hold. Each digit d uses image
+                    // index d+1.
+                    string Direction = (pDriverList.Count > 99 ? "99" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
 
                     int image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
                     int image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
