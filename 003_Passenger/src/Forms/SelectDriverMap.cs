@@ -358,7 +358,7 @@ namespace Passenger.Forms
         /// <summary>
         /// Checks run in this order: drivers exist, then an address is set, then the street number
         /// is whole. Only after all three pass does the screen go on to confirm. Any exception is
-        /// swallowed, so a failure leaves the screen as it is with no message.
+        /// shown in an alert, and the screen stays as it is.
         /// </summary>
         public void btnPickUp_Click(object sender, System.EventArgs e)
         {           
@@ -387,7 +387,7 @@ namespace Passenger.Forms
                 // The first word is taken as the street number. A range such as "100-120" means
                 // the geocoder gave a span, so the rider must pick one number in it.
                 // Convert.ToInt32 throws on parts that are not numbers, and the catch below
-                // absorbs that.
+                // shows that error.
                 List<string> AddressList = Address.Split(' ').ToList();
                 string pStreetNo = AddressList[0];
                 if (pStreetNo.Contains("-"))
@@ -431,8 +431,10 @@ namespace Passenger.Forms
 
                 UpdatePickUpAddress(true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Application.HidePleaseWait();
+                Application.DisplayAlertMessage("Pick Up Location", ex.Message);
             }   
         }
 
@@ -458,9 +460,9 @@ namespace Passenger.Forms
                 MinNo = Convert.ToInt32(@as[0]);
                 MaxNo = Convert.ToInt32(@as[1]);
             }
-            // Replace removes every copy of the street-number text, including any that appear
-            // later in the address.
-            string address = string.Join(" ", addressList.ToArray()).Replace(streetNo, "").Trim();
+            // Only the first word, the street number, is dropped; the same text later in the
+            // address stays.
+            string address = string.Join(" ", addressList.Skip(1).ToArray()).Trim();
             string pMsg = "Provide A Street Number.";
             // The range check applies only when the low end is above zero. A non-range number
             // leaves MinNo at -1, so any answer is accepted.
@@ -677,8 +679,8 @@ namespace Passenger.Forms
 
         /// <summary>
         /// Compares the map centre with the current address in microdegrees, and starts a reverse
-        /// lookup when they differ. The flag is set inside a posted UI callback and read straight
-        /// after posting. When this is already on the UI thread, the callback may not have run yet.
+        /// lookup when they differ. The check and the lookup it starts both run in the UI callback,
+        /// so a call from another thread (the timer) acts once the callback runs.
         /// </summary>
         private void CheckMapCenterAddress()
         {
@@ -694,24 +696,24 @@ namespace Passenger.Forms
                 lon = PointAfter.LongitudeE6;
                 if (Application.CurrentAddress.LatitudeE6 != lat || Application.CurrentAddress.LongitudeE6 != lon)
                 {
-                    Application.LogIt(string.Format(@"Old/New Lat: {0}/{2}; Old/New Lon: {3}/{1}", Application.CurrentAddress.LatitudeE6, lat, Application.CurrentAddress.LongitudeE6, lon));
+                    Application.LogIt(string.Format(@"Old/New Lat: {0}/{1}; Old/New Lon: {2}/{3}", Application.CurrentAddress.LatitudeE6, lat, Application.CurrentAddress.LongitudeE6, lon));
                     retrieveAddr = true;
                 }
-            });
 
-            if ((retrieveAddr))
-            {
-                Application.LogIt("Driver Moved, Display Address Here!");
-                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                if ((retrieveAddr))
                 {
-                    DisplayAddress("Current Location ...");
-                });
-                new System.Threading.Thread(new System.Threading.ThreadStart(() =>
-                {
-                    // Microdegrees are turned into degrees, so 40712776 becomes 40.712776.
-                    UpdateMapCenterLocation(lat / 1000000.0, lon / 1000000.0);
-                })).Start();
-            }
+                    Application.LogIt("Driver Moved, Display Address Here!");
+                    ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                    {
+                        DisplayAddress("Current Location ...");
+                    });
+                    new System.Threading.Thread(new System.Threading.ThreadStart(() =>
+                    {
+                        // Microdegrees are turned into degrees, so 40712776 becomes 40.712776.
+                        UpdateMapCenterLocation(lat / 1000000.0, lon / 1000000.0);
+                    })).Start();
+                }
+            });
         }
 
         private void UpdateMapCenterLocation(double Lat, double Lon)
@@ -722,7 +724,10 @@ namespace Passenger.Forms
             if (Lat == 0 && Lon == 0 && this.drawMapOverlayNotCalled)
             {
                 this.drawMapOverlayNotCalled = false;
-                btnCurrentLoc_Click(null, null);
+                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                {
+                    btnCurrentLoc_Click(null, null);
+                });
                 return;
             }
 
@@ -1006,9 +1011,12 @@ namespace Passenger.Forms
                 catch (Exception)
                 {
                 }
-                // If building the pin failed, overlay is null here and is still added.
-                map.Overlays.Add(overlay);
-                OverlaysList.Add(overlay);
+                // If building the pin failed, overlay is null here and no pin is added.
+                if (overlay != null)
+                {
+                    map.Overlays.Add(overlay);
+                    OverlaysList.Add(overlay);
+                }
 
                 // DisplayVIPDriver is called once per driver. Its five-minute check on the same
                 // driver keeps the offer from showing again and again.
@@ -1040,9 +1048,9 @@ namespace Passenger.Forms
                     lblClosestDriver.Visibility = Android.Views.ViewStates.Visible;
                     lblNoDrivers.Visibility = Android.Views.ViewStates.Gone;
                     lblMinutes.Text = pDriverList.Count == 1 ? "DRIVER CLOSEST" : "DRIVERS CLOSEST";
-                    // Counts above 99 show "*". Convert.ToInt32 then throws on it, and the catch
-                    // leaves the old digit images in place. Each digit d uses image index d+1.
-                    string Direction = (pDriverList.Count > 99 ? "*" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
+                    // Counts above 99 show "99", the most two digits hold. Each digit d uses image
+                    // index d+1.
+                    string Direction = (pDriverList.Count > 99 ? "99" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
 
                     int image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
                     int image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
