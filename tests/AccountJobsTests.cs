@@ -183,6 +183,17 @@ namespace Passenger.Tests
 			app.Until (() => (bool)Prop (((System.Collections.IList)Prop (Profile (app), "CardList"))[2], "IsDefault"));
 			app.Until ("#lvDetails");
 
+			// A saved card masked from its first digit on ("**", as the form's security-code rule reads it) is updated
+			// without retyping its number.
+			object saved = ((System.Collections.IList)Prop (Profile (app), "CardList"))[2];
+			saved.GetType ().GetProperty ("CardNumberDisplay").SetValue (saved, "************4444");
+			app.Device.PickItem ("lvDetails", 2);
+			app.Until ("#txtCardNo \"************4444\"");
+			app.Device.Type ("txtCardExpiry", "1240");
+			app.Device.Tap ("btnOk");
+			app.Until (() => (string)Prop (((System.Collections.IList)Prop (Profile (app), "CardList"))[2], "CardExpYear") == "40");
+			app.Until ("#lvDetails");
+
 			app.Device.PickItem ("lvDetails", 0);
 			app.Device.Tap ("btnDelete");
 			app.Until ("Delete the card 4***********1111?");

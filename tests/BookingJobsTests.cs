@@ -88,8 +88,11 @@ namespace Passenger.Tests
 
 			app.Device.PickItem ("lvDetails", 3);
 			Assert.Contains ("hint \"ED ", app.Screen);
-			app.Device.Type ("txtSearch", "wazee");
+			// Typed faster than the lookups answer: the list holds the last text's places only, each once.
+			var search = (Android.Widget.EditText)app.Device.Find ("txtSearch");
+			app.Device.Ui.Invoke (() => { foreach (string t in new[] { "w", "wa", "waz", "waze", "wazee" }) search.Text = t; });
 			app.Until ("\"763 Wazee St, Denver\"");
+			Assert.Equal (2, System.Text.RegularExpressions.Regex.Matches (app.Screen, "#placeTextView").Count);	// 763 and 935 Wazee St
 			app.Device.PickItem ("lvSearch", 0);
 			app.Until ("#txtDetail \"763 Wazee St\"");
 			Assert.Equal (-104.999407m, P (Reservation (app), "DropOffAddress.Longitude"));

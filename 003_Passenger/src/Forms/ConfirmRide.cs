@@ -133,7 +133,7 @@ namespace Passenger.Forms
             // Auto-apply only when the rider has no promo code yet, so a code entered or chosen
             // earlier is never replaced. The first coupon with ErrorNo 0 wins and later ones are
             // ignored.
-            if (Application.MyProfile.PassengerCoupons.Count > 0 &&
+            if (Application.MyProfile != null && Application.MyProfile.PassengerCoupons.Count > 0 &&
                 StringUtils.IsNullOrEmpty(Application.CurrentReservation.PromoCode))
             {
                 foreach (TalraTix.RideCoupon myCoupon in Application.MyProfile.PassengerCoupons)
@@ -211,7 +211,7 @@ namespace Passenger.Forms
 			// card picked on SelectCard is kept. With no default card the token stays empty.
 			if (StringUtils.IsNullOrEmpty(Application.CurrentReservation.CCard.CardToken))
 			{
-				var card = Application.MyProfile.GetDefaultCard();
+				var card = Application.MyProfile == null ? null : Application.MyProfile.GetDefaultCard();
 				if(card != null)
 					Application.CurrentReservation.CCard.CardToken = card.CardToken;
 			}
@@ -223,7 +223,7 @@ namespace Passenger.Forms
                 ListItem itemCard = new ListItem();
                 itemCard.ImageID = GetImageID(ConfirmLineItemType.CreditCard);
                 itemCard.Selectable = true;
-                itemCard.Text = Application.MyProfile.CardTextToDisplay(Application.CurrentReservation.CCard.CardToken);
+                itemCard.Text = Application.MyProfile == null ? "" : Application.MyProfile.CardTextToDisplay(Application.CurrentReservation.CCard.CardToken);
                 itemCard.Type = ConfirmLineItemType.CreditCard;
                 ConfirmList.Add(itemCard);
 

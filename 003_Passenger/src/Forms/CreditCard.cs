@@ -185,7 +185,7 @@ namespace Passenger.Forms
 
             // The first card on a profile comes in ticked as the default, because there is nothing
             // else to be the default yet.
-            chkDefault.Checked = Card.IsDefault || Application.MyProfile.CardList == null || Application.MyProfile.CardList.Count == 0;
+            chkDefault.Checked = Card.IsDefault || Application.MyProfile == null || Application.MyProfile.CardList == null || Application.MyProfile.CardList.Count == 0;
         }
 
         #endregion
@@ -311,7 +311,8 @@ namespace Passenger.Forms
             else
             {
                 // The card type is inferred from the first digit only: 5 for Mastercard, 4 for
-                // Visa and 3 for American Express. Any other first digit is rejected.
+                // Visa and 3 for American Express. Any other first digit is rejected, unless the
+                // text is still the saved card's masked display, which is checked below.
                 if (txtCardNo.Text.StartsWith("5"))
                 {
                     // Mastercard
@@ -338,7 +339,7 @@ namespace Passenger.Forms
                         IsError = true;
                     }
                 }
-                else
+                else if (Card.CardNumberDisplay != txtCardNo.Text)
                 {
                     txtCardNo.Error = AppStrings.ErrorNotAValidCreditCardNumberMasterCardVisaOrAmericanExpress;
                     IsError = true;

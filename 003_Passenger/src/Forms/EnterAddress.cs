@@ -20,6 +20,7 @@ namespace Passenger.Forms
         public static List<GooglePlacesItem> SearchList = new List<GooglePlacesItem>();
         public static GenericAdapter<GooglePlacesItem> myGenericAdapter;
         public static String Value;
+        private static int myLookupNo;
 
         protected ImageView imgHeaderBar;
         protected Button btnBack;
@@ -144,9 +145,9 @@ namespace Passenger.Forms
         }
 
         /// <summary>
-        /// Runs on every text change, so several lookups can overlap; each one adds to the shared
-        /// SearchList when its response arrives. Since the method is async void, any error outside
-        /// the try block goes unobserved by the caller.
+        /// Runs on every text change, so several lookups can overlap; only the latest one adds to
+        /// the shared SearchList when its response arrives. Since the method is async void, any
+        /// error outside the try block goes unobserved by the caller.
         /// </summary>
         public async void AutoComplete(String pSearch)
         {
@@ -166,6 +167,7 @@ namespace Passenger.Forms
             pSearch = Java.Net.URLEncoder.Encode(pSearch, "utf-8");
             // The old results are cleared and the adapter is rebound before the request, so while
             // a lookup is pending the list shows nothing rather than matches for older text.
+            int lookupNo = ++myLookupNo;
             SearchList.Clear();
             lvSearch.ClearChoices();
             lvSearch.Invalidate();
@@ -183,6 +185,8 @@ namespace Passenger.Forms
                 try
                 {
                     var googleJson = await httpClient.GetStringAsync(url);
+                    if (lookupNo != myLookupNo)
+                        return;
                     var googlePlaces = JsonConvert.DeserializeObject<GooglePlaces>(googleJson);
 
                     foreach(GooglePlaces.Predictions p in googlePlaces.predictions)

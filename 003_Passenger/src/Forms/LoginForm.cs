@@ -147,6 +147,9 @@ namespace Passenger.Forms
 			btnOk.Click += btnOk_Click;
 			btnForgotPassword.Click += btnForgotPassword_Click;
 
+			// Each tab handler lays out its tab only when switching from the other, so the mode
+			// starts as the other tab's.
+			boolCreateMode = Application.MyProfile.PassengerID != 0;
 			if (Application.MyProfile.PassengerID != 0) {
 				btnSignIn_Click(null, null);
 			} else {
@@ -272,8 +275,7 @@ namespace Passenger.Forms
 		void btnSignIn_Click(object c, EventArgs e)
 		{
 			// Returning when already in sign-in mode keeps repeated taps from refocusing or
-			// replaying haptics. On the first Show this is why a returning rider goes through
-			// btnCreateAcct_Click's layout only if PassengerID is zero.
+			// replaying haptics.
 			if (boolCreateMode == false)
 				return;
 
