@@ -178,15 +178,15 @@ namespace Passenger.Tests
 			Assert.Contains ("[toast] Logging has been enabled", app.Screen);
 			Assert.Contains ("Button \"Disable Logging\"", app.Screen);
 
-			d.DialogButton ("");
+			d.DialogButton ("Rate App");
 			app.Until ("[dialog Rate Town Cab Co]");
 			d.DialogButton ("No, thanks");
 			Assert.DoesNotContain ("[dialog Rate", app.Screen);
 			Assert.Contains ("\"dontshowagain\":true", File.ReadAllText (Path.Combine (app.Dir, "data", "shared_prefs", "apprater.json")));
-			d.DialogButton ("");
+			d.DialogButton ("Rate App");
 			d.DialogButton ("Remind me later");
 			Assert.Contains ("\"launch_count\":0", File.ReadAllText (Path.Combine (app.Dir, "data", "shared_prefs", "apprater.json")));
-			d.DialogButton ("");
+			d.DialogButton ("Rate App");
 			d.DialogButton ("Rate Town Cab Co");
 			Assert.StartsWith ("market://details?id=", d.StartedActivities.Last ().Data.ToString ());
 

@@ -143,6 +143,9 @@ namespace Passenger.Forms
 				case AdminOptions.EnableLogging :
 					title = string.Format ("{0} Logging", Application.MyApplication.LoggingEnabled ? "Disable" : "Enable");
 					break;
+				case AdminOptions.RateApp:
+					title = "Rate App";
+					break;
 				default:
 					break;
 				}

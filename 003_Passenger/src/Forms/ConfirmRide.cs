@@ -288,7 +288,7 @@ namespace Passenger.Forms
             else
             {
                 ListItem itemPromo = new ListItem();
-                itemPromo.ImageID = GetImageID(ConfirmLineItemType.CreditCard);
+                itemPromo.ImageID = GetImageID(ConfirmLineItemType.PromoCode);
                 itemPromo.Selectable = false;
                 itemPromo.Text = String.Format("tcBookRidePromoApplied", Application.CurrentReservation.PromoCode, Application.CurrentReservation.CouponAmount.ToString("F"));
                 itemPromo.Type = ConfirmLineItemType.PromoCode;

@@ -405,13 +405,11 @@ namespace Passenger.Forms
                     }
                     else
                     {
-                        // Convert.ToDateTime uses the device's current culture. The MM/dd order
-                        // therefore depends on locale.
-                        DateTime dtExpiry = Convert.ToDateTime(sDate);
-                        // This compares the first day of the expiry month with today. A card
-                        // expiring in the current month fails once that month's first day has
-                        // passed.
-                        if (dtExpiry < DateTime.Today)
+                        // Read as MM/dd/yy whatever the device's locale, as IsDate checked it.
+                        DateTime dtExpiry = StringUtils.ToDateTime(sDate);
+                        // The card is good through its expiry month, so it fails once the first
+                        // day of the following month has come.
+                        if (dtExpiry.AddMonths(1) <= DateTime.Today)
                         {
                             txtCardExpiry.Error = AppStrings.ErrorCreditCardExpirationDateMustBeInTheFuture;
                             IsError = true;

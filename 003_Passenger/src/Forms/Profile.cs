@@ -241,7 +241,7 @@ namespace Passenger.Forms
 			{
 				DateTime t = DateTime.Now;
 				var c = t.Subtract (MyTime.Value);
-				withinWindow = c.Seconds <= 3;
+				withinWindow = c.TotalSeconds <= 3;
 			}
 			if (!withinWindow)
 			{

@@ -74,8 +74,7 @@ namespace Passenger.Forms
 			public override bool ShouldOverrideUrlLoading(WebView view, string url)
 			{
 				view.Settings.JavaScriptEnabled = true;
-				// 0xC2C2C2 has no alpha byte, so the resulting colour is fully transparent.
-				view.SetBackgroundColor(new Android.Graphics.Color(0xC2C2C2));
+				view.SetBackgroundColor(new Android.Graphics.Color(0xC2, 0xC2, 0xC2));
 				view.LoadUrl(url);
 				return false;
 			}

@@ -95,7 +95,7 @@ namespace Passenger.Views
 				}
 
 				// check that confirmation password is same as new one
-				if(!txtNewPwd.Text.Equals(txtConfirmPwd.Text, StringComparison.CurrentCultureIgnoreCase))
+				if(!txtNewPwd.Text.Equals(txtConfirmPwd.Text, StringComparison.Ordinal))
 				{
 					LanvoDex.ControlUtils.SetError(txtConfirmPwd, Passenger.Application.GetString(Resource.String.TA_NEW_PWD_MISMATCH), !hasError);
 					hasError = true;
