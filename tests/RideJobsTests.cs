@@ -88,6 +88,8 @@ namespace Passenger.Tests
 				app.Until ("#imgMilesNum2 @drawable/miles_");
 				await Driver (app, "Move", 11, ",\"Latitude\":39.7400,\"Longitude\":-104.9850");
 				app.Until ("pin 39.740000,-104.985000 \"Current Location\"");
+				app.Device.PickItem ("MyMapView", 0);	// the pick-up pin: its balloon stands at the pin
+				Assert.Equal ("39.739400,-104.983600", ((Android.GoogleMaps.MapView.LayoutParams)app.Device.Find ("BalloonOverlayView`1").LayoutParameters).Point.ToString ());
 
 				await Driver (app, "Arrive", 11);
 				app.Until ("Your ride is here!");

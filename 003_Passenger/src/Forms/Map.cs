@@ -138,7 +138,7 @@ namespace Passenger.Forms
                 if (!isRecycled)
                 {
                     // Add the balloon view to the map
-                    map.AddView(BalloonView);
+                    map.AddView(BalloonView, LayoutParameters);
                 }
                 else
                 {

@@ -115,7 +115,8 @@ namespace Android.GoogleMaps
 		public new class LayoutParams : ViewGroup.LayoutParams
 		{
 			public const int ModeMap = 0, ModeView = 1;
-			public LayoutParams (int width, int height, GeoPoint point, int alignment) : base (width, height) { }
+			public LayoutParams (int width, int height, GeoPoint point, int alignment) : base (width, height) { Point = point; }
+			public GeoPoint Point { get; set; }
 			public int Mode { get; set; }
 		}
 	}
