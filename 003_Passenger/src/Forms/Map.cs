@@ -565,10 +565,10 @@ namespace Passenger.Forms
             }
 
             // Once the ride has started (centerDriverMap), the map follows the driver on every
-            // tick.
+            // tick, on the UI thread.
             if (centerDriverMap)
             {
-                SimulateGPS(m_RideDriver.GPS);
+                Application.MyApplication.RunOnUiThread(() => SimulateGPS(m_RideDriver.GPS));
             }
 
             timer.Start();
