@@ -239,9 +239,20 @@ namespace Passenger.Tests
 			var p = t.GetProperty ("AlertCode");
 			p.SetValue (pmc, Enum.ToObject (p.PropertyType, code));
 			bool known = false;
-			app.Device.Ui.Invoke (() => known = (bool)t.GetMethod ("ProcessAlert").Invoke (pmc, null));
+			app.Device.Ui.Post (() => known = (bool)t.GetMethod ("ProcessAlert").Invoke (pmc, null));
 			app.Device.WaitIdle ();
 			return known;
+		}
+
+		[Fact]
+		public async Task J8_RideCompleteWhileTheServerHasNoFare_ShowsTheRating ()
+		{
+			await using (var app = await Booked ()) {
+				await Driver (app, "Accept", 11);
+				app.Until ("Driver en route");
+				Alert (app, 50);
+				app.Until ("Rate Your Ride");
+			}
 		}
 
 		[Fact]

@@ -76,10 +76,9 @@ namespace Passenger.Utils
 						break;
 					case PushMessageCodes.RideComplete:
 					case PushMessageCodes.RateRide:
-						// Keeps refetching until the reservation carries a nonzero fare, so the
-						// rating step shows a real amount; this loop blocks the UI thread while it
-						// polls.
-						while(Application.CurrentReservation.RideEndedFare == 0)
+						// Fetches the reservation once when it carries no fare yet, so the rating
+						// step shows the amount the server has.
+						if(Application.CurrentReservation.RideEndedFare == 0)
 						{
 							Application.ShowPleaseWait ();
 							Application.MyProfile.GetReservationsByAlertCodeSync(AlertCode);

@@ -105,7 +105,7 @@ namespace Android.Host
 			var until = UiThread.Now + timeoutMs;
 			while (UiThread.Now < until && !Ended) {
 				bool ok = false;
-				Ui.Invoke (() => ok = condition ());
+				Ui.Invoke (() => ok = condition (), until);
 				if (ok) return true;
 				Thread.Sleep (50);
 			}
@@ -211,7 +211,7 @@ namespace Android.Host
 		}
 
 		public void Dispose () { Quit (); }
-		public void Quit () { if (!Ended) { try { if (!Background) Ui.Invoke (() => Activity?.Stop ()); } catch (Exception) { } End (); } }
+		public void Quit () { if (!Ended) { try { if (!Background) Ui.Invoke (() => Activity?.Stop (), UiThread.Now + 60000); } catch (Exception) { } End (); } }
 
 		/// <summary>The screen as text: the content view, then each dialog and toast shown.</summary>
 		public string Render ()

@@ -34,14 +34,15 @@ namespace Android.Host
 			}
 		}
 
-		/// <summary>Runs the action on the UI thread and waits for it (inline when already there); an exception in it crashes the app first.</summary>
-		public void Invoke (Action a)
+		/// <summary>Runs the action on the UI thread and waits for it (inline when already there), at most until the time given
+		/// (a UI thread that doesn't answer as on a phone's "not responding"); an exception in it crashes the app first.</summary>
+		public void Invoke (Action a, long until = long.MaxValue)
 		{
 			if (IsCurrent) { a (); return; }
 			var done = new ManualResetEventSlim ();
 			Post (() => { try { a (); } catch (Exception e) when (!(e is AppEndedException)) { OnCrash?.Invoke (e); } finally { done.Set (); } });
 			while (!done.Wait (100))
-				lock (queue) if (stopped) return;
+				lock (queue) if (stopped || Now >= until) return;
 		}
 
 		public void Stop ()
