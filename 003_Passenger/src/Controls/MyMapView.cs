@@ -40,11 +40,12 @@ namespace Passenger.Controls
 			}
 
 			// If the base handler throws, the exception is swallowed and the event counts as
-			// handled, because processSuperClass keeps its true default.
+			// not handled, so no end-of-touch event fires for it.
 			try{
 				processSuperClass = base.OnTouchEvent (e);
 			}
-			catch(Exception ex) {
+			catch(Exception) {
+				processSuperClass = false;
 			}
 
 			if (processSuperClass) {

@@ -512,7 +512,7 @@ namespace Passenger.Forms
             }
             else
             {
-                RideDriver driver = GetDriver();
+                RideDriver driver = Application.CurrentReservation == null ? null : GetDriver();
                 // With no reservation, no driver or no assigned driver ID, polling stops and is
                 // not restarted here. Only StartTimer resumes it.
                 if (Application.CurrentReservation == null || driver == null)

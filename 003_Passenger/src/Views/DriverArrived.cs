@@ -75,9 +75,8 @@ namespace Passenger.Views
 			}
 			else if (!StringUtils.IsNullOrEmpty((pDriver.VehicleColor + pDriver.VehicleType).Trim()))
 			{
-				// Appended without a separator, so fleet "Acme" with "Red Sedan" becomes "AcmeRed
-				// Sedan".
-				fleetVehicle += string.Format("{0} {1}", pDriver.VehicleColor, pDriver.VehicleType).Trim();
+				// Appended after a comma, so fleet "Acme" with "Red Sedan" becomes "Acme, Red Sedan".
+				fleetVehicle += ", " + string.Format("{0} {1}", pDriver.VehicleColor, pDriver.VehicleType).Trim();
 			}
 			lblFleetAndVehicleInfo.Text = fleetVehicle;
 

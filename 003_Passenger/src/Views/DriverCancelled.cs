@@ -50,10 +50,10 @@ namespace Passenger.Views
 				}
 				else if (!StringUtils.IsNullOrEmpty((pDriver.VehicleColor + pDriver.VehicleType).Trim()))
 				{
-					fleetVehicle +=string.Format("{0} {1}", pDriver.VehicleColor, pDriver.VehicleType).Trim();
+					fleetVehicle += ", " + string.Format("{0} {1}", pDriver.VehicleColor, pDriver.VehicleType).Trim();
 				}
 				// The same fleet and vehicle rule as the arrived dialog: fleet first, then "color
-				// type" appended with no separator.
+				// type" appended after a comma.
 				lblFleetAndVehicleInfo.Text = fleetVehicle;
 				if (!StringUtils.IsNullOrEmpty(pDriver.VehicleNo))
 					lblVehicleNo.Text = string.Format("{0}", pDriver.VehicleNo);

@@ -156,6 +156,10 @@ namespace Passenger.Views
 
 		void OnTimerElapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
+			// A tick already queued when the timer was stopped does nothing.
+			if (!timer.Enabled)
+				return;
+
 			// Polls reservations every fifth tick; tick 90 is skipped.
 			if (ctr % 5 == 0 && ctr != 90)
 			{
