@@ -138,7 +138,7 @@ namespace Passenger.Forms
                 if (!isRecycled)
                 {
                     // Add the balloon view to the map
-                    map.AddView(BalloonView);
+                    map.AddView(BalloonView, LayoutParameters);
                 }
                 else
                 {
@@ -512,7 +512,7 @@ namespace Passenger.Forms
             }
             else
             {
-                RideDriver driver = GetDriver();
+                RideDriver driver = Application.CurrentReservation == null ? null : GetDriver();
                 // With no reservation, no driver or no assigned driver ID, polling stops and is
                 // not restarted here. Only StartTimer resumes it.
                 if (Application.CurrentReservation == null || driver == null)
@@ -565,10 +565,10 @@ namespace Passenger.Forms
             }
 
             // Once the ride has started (centerDriverMap), the map follows the driver on every
-            // tick.
+            // tick, on the UI thread.
             if (centerDriverMap)
             {
-                SimulateGPS(m_RideDriver.GPS);
+                Application.MyApplication.RunOnUiThread(() => SimulateGPS(m_RideDriver.GPS));
             }
 
             timer.Start();
