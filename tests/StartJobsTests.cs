@@ -11,9 +11,9 @@ namespace Passenger.Tests
 	public class StartJobsTests
 	{
 		/// <summary>The first run as a new passenger (with a referral code if given), through the tour to the home map with its drivers.</summary>
-		static async Task<AppHost> Home (string referral = null, ServerHost server = null, bool fix = true)
+		static async Task<AppHost> Home (string referral = null, ServerHost server = null, bool fix = true, string dir = null)
 		{
-			var app = await AppHost.Start (server, settings: s => { if (!fix) s.Latitude = s.Longitude = null; });
+			var app = await AppHost.Start (server, dir, s => { if (!fix) s.Latitude = s.Longitude = null; });
 			app.Until ("#editTextEMail");
 			app.Device.Type ("editTextEMail", "ana@example.org");
 			if (referral != null)
@@ -106,12 +106,25 @@ namespace Passenger.Tests
 			app.Until ("GPS Location Unavailable");
 			Assert.Contains ("centre 39.584051,-97.989532 zoom 5", app.Screen);
 			Assert.Contains ("#lblNoDrivers \"No drivers nearby\"", app.Screen);
+			// The alert closed with back, the next tap on the location button alerts again.
+			app.Device.Back ();
+			Assert.DoesNotContain ("GPS Location Unavailable", app.Screen);
+			app.Device.Tap ("btnCurrentLoc");
+			app.Until ("GPS Location Unavailable");
 		}
 
-		[Fact]
-		public async Task AReferralCodeOfANearbyDriverOffersThatDriver ()
+		[Theory]
+		[InlineData (false)]
+		[InlineData (true)]
+		public async Task AReferralCodeOfANearbyDriverOffersThatDriver (bool unreadableDeviceFile)
 		{
-			await using var app = await Home ("3035550111");
+			// A device file that can't be read is a first run again.
+			string dir = Path.Combine (Path.GetTempPath (), "passenger-" + Guid.NewGuid ().ToString ("N"));
+			if (unreadableDeviceFile) {
+				Directory.CreateDirectory (Path.Combine (dir, "sdcard"));
+				File.WriteAllText (Path.Combine (dir, "sdcard", "ST001LargeminiCellTest.dat"), "not encrypted");
+			}
+			await using var app = await Home ("3035550111", dir: dir);
 			app.Until ("Would you like Ana Ruiz to be your driver?");
 			app.Device.Tap ("btnYes");
 			Assert.DoesNotContain ("lblVIPDriver", app.Screen);

@@ -720,7 +720,11 @@ namespace Passenger
 				{
 					if (AppInfo.CurrentStep == Enums.PassengerStep.SelectDriverMap)
 					{
-						MyApplication.MySelectDriverMap.DisplayAddress(gps.Address);
+						// This runs on a GPS thread, so the view is updated on the UI thread.
+						MyApplication.RunOnUiThread(() =>
+						{
+							MyApplication.MySelectDriverMap.DisplayAddress(addr);
+						});
 					}
 				}
 			}
@@ -1489,6 +1493,12 @@ namespace Passenger
 
 			if (!StringUtils.IsNullOrEmpty(pPromoCode))
 			{
+				// An unreadable device file leaves no file info yet.
+				if (CurrentFileInfo == null)
+				{
+					CurrentFileInfo = new MyFileInfo();
+				}
+
 				CurrentFileInfo.VIPCode = pPromoCode;
 			}
 
@@ -1782,20 +1792,28 @@ namespace Passenger
 						OurAddress = addresses.FirstOrDefault();
 					}
 
+					// No address for the fix: the fix itself is kept, with no street.
+					if (OurAddress == null)
+					{
+						OurAddress = new Address(Java.Util.Locale.Us);
+						OurAddress.Latitude = (double)SavedLat;
+						OurAddress.Longitude = (double)SavedLng;
+					}
+
 					SetCurrentGPSAddress(OurAddress);
 				}
 				catch (Java.Lang.Exception Ex)
 				{
 					// If the platform geocoder throws a Java exception, this falls back to the map
-					// helper's reverse geocode. Street and city are copied only when a city came
-					// back.
+					// helper's reverse geocode. Street and city are copied only when a lookup with a
+					// city came back.
 					ReverseGeoCodeDetail addr = LanvoDex.GPS.MapHelper.ReverseGeoCode(SavedLat, SavedLng);
 
 					OurAddress = new Address(Java.Util.Locale.Us);
 					OurAddress.Latitude = (double)SavedLat;
 					OurAddress.Longitude = (double)SavedLng;
 
-					if (addr.City != null)
+					if (addr != null && addr.City != null)
 					{
 						OurAddress.SubThoroughfare = addr.Street;
 						OurAddress.Locality = addr.City;
@@ -1902,6 +1920,10 @@ namespace Passenger
 				mAlertDialog.SetMessage(Android.Text.Html.FromHtml(pMsg));
 
 				mAlertDialog.SetButton((int)DialogButtonType.Negative, "Ok", CancelOkClicked);
+
+				// An alert closed with back or by a tap outside is gone too, so the next one can
+				// show.
+				mAlertDialog.CancelEvent += (sender, args) => mAlertDialog = null;
 
 				mAlertDialog.Show();
 

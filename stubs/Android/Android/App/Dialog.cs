@@ -39,7 +39,9 @@ namespace Android.App
 		public virtual void Show () { if (!IsShowing) Context.Dev.Shown.Add (this); }
 		public void Hide () { Context.Dev.Shown.Remove (this); }
 		public void Dismiss () { Context.Dev.Shown.Remove (this); }
-		public void Cancel () { Dismiss (); }
+		/// <summary>Back or a tap outside: dismisses it and raises CancelEvent.</summary>
+		public void Cancel () { Dismiss (); CancelEvent?.Invoke (this, EventArgs.Empty); }
+		public event EventHandler CancelEvent;
 		internal virtual void Render (StringBuilder sb) { Content?.Render (sb, 1); }
 	}
 
