@@ -659,8 +659,10 @@ namespace Passenger
 				CurrentReservation.PickUpAddress.Latitude = gps.Latitude;
 				CurrentReservation.PickUpAddress.Longitude = gps.Longitude;
 
-				// A changed street invalidates any place name picked earlier for the pickup.
-				if (CurrentReservation.PickUpAddress.Street != gps.Street)
+				// A changed street invalidates any place name picked earlier for the pickup. The
+				// pickup street holds the street alone after a place was picked, and the full
+				// address once written below.
+				if (CurrentReservation.PickUpAddress.Street != gps.Street && CurrentReservation.PickUpAddress.Street != gps.Address)
 				{
 					CurrentReservation.PickUpAddress.PlaceName = "";
 				}
@@ -1690,7 +1692,7 @@ namespace Passenger
 			{
 				if (MyProgressDlg != null)
 				{
-					MyProgressDlg.Hide();
+					MyProgressDlg.Dismiss();
 					MyProgressDlg = null;
 				}
 			}
@@ -1721,6 +1723,9 @@ namespace Passenger
 				mDisplayDialog.SetContentView(pLayoutResourceID);
 
 				mDisplayDialog.SetCancelable(pCancelable);
+
+				// A dialog closed with back is gone too, so the next one can show.
+				mDisplayDialog.CancelEvent += (sender, args) => mDisplayDialog = null;
 
 				mDisplayDialog.Show();
 			}
