@@ -602,7 +602,7 @@ namespace Passenger
 					gps.Latitude = (decimal)pPostion.Latitude;
 					gps.Longitude = (decimal)pPostion.Longitude;
 					gps.Speed = (float)pPostion.Speed;
-					gps.GpsTime = pPostion.Timestamp.ToString("MM/dd/yyyy hh:mm:ss.f");
+					gps.GpsTime = pPostion.Timestamp.ToString("MM/dd/yyyy HH:mm:ss.f");
 					gps.Method = "Address";
 				}
 				else
@@ -2009,7 +2009,7 @@ namespace Passenger
 				}
 				else
 				{
-					input.InputType = Android.Text.InputTypes.TextVariationPassword;
+					input.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
 				}
 			}
 			while (false);
