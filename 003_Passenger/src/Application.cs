@@ -602,7 +602,7 @@ namespace Passenger
 					gps.Latitude = (decimal)pPostion.Latitude;
 					gps.Longitude = (decimal)pPostion.Longitude;
 					gps.Speed = (float)pPostion.Speed;
-					gps.GpsTime = pPostion.Timestamp.ToString("MM/dd/yyyy hh:mm:ss.f");
+					gps.GpsTime = pPostion.Timestamp.ToString("MM/dd/yyyy HH:mm:ss.f");
 					gps.Method = "Address";
 				}
 				else
@@ -659,8 +659,10 @@ namespace Passenger
 				CurrentReservation.PickUpAddress.Latitude = gps.Latitude;
 				CurrentReservation.PickUpAddress.Longitude = gps.Longitude;
 
-				// A changed street invalidates any place name picked earlier for the pickup.
-				if (CurrentReservation.PickUpAddress.Street != gps.Street)
+				// A changed street invalidates any place name picked earlier for the pickup. The
+				// pickup street holds the street alone after a place was picked, and the full
+				// address once written below.
+				if (CurrentReservation.PickUpAddress.Street != gps.Street && CurrentReservation.PickUpAddress.Street != gps.Address)
 				{
 					CurrentReservation.PickUpAddress.PlaceName = "";
 				}
@@ -720,7 +722,11 @@ namespace Passenger
 				{
 					if (AppInfo.CurrentStep == Enums.PassengerStep.SelectDriverMap)
 					{
-						MyApplication.MySelectDriverMap.DisplayAddress(gps.Address);
+						// This runs on a GPS thread, so the view is updated on the UI thread.
+						MyApplication.RunOnUiThread(() =>
+						{
+							MyApplication.MySelectDriverMap.DisplayAddress(addr);
+						});
 					}
 				}
 			}
@@ -1489,6 +1495,12 @@ namespace Passenger
 
 			if (!StringUtils.IsNullOrEmpty(pPromoCode))
 			{
+				// An unreadable device file leaves no file info yet.
+				if (CurrentFileInfo == null)
+				{
+					CurrentFileInfo = new MyFileInfo();
+				}
+
 				CurrentFileInfo.VIPCode = pPromoCode;
 			}
 
@@ -1680,7 +1692,7 @@ namespace Passenger
 			{
 				if (MyProgressDlg != null)
 				{
-					MyProgressDlg.Hide();
+					MyProgressDlg.Dismiss();
 					MyProgressDlg = null;
 				}
 			}
@@ -1711,6 +1723,9 @@ namespace Passenger
 				mDisplayDialog.SetContentView(pLayoutResourceID);
 
 				mDisplayDialog.SetCancelable(pCancelable);
+
+				// A dialog closed with back is gone too, so the next one can show.
+				mDisplayDialog.CancelEvent += (sender, args) => mDisplayDialog = null;
 
 				mDisplayDialog.Show();
 			}
@@ -1782,20 +1797,28 @@ namespace Passenger
 						OurAddress = addresses.FirstOrDefault();
 					}
 
+					// No address for the fix: the fix itself is kept, with no street.
+					if (OurAddress == null)
+					{
+						OurAddress = new Address(Java.Util.Locale.Us);
+						OurAddress.Latitude = (double)SavedLat;
+						OurAddress.Longitude = (double)SavedLng;
+					}
+
 					SetCurrentGPSAddress(OurAddress);
 				}
 				catch (Java.Lang.Exception Ex)
 				{
 					// If the platform geocoder throws a Java exception, this falls back to the map
-					// helper's reverse geocode. Street and city are copied only when a city came
-					// back.
+					// helper's reverse geocode. Street and city are copied only when a lookup with a
+					// city came back.
 					ReverseGeoCodeDetail addr = LanvoDex.GPS.MapHelper.ReverseGeoCode(SavedLat, SavedLng);
 
 					OurAddress = new Address(Java.Util.Locale.Us);
 					OurAddress.Latitude = (double)SavedLat;
 					OurAddress.Longitude = (double)SavedLng;
 
-					if (addr.City != null)
+					if (addr != null && addr.City != null)
 					{
 						OurAddress.SubThoroughfare = addr.Street;
 						OurAddress.Locality = addr.City;
@@ -1903,6 +1926,10 @@ namespace Passenger
 
 				mAlertDialog.SetButton((int)DialogButtonType.Negative, "Ok", CancelOkClicked);
 
+				// An alert closed with back or by a tap outside is gone too, so the next one can
+				// show.
+				mAlertDialog.CancelEvent += (sender, args) => mAlertDialog = null;
+
 				mAlertDialog.Show();
 
 				var textView = (TextView)mAlertDialog.FindViewById(Android.Resource.Id.Message);
@@ -1982,7 +2009,7 @@ namespace Passenger
 				}
 				else
 				{
-					input.InputType = Android.Text.InputTypes.TextVariationPassword;
+					input.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
 				}
 			}
 			while (false);
