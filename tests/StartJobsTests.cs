@@ -100,6 +100,14 @@ namespace Passenger.Tests
 		}
 
 		[Fact]
+		public async Task PastTheGoogleQuotaTheHomeMapTakesItsAddressFromBing ()
+		{
+			await using var server = await ServerHost.Start ("--GoogleQuota", "0");
+			await using var app = await Home (server: server);
+			app.Until ("Button #btnAddress \"619 E Colfax Ave");
+		}
+
+		[Fact]
 		public async Task WithoutAFixTheHomeMapShowsTheWholeCountryAndAsksForGps ()
 		{
 			await using var app = await Home (fix: false);

@@ -93,9 +93,9 @@ namespace LanvoDex.GPS
                     DistanceMatrix lMatrix = JsonConvert.DeserializeObject<DistanceMatrix>(lResult);
                     if (lMatrix.status.Equals("over_query_limit", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        // Blocks on the async Bing call, so this method must not run on a thread
-                        // that the awaited continuation needs.
-                        lDistance = DrivingDistanceBing(pStart,pEnd).Result;                        
+                        // Blocks on the async Bing call, run on the thread pool so that its
+                        // continuation does not need this thread (e.g. the UI thread).
+                        lDistance = Task.Run(() => DrivingDistanceBing(pStart,pEnd)).Result;                        
                     }
                     else
                     {
@@ -255,7 +255,7 @@ namespace LanvoDex.GPS
                 if (lCodeDetail.status.Equals("over_query_limit", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Blocks synchronously on the Bing task, like the driving distance fallback.
-                    lCodeDetail = ReverseGeoCodeUsingBing(pLat, pLng).Result;
+                    lCodeDetail = Task.Run(() => ReverseGeoCodeUsingBing(pLat, pLng)).Result;
                 }
             }
             catch (Exception ex)

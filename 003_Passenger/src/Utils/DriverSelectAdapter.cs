@@ -44,18 +44,19 @@ namespace Passenger.Utils
 		{
 			RideDriver driver = this.mDriverList [position];
 			var driverCard = driver.DriverCardView;
-			// Each driver keeps its own card, so a recycled view (another driver's card) is not
-			// reused; the click handler and serialized driver Tag are set only when the driver has
-			// no card yet.
-			if (driverCard == null) {
-				driverCard = new DriverCard ();
-				driver.DriverCardView = driverCard;
-				// The Tag holds the driver as JSON so DriverSelect can rebuild the chosen
-				// driver from the button alone.
-				driverCard.cardButton.Tag = JsonConvert.SerializeObject (driver);
-				driverCard.cardButton.Click += DriverSelect;
+			// A recycled view is reused only when it is this driver's own card; the click handler and
+			// serialized driver Tag are set only when the driver has no card yet.
+			if (convertView == null || convertView != driverCard?.DriverCardView) {
+				if (driverCard == null) {
+					driverCard = new DriverCard ();
+					driver.DriverCardView = driverCard;
+					// The Tag holds the driver as JSON so DriverSelect can rebuild the chosen
+					// driver from the button alone.
+					driverCard.cardButton.Tag = JsonConvert.SerializeObject (driver);
+					driverCard.cardButton.Click += DriverSelect;
+				}
+				convertView = driverCard.DriverCardView;
 			}
-			convertView = driverCard.DriverCardView;
 			driverCard.nameText.Text = driver.DriverName;
 			if (driver.IsFleet) {
 				driverCard.cardButton.SetBackgroundResource (Resource.Drawable.companylinefinished);
