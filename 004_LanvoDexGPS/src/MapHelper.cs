@@ -136,8 +136,7 @@ namespace LanvoDex.GPS
             using WebClient client = new WebClient();
 
             Uri uri = new Uri(lURL);
-            string lContent=await client.DownloadStringTaskAsync(uri);
-            string lResult = lContent;
+            string lResult = await client.DownloadStringTaskAsync(uri);
 
             DrivingDistance lDistance = new DrivingDistance();
             try
@@ -170,8 +169,8 @@ namespace LanvoDex.GPS
         public static List<DrivingDistance> DrivingDistance(Coordinate pStart, List<Coordinate> pEndList)
         {
             string lStart = string.Format("{0}, {1}", pStart.Latitude, pStart.Longitude);
-            List<string> lDestiation = pEndList.Select(p => string.Format("{0}, {1}", p.Latitude, p.Longitude)).ToList();
-            string lEnd = string.Join("|", lDestiation.ToArray());
+            List<string> lDestination = pEndList.Select(p => string.Format("{0}, {1}", p.Latitude, p.Longitude)).ToList();
+            string lEnd = string.Join("|", lDestination.ToArray());
             string lURL = string.Format(WebHost(URL_DRIVING_DISTANCE), lStart, lEnd);
 
             List<DrivingDistance> lDistances = new List<DrivingDistance>(); 
@@ -279,32 +278,31 @@ namespace LanvoDex.GPS
                 Uri lURI = new Uri(string.Format(WebHost(URL_REVERSE_GEOCODE_BING), pLat, pLng, Bing_Key));
                 
                 WebClient client = new WebClient();
-                string lContent = await client.DownloadStringTaskAsync(lURI);
-                string lResult = lContent;
+                string lResult = await client.DownloadStringTaskAsync(lURI);
 
                 BingReverseGeoCodeDetail lCodeDetailBing = JsonConvert.DeserializeObject<BingReverseGeoCodeDetail>(lResult);
                 if (lCodeDetailBing != null && lCodeDetailBing.resourceSets.Count > 0 && lCodeDetailBing.resourceSets[0].resources != null && lCodeDetailBing.resourceSets[0].resources.Count > 0)
                 {
                     // Builds one result shaped like the Google response so callers read both
                     // providers the same way.
-                    ReverseGeoCodeDetail.Result lResGoogel = new ReverseGeoCodeDetail.Result();
-                    lResGoogel.types.Add("street_address");
+                    ReverseGeoCodeDetail.Result lResGoogle = new ReverseGeoCodeDetail.Result();
+                    lResGoogle.types.Add("street_address");
                     AddressComponents lA = new AddressComponents();
                     lA.long_name = lCodeDetailBing.resourceSets[0].resources[0].address.addressLine;
                     // The whole Bing address line is stored as a route, so street number and
                     // street name are not split apart.
                     lA.types.Add("route");
-                    lResGoogel.address_components.Add(lA);
+                    lResGoogle.address_components.Add(lA);
 
                     lA = new AddressComponents();
                     lA.long_name = lCodeDetailBing.resourceSets[0].resources[0].address.locality;
                     lA.types.Add("locality");
-                    lResGoogel.address_components.Add(lA);
+                    lResGoogle.address_components.Add(lA);
 
                     lA = new AddressComponents();
                     lA.short_name = lCodeDetailBing.resourceSets[0].resources[0].address.adminDistrict;
                     lA.types.Add("administrative_area_level_1");
-                    lResGoogel.address_components.Add(lA);
+                    lResGoogle.address_components.Add(lA);
 
                     lA = new AddressComponents();
                     lA.long_name = lCodeDetailBing.resourceSets[0].resources[0].address.countryRegion;
@@ -314,14 +312,14 @@ namespace LanvoDex.GPS
                     if (lA.long_name.Equals("Canada", StringComparison.InvariantCultureIgnoreCase)) lA.short_name = "CA";
                     if (lA.long_name.Equals("Mexico", StringComparison.InvariantCultureIgnoreCase)) lA.short_name = "MX";                    
                     lA.types.Add("country");
-                    lResGoogel.address_components.Add(lA);
+                    lResGoogle.address_components.Add(lA);
 
                     lA = new AddressComponents();
                     lA.long_name = lCodeDetailBing.resourceSets[0].resources[0].address.postalCode;
                     lA.types.Add("postal_code");
-                    lResGoogel.address_components.Add(lA);
+                    lResGoogle.address_components.Add(lA);
 
-                    lCodeDetail.results.Add(lResGoogel);
+                    lCodeDetail.results.Add(lResGoogle);
                 }
 
             }
@@ -351,8 +349,7 @@ namespace LanvoDex.GPS
                 Uri lURI = new Uri(string.Format(WebHost(URL_PLACE_DETAIL), pReferenceNo, pKey));
 
                 WebClient client = new WebClient();
-                string lContent = await client.DownloadStringTaskAsync(lURI);
-                string lResult = lContent;                
+                string lResult = await client.DownloadStringTaskAsync(lURI);
                 lCodeDetail = JsonConvert.DeserializeObject<GooglePlaceDetail>(lResult);
                 
             }
