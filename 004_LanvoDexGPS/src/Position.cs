@@ -1,7 +1,7 @@
 namespace LanvoDex.GPS
 {
     /// <summary>
-    /// Lattitude Longitude
+    /// Latitude Longitude
     /// </summary>
     public class Coordinate
     {
