@@ -108,10 +108,10 @@ namespace LanvoDex.GPS
                             lDistance.DropOffAddress = lMatrix.destination_addresses[0];
                             // Duration arrives in seconds and is divided as an integer, so minutes
                             // are truncated, e.g. 119 seconds gives 1.
-                            lDistance.TravelTime = (decimal)(lMatrix.Rows[0].elements[0].duration.value / 60);
+                            lDistance.TravelTime = lMatrix.Rows[0].elements[0].duration.value / 60;
                             // Distance arrives in metres and is converted to miles, e.g. 1609 m
                             // gives about 1.0.
-                            lDistance.Distance = (decimal)lMatrix.Rows[0].elements[0].distance.value * MetersToMiles;
+                            lDistance.Distance = lMatrix.Rows[0].elements[0].distance.value * MetersToMiles;
                         }
                      }
                 }
@@ -196,7 +196,7 @@ namespace LanvoDex.GPS
                         {
                             DrivingDistance lDistance = new DrivingDistance();
                             lDistance.Distance = (decimal)Distance(pStart, item, UnitsOfLength.Miles);
-                            lDistance.TravelTime = (lDistance.Distance/(decimal)30)*60;
+                            lDistance.TravelTime = (lDistance.Distance/30)*60;
                             lDistances.Add(lDistance);
                         }
                     }
@@ -215,8 +215,8 @@ namespace LanvoDex.GPS
                                 lDistance.DropOffAddress = lMatrix.destination_addresses[i];
                                 // Row 0 holds the single origin; element i corresponds to
                                 // destination i.
-                                lDistance.TravelTime = (decimal)(lMatrix.Rows[0].elements[i].duration.value / 60);
-                                lDistance.Distance = (decimal)lMatrix.Rows[0].elements[i].distance.value * MetersToMiles;
+                                lDistance.TravelTime = lMatrix.Rows[0].elements[i].duration.value / 60;
+                                lDistance.Distance = lMatrix.Rows[0].elements[i].distance.value * MetersToMiles;
                             }
 
                             lDistances.Add(lDistance);
