@@ -89,8 +89,7 @@ namespace Com.Garrinia
 				id_closeSession_Landroid_app_Activity_ = JNIEnv.GetMethodID (class_ref, "closeSession", "(Landroid/app/Activity;)Z");
 			// The Activity is passed as its existing handle, and no new local reference is
 			// created. For that reason there is nothing to delete after the call.
-			bool __ret = JNIEnv.CallBooleanMethod (Handle, id_closeSession_Landroid_app_Activity_, new JValue (p0));
-			return __ret;
+			return JNIEnv.CallBooleanMethod (Handle, id_closeSession_Landroid_app_Activity_, new JValue (p0));
 		}
 		
 		static IntPtr id_fetchAndRenderImage_Ljava_lang_String_Landroid_widget_ImageView_;
@@ -113,8 +112,7 @@ namespace Com.Garrinia
 			// The call goes through class_ref rather than Handle, because no instance exists
 			// before getInstance returns. A static method ID must come from GetStaticMethodID; an
 			// ID from GetMethodID cannot be mixed in here.
-			global::Com.Garrinia.Garrinia __ret = global::Java.Lang.Object.GetObject<global::Com.Garrinia.Garrinia> (JNIEnv.CallStaticObjectMethod  (class_ref, id_getInstance_Landroid_content_Context_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
-			return __ret;
+			return global::Java.Lang.Object.GetObject<global::Com.Garrinia.Garrinia> (JNIEnv.CallStaticObjectMethod  (class_ref, id_getInstance_Landroid_content_Context_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 		}
 		
 		static IntPtr id_logCustomEvent_Ljava_lang_String_;
@@ -229,8 +227,7 @@ namespace Com.Garrinia
 				id_logShare_Lcom_garrinia_enums_SocialNetwork_ = JNIEnv.GetMethodID (class_ref, "logShare", "(Lcom/garrinia/enums/SocialNetwork;)Z");
 			// SocialNetwork is a Java object type, not a plain number. It travels as an object
 			// handle, the same way the Activity does.
-			bool __ret = JNIEnv.CallBooleanMethod (Handle, id_logShare_Lcom_garrinia_enums_SocialNetwork_, new JValue (p0));
-			return __ret;
+			return JNIEnv.CallBooleanMethod (Handle, id_logShare_Lcom_garrinia_enums_SocialNetwork_, new JValue (p0));
 		}
 		
 		static IntPtr id_logSlideupClicked;
@@ -257,8 +254,7 @@ namespace Com.Garrinia
 		{
 			if (id_openSession_Landroid_app_Activity_ == IntPtr.Zero)
 				id_openSession_Landroid_app_Activity_ = JNIEnv.GetMethodID (class_ref, "openSession", "(Landroid/app/Activity;)Z");
-			bool __ret = JNIEnv.CallBooleanMethod (Handle, id_openSession_Landroid_app_Activity_, new JValue (p0));
-			return __ret;
+			return JNIEnv.CallBooleanMethod (Handle, id_openSession_Landroid_app_Activity_, new JValue (p0));
 		}
 		
 		static IntPtr id_registerGarriniaGcmMessages_Ljava_lang_String_;

@@ -433,8 +433,7 @@ namespace App.Interop {
 			global::Java.Lang.Object p0 = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (native_p0, JniHandleOwnership.DoNotTransfer);
 			// The returned local reference becomes the Java method's result, so it must not be
 			// deleted before returning.
-			IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.Transform (p0));
-			return __ret;
+			return JNIEnv.ToLocalJniHandle (__this.Transform (p0));
 		}
 #pragma warning restore 0169
 
@@ -468,8 +467,7 @@ namespace App.Interop {
 			global::Java.Lang.Object p1 = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (native_p1, JniHandleOwnership.DoNotTransfer);
 			// Both arguments are wrapped with DoNotTransfer for the same reason as in n_Transform.
 			// The bool result needs no reference handling.
-			bool __ret = __this.Matches (p0, p1);
-			return __ret;
+			return __this.Matches (p0, p1);
 		}
 #pragma warning restore 0169
 
