@@ -16,8 +16,8 @@ namespace Com.Garrinia
 		/// The Java class reference is cached here on first use. JNIEnv.FindClass fills it through
 		/// the ref argument, so later reads skip the lookup.
 		/// </summary>
-		internal static new IntPtr java_class_handle;
-		internal static new IntPtr class_ref {
+		internal static IntPtr java_class_handle;
+		internal static IntPtr class_ref {
 			get {
 				return JNIEnv.FindClass ("com/garrinia/Garrinia", ref java_class_handle);
 			}

@@ -121,7 +121,7 @@ namespace Com.Garrinia.Enums
         static IntPtr id_valueOf_Ljava_lang_String_;
         // Metadata.xml XPath method reference: path="/api/package[@name='com.garrinia.enums']/class[@name='SocialNetwork']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
         [global::Android.Runtime.Register ("valueOf", "(Ljava/lang/String;)Lcom/garrinia/enums/SocialNetwork;", "")]
-        public static new global::Com.Garrinia.Enums.SocialNetwork ValueOf (string p0)
+        public static global::Com.Garrinia.Enums.SocialNetwork ValueOf (string p0)
         {
             if (id_valueOf_Ljava_lang_String_ == IntPtr.Zero)
                 id_valueOf_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "valueOf", "(Ljava/lang/String;)Lcom/garrinia/enums/SocialNetwork;");
@@ -136,7 +136,7 @@ namespace Com.Garrinia.Enums
         static IntPtr id_values;
         // Metadata.xml XPath method reference: path="/api/package[@name='com.garrinia.enums']/class[@name='SocialNetwork']/method[@name='values' and count(parameter)=0]"
         [global::Android.Runtime.Register ("values", "()[Lcom/garrinia/enums/SocialNetwork;", "")]
-        public static new global::Com.Garrinia.Enums.SocialNetwork[] Values ()
+        public static global::Com.Garrinia.Enums.SocialNetwork[] Values ()
         {
             if (id_values == IntPtr.Zero)
                 id_values = JNIEnv.GetStaticMethodID (class_ref, "values", "()[Lcom/garrinia/enums/SocialNetwork;");

@@ -11,7 +11,7 @@ namespace App.Interop {
 		/// This holds the cached class reference that class_ref fills in. It stays zero until first
 		/// use.
 		/// </summary>
-		internal static new IntPtr java_class_handle;
+		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
 				// FindClass resolves the class on first use and caches a global reference in
@@ -69,7 +69,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='e']/field[@name='a' and @type='bo.app.e']"
 		[Register ("a")]
-		public static new global::App.Interop.BinaryState Enabled {
+		public static global::App.Interop.BinaryState Enabled {
 			get {
 				// The field ID is cached on first access, just like the method IDs. It is shared
 				// by the getter and the setter.
@@ -98,7 +98,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='e']/field[@name='b' and @type='bo.app.e']"
 		[Register ("b")]
-		public static new global::App.Interop.BinaryState Disabled {
+		public static global::App.Interop.BinaryState Disabled {
 			get {
 				if (disabled_jfieldId == IntPtr.Zero)
 					disabled_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "b", "Lbo/app/e;");
@@ -114,7 +114,7 @@ namespace App.Interop {
 			}
 		}
 
-		internal static new IntPtr java_class_handle;
+		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
 				return JNIEnv.FindClass ("bo/app/e", ref java_class_handle);
@@ -139,7 +139,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='bo.app']/class[@name='e']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("valueOf", "(Ljava/lang/String;)Lbo/app/e;", "")]
-		public static unsafe new global::App.Interop.BinaryState ValueOf (string p0)
+		public static unsafe global::App.Interop.BinaryState ValueOf (string p0)
 		{
 			if (id_valueOf_Ljava_lang_String_ == IntPtr.Zero)
 				id_valueOf_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "valueOf", "(Ljava/lang/String;)Lbo/app/e;");
@@ -156,7 +156,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='bo.app']/class[@name='e']/method[@name='values' and count(parameter)=0]"
 		[Register ("values", "()[Lbo/app/e;", "")]
-		public static unsafe new global::App.Interop.BinaryState[] Values ()
+		public static unsafe global::App.Interop.BinaryState[] Values ()
 		{
 			if (id_values == IntPtr.Zero)
 				id_values = JNIEnv.GetStaticMethodID (class_ref, "values", "()[Lbo/app/e;");
@@ -174,7 +174,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='h']/field[@name='a' and @type='bo.app.h']"
 		[Register ("a")]
-		public static new global::App.Interop.Priority Low {
+		public static global::App.Interop.Priority Low {
 			get {
 				if (low_jfieldId == IntPtr.Zero)
 					low_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "a", "Lbo/app/h;");
@@ -194,7 +194,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='h']/field[@name='b' and @type='bo.app.h']"
 		[Register ("b")]
-		public static new global::App.Interop.Priority Medium {
+		public static global::App.Interop.Priority Medium {
 			get {
 				if (medium_jfieldId == IntPtr.Zero)
 					medium_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "b", "Lbo/app/h;");
@@ -214,7 +214,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='h']/field[@name='c' and @type='bo.app.h']"
 		[Register ("c")]
-		public static new global::App.Interop.Priority High {
+		public static global::App.Interop.Priority High {
 			get {
 				if (high_jfieldId == IntPtr.Zero)
 					high_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "c", "Lbo/app/h;");
@@ -234,7 +234,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='h']/field[@name='d' and @type='bo.app.h']"
 		[Register ("d")]
-		public static new global::App.Interop.Priority Critical {
+		public static global::App.Interop.Priority Critical {
 			get {
 				if (critical_jfieldId == IntPtr.Zero)
 					critical_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "d", "Lbo/app/h;");
@@ -250,7 +250,7 @@ namespace App.Interop {
 			}
 		}
 
-		internal static new IntPtr java_class_handle;
+		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
 				return JNIEnv.FindClass ("bo/app/h", ref java_class_handle);
@@ -275,7 +275,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='bo.app']/class[@name='h']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("valueOf", "(Ljava/lang/String;)Lbo/app/h;", "")]
-		public static unsafe new global::App.Interop.Priority ValueOf (string p0)
+		public static unsafe global::App.Interop.Priority ValueOf (string p0)
 		{
 			if (id_valueOf_Ljava_lang_String_ == IntPtr.Zero)
 				id_valueOf_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "valueOf", "(Ljava/lang/String;)Lbo/app/h;");
@@ -289,7 +289,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='bo.app']/class[@name='h']/method[@name='values' and count(parameter)=0]"
 		[Register ("values", "()[Lbo/app/h;", "")]
-		public static unsafe new global::App.Interop.Priority[] Values ()
+		public static unsafe global::App.Interop.Priority[] Values ()
 		{
 			if (id_values == IntPtr.Zero)
 				id_values = JNIEnv.GetStaticMethodID (class_ref, "values", "()[Lbo/app/h;");
@@ -324,7 +324,7 @@ namespace App.Interop {
 
 		IntPtr class_ref;
 
-		public static new global::App.Interop.IDataProvider GetObject (IntPtr handle, JniHandleOwnership transfer)
+		public static global::App.Interop.IDataProvider GetObject (IntPtr handle, JniHandleOwnership transfer)
 		{
 			return global::Java.Lang.Object.GetObject<global::App.Interop.IDataProvider> (handle, transfer);
 		}
@@ -525,7 +525,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='n']/field[@name='a' and @type='bo.app.n']"
 		[Register ("a")]
-		public static new global::App.Interop.AccessMode Read {
+		public static global::App.Interop.AccessMode Read {
 			get {
 				if (read_jfieldId == IntPtr.Zero)
 					read_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "a", "Lbo/app/n;");
@@ -545,7 +545,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='n']/field[@name='b' and @type='bo.app.n']"
 		[Register ("b")]
-		public static new global::App.Interop.AccessMode Write {
+		public static global::App.Interop.AccessMode Write {
 			get {
 				if (write_jfieldId == IntPtr.Zero)
 					write_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "b", "Lbo/app/n;");
@@ -565,7 +565,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='bo.app']/class[@name='n']/field[@name='c' and @type='bo.app.n']"
 		[Register ("c")]
-		public static new global::App.Interop.AccessMode Append {
+		public static global::App.Interop.AccessMode Append {
 			get {
 				if (append_jfieldId == IntPtr.Zero)
 					append_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "c", "Lbo/app/n;");
@@ -581,7 +581,7 @@ namespace App.Interop {
 			}
 		}
 
-		internal static new IntPtr java_class_handle;
+		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
 				return JNIEnv.FindClass ("bo/app/n", ref java_class_handle);
@@ -606,7 +606,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='bo.app']/class[@name='n']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("valueOf", "(Ljava/lang/String;)Lbo/app/n;", "")]
-		public static unsafe new global::App.Interop.AccessMode ValueOf (string p0)
+		public static unsafe global::App.Interop.AccessMode ValueOf (string p0)
 		{
 			if (id_valueOf_Ljava_lang_String_ == IntPtr.Zero)
 				id_valueOf_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "valueOf", "(Ljava/lang/String;)Lbo/app/n;");
@@ -620,7 +620,7 @@ namespace App.Interop {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='bo.app']/class[@name='n']/method[@name='values' and count(parameter)=0]"
 		[Register ("values", "()[Lbo/app/n;", "")]
-		public static unsafe new global::App.Interop.AccessMode[] Values ()
+		public static unsafe global::App.Interop.AccessMode[] Values ()
 		{
 			if (id_values == IntPtr.Zero)
 				id_values = JNIEnv.GetStaticMethodID (class_ref, "values", "()[Lbo/app/n;");
