@@ -182,7 +182,7 @@ namespace Com.Garrinia.Models {
 		{
 			// The object's real runtime class is held as a global ref, because a local ref would
 			// not stay valid beyond this call.
-			IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+			IntPtr local_ref = JNIEnv.GetObjectClass (Handle);
 			this.class_ref = JNIEnv.NewGlobalRef (local_ref);
 			JNIEnv.DeleteLocalRef (local_ref);
 		}
@@ -222,7 +222,7 @@ namespace Com.Garrinia.Models {
 			// signature.
 			if (id_forJsonPut == IntPtr.Zero)
 				id_forJsonPut = JNIEnv.GetMethodID (class_ref, "forJsonPut", "()Ljava/lang/Object;");
-			return global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_forJsonPut), JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod  (Handle, id_forJsonPut), JniHandleOwnership.TransferLocalRef);
 		}
 
 	}

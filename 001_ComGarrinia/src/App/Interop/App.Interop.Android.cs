@@ -357,7 +357,7 @@ namespace App.Interop {
 		{
 			// The class is taken from the runtime type of the wrapped object, not from the
 			// interface. This lets GetMethodID resolve methods on the concrete class.
-			IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+			IntPtr local_ref = JNIEnv.GetObjectClass (Handle);
 			// The local reference would be gone once the constructor returns. Promoting it to a
 			// global reference keeps it valid for the invoker's lifetime, and Dispose releases it.
 			class_ref = JNIEnv.NewGlobalRef (local_ref);
@@ -413,7 +413,7 @@ namespace App.Interop {
 			if (id_getItems == IntPtr.Zero)
 				id_getItems = JNIEnv.GetMethodID (class_ref, "a", "()Ljava/util/Collection;");
 			// The collection wrapper takes ownership of the returned local reference.
-			return JavaCollection.FromJniHandle (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_getItems), JniHandleOwnership.TransferLocalRef);
+			return JavaCollection.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getItems), JniHandleOwnership.TransferLocalRef);
 		}
 		IntPtr id_transform;
 		static Delegate cb_transform;
@@ -444,7 +444,7 @@ namespace App.Interop {
 				id_transform = JNIEnv.GetMethodID (class_ref, "a", "(Ljava/lang/Object;)Ljava/lang/Object;");
 			// A null p0 is expected to become a zero handle, which Java receives as null.
 			IntPtr native_p0 = JNIEnv.ToLocalJniHandle (p0);
-			global::Java.Lang.Object __ret = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_transform, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			global::Java.Lang.Object __ret = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod  (Handle, id_transform, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
 			// The argument reference is deleted only after the call. The result was already taken
 			// by the wrapper through TransferLocalRef.
 			JNIEnv.DeleteLocalRef (native_p0);
@@ -478,7 +478,7 @@ namespace App.Interop {
 				id_matches = JNIEnv.GetMethodID (class_ref, "a", "(Ljava/lang/Object;Ljava/lang/Object;)Z");
 			IntPtr native_p0 = JNIEnv.ToLocalJniHandle (p0);
 			IntPtr native_p1 = JNIEnv.ToLocalJniHandle (p1);
-			bool __ret = JNIEnv.CallBooleanMethod  (((global::Java.Lang.Object) this).Handle, id_matches, new JValue (native_p0), new JValue (native_p1));
+			bool __ret = JNIEnv.CallBooleanMethod  (Handle, id_matches, new JValue (native_p0), new JValue (native_p1));
 			// Both argument references are freed after the call, since Java used them only for the
 			// call's duration.
 			JNIEnv.DeleteLocalRef (native_p0);
@@ -513,7 +513,7 @@ namespace App.Interop {
 				id_accept = JNIEnv.GetMethodID (class_ref, "b", "(Ljava/lang/Object;)V");
 			IntPtr native_p0 = JNIEnv.ToLocalJniHandle (p0);
 			// The argument reference must stay alive until CallVoidMethod returns.
-			JNIEnv.CallVoidMethod  (((global::Java.Lang.Object) this).Handle, id_accept, new JValue (native_p0));
+			JNIEnv.CallVoidMethod  (Handle, id_accept, new JValue (native_p0));
 			JNIEnv.DeleteLocalRef (native_p0);
 		}
 	}
