@@ -6,7 +6,6 @@ namespace Passenger
 	using System.Linq;
 	using System.Net;
 	using System.Net.Security;
-	using System.Runtime.CompilerServices;
 	using System.Security.Cryptography.X509Certificates;
 	using System.Text;
 	using System.Threading;
@@ -46,7 +45,6 @@ namespace Passenger
 	{
 		public static bool IsFleetApp
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// An empty account number defaults to ST001. This getter writes the default back
@@ -69,7 +67,6 @@ namespace Passenger
 
 		public static string AccountNo
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// SLCPT01 and 512 are reported as ST001, as is an empty value. So file and
@@ -145,7 +142,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DismissMap()
 		{
 			if (MyMap != null)
@@ -155,12 +151,10 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void HideViewss()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogEvent(string pBreadcrumb)
 		{
 			BugSenseHandler.Instance.LeaveBreadCrumb(pBreadcrumb);
@@ -169,13 +163,11 @@ namespace Passenger
 			Garrinia.GetInstance(MyApplication).LogCustomEvent(pBreadcrumb);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void OnLowMemory()
 		{
 			base.OnLowMemory();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Validator(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
 		{
 			return sslPolicyErrors == SslPolicyErrors.None;
@@ -226,13 +218,11 @@ namespace Passenger
 		private NetworkStateChanged mWiFiReceiver = null;
 		public static bool mLocationPocessing = false;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogIt(string pMessage)
 		{
 			LogIt(pMessage, false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogIt(string pMessage, bool pForceLog)
 		{
 			// Logs only when forced or when the LoggingEnabled preference is on. Before
@@ -257,7 +247,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ReleaseViews()
 		{
 			CreditCardListView = null;
@@ -297,7 +286,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void InitPulseTimer()
 		{
 			// Ticks every 6000 ms. Each call creates a new timer and overwrites the static field.
@@ -306,7 +294,6 @@ namespace Passenger
 			mPulseTimer.Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		void mPulseTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
 			Passenger.Utils.PushMessageController pmc;
@@ -367,7 +354,6 @@ namespace Passenger
 			mPulseTimer.Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void FixCCList()
 		{
 			// The list is copied before removal so CardList is not modified while it is being
@@ -383,19 +369,16 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ProcessStep(bool pOkPressed)
 		{
 			PassengerProcess.EntryPointAsync(pOkPressed);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void DisplayStep()
 		{
 			PassengerProcess.DisplayStep();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowErrorMessage(string title, string errorMessage)
 		{
 			MessageForm frm = new MessageForm(title, errorMessage);
@@ -404,13 +387,11 @@ namespace Passenger
 			HideWaitProgress();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void DisplayNetworkDown(string pMsg)
 		{
 			DisplayNetworkDown(pMsg, "Network Operations Failure");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void DisplayNetworkDown(string pMsg, string pTitle)
 		{
 			StringBuilder str = new StringBuilder(pMsg + "\r\n\r\n");
@@ -421,7 +402,6 @@ namespace Passenger
 			frm.Show();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string CreatePushMessageID()
 		{
 			// The ID is created once and reused from the file on later runs. If the write fails, a
@@ -448,13 +428,11 @@ namespace Passenger
 			return PhoneInfo.PushMessageRegistrationID;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool RunAsTest()
 		{
 			return GetTestMode();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveTestMode(bool pRunAsTest)
 		{
 			try
@@ -472,7 +450,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool GetTestMode()
 		{
 			ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
@@ -490,7 +467,6 @@ namespace Passenger
 
 		public bool LoggingEnabled
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				try
@@ -505,7 +481,6 @@ namespace Passenger
 				return false;
 			}
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				try
@@ -521,7 +496,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowNoDriversAvailableForExcludedCities()
 		{
 			LogIt("NoDrivers behind Curtain/iron " + CurrentDrivers.SearchRadius);
@@ -535,7 +509,6 @@ namespace Passenger
 
 		public static string VersionLabel
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				string label;
@@ -569,7 +542,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void UpdateGpsInfo(Position pPostion, bool pDisplayStep)
 		{
 			// Exactly (0,0) is treated as "no fix" and ignored.
@@ -695,7 +667,6 @@ namespace Passenger
 			})).Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void GetAddressFromLocation(GPSInfo gps)
 		{
 			// The lookup runs before the zero check, so it is made even for a (0,0) position.
@@ -732,7 +703,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SaveLastKnownGPS()
 		{
 			if (CurrentAddress == null)
@@ -766,7 +736,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static GPSInfo LoadLastKnownGPS()
 		{
 			GPSInfo addr = new GPSInfo();
@@ -797,7 +766,6 @@ namespace Passenger
 			return addr;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GPSInfo GetCurrentGPSLocation()
 		{
 			GPSInfo info = new GPSInfo();
@@ -871,14 +839,12 @@ namespace Passenger
 
 		public static string Requester
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return string.Format("{0} {1}", MyApplication.PackageName, AppInfo.AppVersion);
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RegisterReceivers()
 		{
 			mWiFiReceiver = new NetworkStateChanged();
@@ -890,14 +856,12 @@ namespace Passenger
 
 		protected override bool IsRouteDisplayed
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return false;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
@@ -979,7 +943,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void InitServices()
 		{
 			if (MyGeoLocator == null)
@@ -1039,7 +1002,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void InitDevice()
 		{
 			string plain;
@@ -1135,12 +1097,10 @@ namespace Passenger
 			RegisterReceivers();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SetCurrentGPSAddress(Address addr)
 		{
 			string fullAddress;
@@ -1198,20 +1158,17 @@ namespace Passenger
 			CurrentAddress.Address = StringUtils.IsNullOrEmpty(CurrentAddress.Street) ? "" : fullAddress;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EndApp()
 		{
 			Finish();
 			global::Android.OS.Process.KillProcess(global::Android.OS.Process.MyPid());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void OnBackPressed()
 		{
 			ProcessStep(false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnStart()
 		{
 			base.OnStart();
@@ -1232,7 +1189,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnResume()
 		{
 			base.OnResume();
@@ -1255,7 +1211,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnNewIntent(Intent intent)
 		{
 			base.OnNewIntent(intent);
@@ -1265,7 +1220,6 @@ namespace Passenger
 			Intent = intent;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void ProcessIntent()
 		{
 			try
@@ -1300,19 +1254,16 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoOnResume()
 		{
 			this.OnResume();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoOnPause()
 		{
 			this.OnPause();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPause()
 		{
 			base.OnPause();
@@ -1320,7 +1271,6 @@ namespace Passenger
 			AppInfo.IsAppVisible = false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnStop()
 		{
 			base.OnStop();
@@ -1350,7 +1300,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Dialog OnCreateDialog(int id)
 		{
 			switch (id)
@@ -1368,7 +1317,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoAutoUpdate()
 		{
 			// The return value is ignored, so the setting is not checked before opening the
@@ -1380,7 +1328,6 @@ namespace Passenger
 			this.StartActivity(intent);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal async void InitApp()
 		{
 			if (PhoneInfo.AskForPromoCode)
@@ -1393,7 +1340,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void SetUpUnhandledExceptionLogging()
 		{
 			// The static flag ensures the handler is added once per process even though login can
@@ -1421,13 +1367,11 @@ namespace Passenger
 			};
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AndroidEnvironment_UnhandledExceptionRaiser(object sender, RaiseThrowableEventArgs e)
 		{
 			SendToFlurryError(e.Exception, e.Exception.Message);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SendToFlurryError(System.Exception pException, string pErrorMessage)
 		{
 			string info = "";
@@ -1458,13 +1402,11 @@ namespace Passenger
 			FlurryAgent.OnError(info, String.Format("{0}\r\n\r\n{1}\r\n\r\n", pErrorMessage, pException.StackTrace), info);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
 		{
 			SendToFlurryError(new Exception(e.ExceptionObject.ToString()), sender.ToString());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoginDevice(string pPromoCode)
 		{
 			MyAccount.GetAccount(false);
@@ -1513,7 +1455,6 @@ namespace Passenger
 			login.DoLogin();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveFileInfoToDevice()
 		{
 			try
@@ -1556,7 +1497,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveProfile()
 		{
 			try
@@ -1579,7 +1519,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool DeleteProfile()
 		{
 			bool deleted = false;
@@ -1600,7 +1539,6 @@ namespace Passenger
 			return deleted;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void LoadProfile()
 		{
 			string plain;
@@ -1640,7 +1578,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowKeyboard(View pView)
 		{
 			do
@@ -1654,14 +1591,12 @@ namespace Passenger
 			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HideKeyboard(View pView)
 		{
 			InputMethodManager imm = MyApplication.GetSystemService(Context.InputMethodService) as InputMethodManager;
 			imm.HideSoftInputFromWindow(pView.WindowToken, HideSoftInputFlags.None);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowPleaseWait()
 		{
 			// At most one wait dialog is shown. Later calls are ignored until HidePleaseWait
@@ -1674,7 +1609,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowPleaseWait(string pTitle, string pMessage)
 		{
 			if (MyProgressDlg == null)
@@ -1685,7 +1619,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HidePleaseWait()
 		{
 			do
@@ -1699,19 +1632,16 @@ namespace Passenger
 			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HideWaitProgress()
 		{
 			HidePleaseWait();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowMessageDialog(int pLayoutResourceID)
 		{
 			ShowMessageDialog(pLayoutResourceID, false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowMessageDialog(int pLayoutResourceID, bool pCancelable)
 		{
 			// Only one message dialog is shown at a time. Calls made while one is showing are
@@ -1731,7 +1661,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveDisplayDialog()
 		{
 			do
@@ -1745,7 +1674,6 @@ namespace Passenger
 			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnLocationChanged(GPSInfo location)
 		{
 			Android.Locations.Location aLoc;
@@ -1754,7 +1682,6 @@ namespace Passenger
 			OnLocationChanged(aLoc);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		async public void OnLocationChanged(Android.Locations.Location location)
 		{
 			// Re-entry guard. While one reverse geocode is running, further fixes are dropped
@@ -1865,7 +1792,6 @@ namespace Passenger
 
 		public static Controls.MyMapView Map
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// The map view is created lazily once and shared by all callers.
@@ -1878,12 +1804,10 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GPS_PositionError(object sender, PositionErrorEventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GPS_OnPositionChanged(object sender, PositionEventArgs e)
 		{
 			GPSInfo gps;
@@ -1896,7 +1820,6 @@ namespace Passenger
 			OnLocationChanged(gps);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HideAlertDialog()
 		{
 			if (mAlertDialog != null)
@@ -1908,7 +1831,6 @@ namespace Passenger
 		private static AlertDialog mAlertDialog;
 		public string AlertPromptResult = "";
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void DisplayAlertMessage(string pTitle, string pMsg)
 		{
 			// Only one alert is shown at a time. A second message is dropped, not queued.
@@ -1937,7 +1859,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static void CancelOkClicked(object sender, DialogClickEventArgs e)
 		{
 			// Assumes an alert is showing. HideAlertDialog checks this before calling.
@@ -1945,7 +1866,6 @@ namespace Passenger
 			mAlertDialog = null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowAlert(String pTitle, String pMessage, Action pPositiveCallback)
 		{
 			do
@@ -1961,13 +1881,11 @@ namespace Passenger
 			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AlertPrompt(String pTitle, String pMessage, EventHandler<DialogClickEventArgs> pPositiveCallback)
 		{
 			AlertPrompt(pTitle, pMessage, false, pPositiveCallback);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AlertPrompt(String pTitle, String pMessage, Boolean pNumericKeyboard, EventHandler<DialogClickEventArgs> pPositiveCallback)
 		{
 			Android.App.AlertDialog.Builder alert;
@@ -2065,7 +1983,6 @@ namespace Passenger
 			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowAlert(string pTitle, string pMessage, Action pOkCallback, Action pCancelCallback)
 		{
 			do
@@ -2075,7 +1992,6 @@ namespace Passenger
 			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowAlert(string pTitle, string pMessage, Action pOkCallback, Action pCancelCallback, string pOkText, string pCancelledText)
 		{
 			do
@@ -2114,7 +2030,6 @@ namespace Passenger
 			return GetString((int)typeof(Resource.String).GetField(pName).GetValue(null));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SetAppTitle(ImageView imgLogo, TextView lblTitle)
 		{
 			var val = Application.IsFleetApp;
