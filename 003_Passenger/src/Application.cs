@@ -151,7 +151,7 @@ namespace Passenger
 			}
 		}
 
-		public void HideViewss()
+		public void HideViews()
 		{
 		}
 
@@ -216,7 +216,7 @@ namespace Passenger
 		private bool mSlideupShouldBeRequested = false;
 		private static bool mExceptionSetUp = false;
 		private NetworkStateChanged mWiFiReceiver = null;
-		public static bool mLocationPocessing = false;
+		public static bool mLocationProcessing = false;
 
 		public static void LogIt(string pMessage)
 		{
@@ -512,7 +512,7 @@ namespace Passenger
 			get
 			{
 				string label;
-				string addr = "";
+				string versionText = "";
 
 				if (RunAsTest())
 				{
@@ -526,26 +526,26 @@ namespace Passenger
 				// Device and passenger lines are added only once either ID is non-zero.
 				if (MyProfile.PassengerID != 0 || MyProfile.CustomerDeviceID != 0)
 				{
-					addr = string.Format("\r\r{0}{1}\r{2}\rDevice#{3}", new object[] { AppInfo.AppVersion, label, MyProfile.PassengerID, MyProfile.CustomerDeviceID });
+					versionText = string.Format("\r\r{0}{1}\r{2}\rDevice#{3}", new object[] { AppInfo.AppVersion, label, MyProfile.PassengerID, MyProfile.CustomerDeviceID });
 				}
 				else
 				{
-					addr = string.Format("{0}{1}", new object[] { AppInfo.AppVersion, label });
+					versionText = string.Format("{0}{1}", new object[] { AppInfo.AppVersion, label });
 				}
 
 				if (MyProfile.IsDemoAccount)
 				{
-					addr += "\r\n(Demo Account)";
+					versionText += "\r\n(Demo Account)";
 				}
 
-				return addr;
+				return versionText;
 			}
 		}
 
-		public void UpdateGpsInfo(Position pPostion, bool pDisplayStep)
+		public void UpdateGpsInfo(Position pPosition, bool pDisplayStep)
 		{
 			// Exactly (0,0) is treated as "no fix" and ignored.
-			if (pPostion.Latitude == 0 && pPostion.Longitude == 0)
+			if (pPosition.Latitude == 0 && pPosition.Longitude == 0)
 			{
 				return;
 			}
@@ -569,12 +569,12 @@ namespace Passenger
 
 				gps = new GPSInfo();
 
-				if (pPostion != null)
+				if (pPosition != null)
 				{
-					gps.Latitude = (decimal)pPostion.Latitude;
-					gps.Longitude = (decimal)pPostion.Longitude;
-					gps.Speed = (float)pPostion.Speed;
-					gps.GpsTime = pPostion.Timestamp.ToString("MM/dd/yyyy HH:mm:ss.f");
+					gps.Latitude = (decimal)pPosition.Latitude;
+					gps.Longitude = (decimal)pPosition.Longitude;
+					gps.Speed = (float)pPosition.Speed;
+					gps.GpsTime = pPosition.Timestamp.ToString("MM/dd/yyyy HH:mm:ss.f");
 					gps.Method = "Address";
 				}
 				else
@@ -1686,9 +1686,9 @@ namespace Passenger
 		{
 			// Re-entry guard. While one reverse geocode is running, further fixes are dropped
 			// rather than queued. The flag is static, so the guard is shared across instances.
-			if (location != null && (location.Latitude != 0 || location.Longitude != 0) && !Application.mLocationPocessing)
+			if (location != null && (location.Latitude != 0 || location.Longitude != 0) && !Application.mLocationProcessing)
 			{
-				Application.mLocationPocessing = true;
+				Application.mLocationProcessing = true;
 
 				if (mLocationManager != null)
 				{
@@ -1772,7 +1772,7 @@ namespace Passenger
 
 				// The flag is cleared after every catch branch. A new fix is accepted again only
 				// after the whole geocode attempt has finished.
-				Passenger.Application.mLocationPocessing = false;
+				Passenger.Application.mLocationProcessing = false;
 			}
 		}
 
