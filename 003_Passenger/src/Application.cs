@@ -439,7 +439,7 @@ namespace Passenger
 			{
 				// The preference file name is keyed by the account number, so test mode is stored
 				// per account.
-				ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+				ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 				ISharedPreferencesEditor editor = settings.Edit();
 				editor.PutBoolean("TestingApp", pRunAsTest);
 				editor.Commit();
@@ -452,7 +452,7 @@ namespace Passenger
 
 		internal static bool GetTestMode()
 		{
-			ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+			ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 			bool test = settings.GetBoolean("TestingApp", false);
 
 			// The stored preference or the static force flag can enable test mode; either one is
@@ -471,7 +471,7 @@ namespace Passenger
 			{
 				try
 				{
-					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 					return settings.GetBoolean("LoggingEnabled", false);
 				}
 				catch (System.Exception)
@@ -485,7 +485,7 @@ namespace Passenger
 			{
 				try
 				{
-					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 					ISharedPreferencesEditor editor = settings.Edit();
 					editor.PutBoolean("LoggingEnabled", value);
 					editor.Commit();
@@ -722,7 +722,7 @@ namespace Passenger
 
 				try
 				{
-					ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), 0);
+					ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), FileCreationMode.Private);
 					ISharedPreferencesEditor editor;
 
 					editor = settings.Edit();
@@ -743,7 +743,7 @@ namespace Passenger
 
 			try
 			{
-				ISharedPreferences settingsFile = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), 0);
+				ISharedPreferences settingsFile = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), FileCreationMode.Private);
 
 				settings = settingsFile.GetString("GPSSettings", "");
 
