@@ -384,7 +384,7 @@ namespace Passenger
 			MessageForm frm = new MessageForm(title, errorMessage);
 			frm.Show();
 
-			HideWaitProgress();
+			HidePleaseWait();
 		}
 
 		private static void DisplayNetworkDown(string pMsg)
@@ -1630,11 +1630,6 @@ namespace Passenger
 				}
 			}
 			while (false);
-		}
-
-		public static void HideWaitProgress()
-		{
-			HidePleaseWait();
 		}
 
 		public void ShowMessageDialog(int pLayoutResourceID)
