@@ -428,11 +428,6 @@ namespace Passenger
 			return PhoneInfo.PushMessageRegistrationID;
 		}
 
-		public static bool RunAsTest()
-		{
-			return GetTestMode();
-		}
-
 		internal static void SaveTestMode(bool pRunAsTest)
 		{
 			try
@@ -514,7 +509,7 @@ namespace Passenger
 				string label;
 				string versionText = "";
 
-				if (RunAsTest())
+				if (GetTestMode())
 				{
 					label = "TEST";
 				}
@@ -1501,7 +1496,7 @@ namespace Passenger
 		{
 			try
 			{
-				MyProfile.TestMode = Application.RunAsTest();
+				MyProfile.TestMode = Application.GetTestMode();
 				// The profile is saved from a clone with ReservationList removed, so reservations
 				// are never written to disk and the live profile is left untouched.
 				RidePassenger profile = ObjectCopier.Clone(Application.MyProfile);
@@ -1556,7 +1551,7 @@ namespace Passenger
 					// The saved profile is kept only when its test mode matches the current one
 					// and its device ID matches, or no device ID is known yet. Otherwise it is
 					// reset.
-					if (MyProfile.TestMode == RunAsTest())
+					if (MyProfile.TestMode == GetTestMode())
 					{
 						if (MyProfile.CustomerDeviceID == val.DeviceID || val.DeviceID == 0)
 						{

@@ -67,7 +67,7 @@ namespace Passenger.Forms
 				case AdminOptions.TestMode:
 					// isTest is the mode being switched to, the opposite of the current one;
 					// nothing is saved unless the user confirms.
-					bool isTest = !(Application.RunAsTest ());
+					bool isTest = !(Application.GetTestMode ());
 					string modeName = isTest ? "Test" : "Real";
 					string closeMessage = string.Format ("Switching to {0} mode requires you to close and re-open the app. Close the app now?", modeName);
 					Application.MyApplication.ShowAlert (closeMessage, string.Format ("Close {0} App", modeName), () => {
@@ -138,7 +138,7 @@ namespace Passenger.Forms
 				switch (s) {
 				case AdminOptions.TestMode:
 					// Reads "Switch As Test" when already in test mode, otherwise "Run As Test".
-					title = string.Format ("{0} As Test", Application.RunAsTest () ? "Switch" : "Run");
+					title = string.Format ("{0} As Test", Application.GetTestMode () ? "Switch" : "Run");
 					break;
 				case AdminOptions.EnableLogging :
 					title = string.Format ("{0} Logging", Application.MyApplication.LoggingEnabled ? "Disable" : "Enable");

@@ -142,7 +142,7 @@ namespace Passenger.Utils
 		{
 			string s = REST_RIDE_URL;
 
-			if (Application.RunAsTest())
+			if (Application.GetTestMode())
 			{ 	s = REST_RIDE_URL_TEST;
 			}
 
