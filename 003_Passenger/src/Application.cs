@@ -1575,15 +1575,11 @@ namespace Passenger
 
 		public static void ShowKeyboard(View pView)
 		{
-			do
-			{
-				pView.RequestFocus();
+			pView.RequestFocus();
 
-				InputMethodManager imm = MyApplication.GetSystemService(Context.InputMethodService) as InputMethodManager;
-				imm.ShowSoftInput(pView, ShowFlags.Forced);
-				imm.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
-			}
-			while (false);
+			InputMethodManager imm = MyApplication.GetSystemService(Context.InputMethodService) as InputMethodManager;
+			imm.ShowSoftInput(pView, ShowFlags.Forced);
+			imm.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
 		}
 
 		public static void HideKeyboard(View pView)
@@ -1616,15 +1612,11 @@ namespace Passenger
 
 		public static void HidePleaseWait()
 		{
-			do
+			if (MyProgressDlg != null)
 			{
-				if (MyProgressDlg != null)
-				{
-					MyProgressDlg.Dismiss();
-					MyProgressDlg = null;
-				}
+				MyProgressDlg.Dismiss();
+				MyProgressDlg = null;
 			}
-			while (false);
 		}
 
 		public void ShowMessageDialog(int pLayoutResourceID)
@@ -1653,15 +1645,11 @@ namespace Passenger
 
 		public void RemoveDisplayDialog()
 		{
-			do
+			if (mDisplayDialog != null)
 			{
-				if (mDisplayDialog != null)
-				{
-					mDisplayDialog.Dismiss();
-					mDisplayDialog = null;
-				}
+				mDisplayDialog.Dismiss();
+				mDisplayDialog = null;
 			}
-			while (false);
 		}
 
 		public void OnLocationChanged(GPSInfo location)
@@ -1858,17 +1846,13 @@ namespace Passenger
 
 		public void ShowAlert(String pTitle, String pMessage, Action pPositiveCallback)
 		{
-			do
+			new Android.App.AlertDialog.Builder(MyApplication)
+			.SetTitle(pTitle)
+			.SetMessage(pMessage)
+			.SetPositiveButton("Ok", (send, args) =>
 			{
-				new Android.App.AlertDialog.Builder(MyApplication)
-				.SetTitle(pTitle)
-				.SetMessage(pMessage)
-				.SetPositiveButton("Ok", (send, args) =>
-				{
-					pPositiveCallback();
-				}).Show();
-			}
-			while (false);
+				pPositiveCallback();
+			}).Show();
 		}
 
 		public void AlertPrompt(String pTitle, String pMessage, EventHandler<DialogClickEventArgs> pPositiveCallback)
@@ -1885,121 +1869,65 @@ namespace Passenger
 			// labelled "Ok".
 			AlertPromptResult = "";
 
-			do
+			alert = new Android.App.AlertDialog.Builder(this);
+
+			alert.SetTitle(pTitle);
+
+			alert.SetMessage(pMessage);
+
+			input = new EditText(this);
+
+			if (pNumericKeyboard)
 			{
-				alert = new Android.App.AlertDialog.Builder(this);
+				input.InputType = Android.Text.InputTypes.ClassNumber;
 			}
-			while (false);
-
-			do
+			else
 			{
-				alert.SetTitle(pTitle);
+				input.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
 			}
-			while (false);
 
-			do
+			alert.SetView(input);
+
+			ShowKeyboard(input);
+
+			// The negative slot carries "Ok" and the positive slot carries "Cancel". Only the
+			// "Ok" button invokes the callback.
+			alert.SetNegativeButton("Ok", (send, args) =>
 			{
-				alert.SetMessage(pMessage);
-			}
-			while (false);
+				HideKeyboard(input);
 
-			do
+				AlertPromptResult = input.Text;
+
+				pPositiveCallback(send, args);
+			});
+
+			alert.SetPositiveButton("Cancel", (send, args) =>
 			{
-				input = new EditText(this);
-			}
-			while (false);
+				HideKeyboard(input);
+			});
 
-			do
-			{
-				if (pNumericKeyboard)
-				{
-					input.InputType = Android.Text.InputTypes.ClassNumber;
-				}
-				else
-				{
-					input.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
-				}
-			}
-			while (false);
-
-			do
-			{
-				alert.SetView(input);
-			}
-			while (false);
-
-			do
-			{
-				ShowKeyboard(input);
-			}
-			while (false);
-
-			do
-			{
-				// The negative slot carries "Ok" and the positive slot carries "Cancel". Only the
-				// "Ok" button invokes the callback.
-				alert.SetNegativeButton("Ok", (send, args) =>
-				{
-					do
-					{
-						HideKeyboard(input);
-					}
-					while (false);
-
-					do
-					{
-						AlertPromptResult = input.Text;
-					}
-					while (false);
-
-					pPositiveCallback(send, args);
-				});
-			}
-			while (false);
-
-			do
-			{
-				alert.SetPositiveButton("Cancel", (send, args) =>
-				{
-					HideKeyboard(input);
-				});
-			}
-			while (false);
-
-			do
-			{
-				alert.Show();
-			}
-			while (false);
+			alert.Show();
 		}
 
 		public void ShowAlert(string pTitle, string pMessage, Action pOkCallback, Action pCancelCallback)
 		{
-			do
-			{
-				ShowAlert(pTitle, pMessage, pOkCallback, pCancelCallback, "yes sir!", "no way");
-			}
-			while (false);
+			ShowAlert(pTitle, pMessage, pOkCallback, pCancelCallback, "yes sir!", "no way");
 		}
 
 		public void ShowAlert(string pTitle, string pMessage, Action pOkCallback, Action pCancelCallback, string pOkText, string pCancelledText)
 		{
-			do
+			new Android.App.AlertDialog.Builder(MyApplication)
+			.SetTitle(pTitle)
+			.SetMessage(pMessage)
+			.SetNegativeButton(pOkText, (send, args) =>
 			{
-				new Android.App.AlertDialog.Builder(MyApplication)
-				.SetTitle(pTitle)
-				.SetMessage(pMessage)
-				.SetNegativeButton(pOkText, (send, args) =>
-				{
-					pOkCallback();
-				})
-				.SetPositiveButton(pCancelledText, (send, args) =>
-				{
-					pCancelCallback();
-				}).Show();
+				pOkCallback();
+			})
+			.SetPositiveButton(pCancelledText, (send, args) =>
+			{
+				pCancelCallback();
+			}).Show();
 
-			}
-			while (false);
 		}
 
 		public const string CardLabel = "My Card";
