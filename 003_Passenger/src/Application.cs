@@ -1654,10 +1654,7 @@ namespace Passenger
 
 		public void OnLocationChanged(GPSInfo location)
 		{
-			Android.Locations.Location aLoc;
-
-			aLoc = new Android.Locations.Location("") { Latitude = (double)location.Latitude, Longitude = (double)location.Longitude };
-			OnLocationChanged(aLoc);
+			OnLocationChanged(new Android.Locations.Location("") { Latitude = (double)location.Latitude, Longitude = (double)location.Longitude });
 		}
 
 		async public void OnLocationChanged(Android.Locations.Location location)
