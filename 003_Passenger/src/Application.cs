@@ -6,7 +6,6 @@ namespace Passenger
 	using System.Linq;
 	using System.Net;
 	using System.Net.Security;
-	using System.Runtime.CompilerServices;
 	using System.Security.Cryptography.X509Certificates;
 	using System.Text;
 	using System.Threading;
@@ -46,7 +45,6 @@ namespace Passenger
 	{
 		public static bool IsFleetApp
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// An empty account number defaults to ST001. This getter writes the default back
@@ -69,7 +67,6 @@ namespace Passenger
 
 		public static string AccountNo
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// SLCPT01 and 512 are reported as ST001, as is an empty value. So file and
@@ -145,7 +142,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DismissMap()
 		{
 			if (MyMap != null)
@@ -155,12 +151,10 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void HideViewss()
+		public void HideViews()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogEvent(string pBreadcrumb)
 		{
 			BugSenseHandler.Instance.LeaveBreadCrumb(pBreadcrumb);
@@ -169,13 +163,11 @@ namespace Passenger
 			Garrinia.GetInstance(MyApplication).LogCustomEvent(pBreadcrumb);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void OnLowMemory()
 		{
 			base.OnLowMemory();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Validator(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
 		{
 			return sslPolicyErrors == SslPolicyErrors.None;
@@ -224,15 +216,13 @@ namespace Passenger
 		private bool mSlideupShouldBeRequested = false;
 		private static bool mExceptionSetUp = false;
 		private NetworkStateChanged mWiFiReceiver = null;
-		public static bool mLocationPocessing = false;
+		public static bool mLocationProcessing = false;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogIt(string pMessage)
 		{
 			LogIt(pMessage, false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogIt(string pMessage, bool pForceLog)
 		{
 			// Logs only when forced or when the LoggingEnabled preference is on. Before
@@ -257,7 +247,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ReleaseViews()
 		{
 			CreditCardListView = null;
@@ -297,7 +286,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void InitPulseTimer()
 		{
 			// Ticks every 6000 ms. Each call creates a new timer and overwrites the static field.
@@ -306,7 +294,6 @@ namespace Passenger
 			mPulseTimer.Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		void mPulseTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
 			Passenger.Utils.PushMessageController pmc;
@@ -367,7 +354,6 @@ namespace Passenger
 			mPulseTimer.Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void FixCCList()
 		{
 			// The list is copied before removal so CardList is not modified while it is being
@@ -383,34 +369,29 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ProcessStep(bool pOkPressed)
 		{
 			PassengerProcess.EntryPointAsync(pOkPressed);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void DisplayStep()
 		{
 			PassengerProcess.DisplayStep();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowErrorMessage(string title, string errorMessage)
 		{
 			MessageForm frm = new MessageForm(title, errorMessage);
 			frm.Show();
 
-			HideWaitProgress();
+			HidePleaseWait();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void DisplayNetworkDown(string pMsg)
 		{
 			DisplayNetworkDown(pMsg, "Network Operations Failure");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void DisplayNetworkDown(string pMsg, string pTitle)
 		{
 			StringBuilder str = new StringBuilder(pMsg + "\r\n\r\n");
@@ -421,7 +402,6 @@ namespace Passenger
 			frm.Show();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string CreatePushMessageID()
 		{
 			// The ID is created once and reused from the file on later runs. If the write fails, a
@@ -448,20 +428,13 @@ namespace Passenger
 			return PhoneInfo.PushMessageRegistrationID;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static bool RunAsTest()
-		{
-			return GetTestMode();
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveTestMode(bool pRunAsTest)
 		{
 			try
 			{
 				// The preference file name is keyed by the account number, so test mode is stored
 				// per account.
-				ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+				ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 				ISharedPreferencesEditor editor = settings.Edit();
 				editor.PutBoolean("TestingApp", pRunAsTest);
 				editor.Commit();
@@ -472,10 +445,9 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool GetTestMode()
 		{
-			ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+			ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 			bool test = settings.GetBoolean("TestingApp", false);
 
 			// The stored preference or the static force flag can enable test mode; either one is
@@ -490,12 +462,11 @@ namespace Passenger
 
 		public bool LoggingEnabled
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				try
 				{
-					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 					return settings.GetBoolean("LoggingEnabled", false);
 				}
 				catch (System.Exception)
@@ -505,12 +476,11 @@ namespace Passenger
 				return false;
 			}
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				try
 				{
-					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), 0);
+					ISharedPreferences settings = this.GetSharedPreferences(string.Format("{0}ProfileSettings", AccountNo), FileCreationMode.Private);
 					ISharedPreferencesEditor editor = settings.Edit();
 					editor.PutBoolean("LoggingEnabled", value);
 					editor.Commit();
@@ -521,7 +491,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowNoDriversAvailableForExcludedCities()
 		{
 			LogIt("NoDrivers behind Curtain/iron " + CurrentDrivers.SearchRadius);
@@ -535,13 +504,12 @@ namespace Passenger
 
 		public static string VersionLabel
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				string label;
-				string addr = "";
+				string versionText = "";
 
-				if (RunAsTest())
+				if (GetTestMode())
 				{
 					label = "TEST";
 				}
@@ -553,27 +521,26 @@ namespace Passenger
 				// Device and passenger lines are added only once either ID is non-zero.
 				if (MyProfile.PassengerID != 0 || MyProfile.CustomerDeviceID != 0)
 				{
-					addr = string.Format("\r\r{0}{1}\r{2}\rDevice#{3}", new object[] { AppInfo.AppVersion, label, MyProfile.PassengerID, MyProfile.CustomerDeviceID });
+					versionText = string.Format("\r\r{0}{1}\r{2}\rDevice#{3}", new object[] { AppInfo.AppVersion, label, MyProfile.PassengerID, MyProfile.CustomerDeviceID });
 				}
 				else
 				{
-					addr = string.Format("{0}{1}", new object[] { AppInfo.AppVersion, label });
+					versionText = string.Format("{0}{1}", new object[] { AppInfo.AppVersion, label });
 				}
 
 				if (MyProfile.IsDemoAccount)
 				{
-					addr += "\r\n(Demo Account)";
+					versionText += "\r\n(Demo Account)";
 				}
 
-				return addr;
+				return versionText;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void UpdateGpsInfo(Position pPostion, bool pDisplayStep)
+		public void UpdateGpsInfo(Position pPosition, bool pDisplayStep)
 		{
 			// Exactly (0,0) is treated as "no fix" and ignored.
-			if (pPostion.Latitude == 0 && pPostion.Longitude == 0)
+			if (pPosition.Latitude == 0 && pPosition.Longitude == 0)
 			{
 				return;
 			}
@@ -597,12 +564,12 @@ namespace Passenger
 
 				gps = new GPSInfo();
 
-				if (pPostion != null)
+				if (pPosition != null)
 				{
-					gps.Latitude = (decimal)pPostion.Latitude;
-					gps.Longitude = (decimal)pPostion.Longitude;
-					gps.Speed = (float)pPostion.Speed;
-					gps.GpsTime = pPostion.Timestamp.ToString("MM/dd/yyyy HH:mm:ss.f");
+					gps.Latitude = (decimal)pPosition.Latitude;
+					gps.Longitude = (decimal)pPosition.Longitude;
+					gps.Speed = (float)pPosition.Speed;
+					gps.GpsTime = pPosition.Timestamp.ToString("MM/dd/yyyy HH:mm:ss.f");
 					gps.Method = "Address";
 				}
 				else
@@ -695,7 +662,6 @@ namespace Passenger
 			})).Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void GetAddressFromLocation(GPSInfo gps)
 		{
 			// The lookup runs before the zero check, so it is made even for a (0,0) position.
@@ -732,7 +698,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SaveLastKnownGPS()
 		{
 			if (CurrentAddress == null)
@@ -752,7 +717,7 @@ namespace Passenger
 
 				try
 				{
-					ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), 0);
+					ISharedPreferences settings = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), FileCreationMode.Private);
 					ISharedPreferencesEditor editor;
 
 					editor = settings.Edit();
@@ -766,7 +731,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static GPSInfo LoadLastKnownGPS()
 		{
 			GPSInfo addr = new GPSInfo();
@@ -774,7 +738,7 @@ namespace Passenger
 
 			try
 			{
-				ISharedPreferences settingsFile = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), 0);
+				ISharedPreferences settingsFile = MyApplication.GetSharedPreferences(string.Format("{0}GPSSettings", AccountNo), FileCreationMode.Private);
 
 				settings = settingsFile.GetString("GPSSettings", "");
 
@@ -797,7 +761,6 @@ namespace Passenger
 			return addr;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GPSInfo GetCurrentGPSLocation()
 		{
 			GPSInfo info = new GPSInfo();
@@ -871,14 +834,12 @@ namespace Passenger
 
 		public static string Requester
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return string.Format("{0} {1}", MyApplication.PackageName, AppInfo.AppVersion);
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RegisterReceivers()
 		{
 			mWiFiReceiver = new NetworkStateChanged();
@@ -890,14 +851,12 @@ namespace Passenger
 
 		protected override bool IsRouteDisplayed
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return false;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
@@ -979,7 +938,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void InitServices()
 		{
 			if (MyGeoLocator == null)
@@ -1039,7 +997,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void InitDevice()
 		{
 			string plain;
@@ -1135,12 +1092,10 @@ namespace Passenger
 			RegisterReceivers();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SetCurrentGPSAddress(Address addr)
 		{
 			string fullAddress;
@@ -1198,20 +1153,17 @@ namespace Passenger
 			CurrentAddress.Address = StringUtils.IsNullOrEmpty(CurrentAddress.Street) ? "" : fullAddress;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EndApp()
 		{
 			Finish();
 			global::Android.OS.Process.KillProcess(global::Android.OS.Process.MyPid());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void OnBackPressed()
 		{
 			ProcessStep(false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnStart()
 		{
 			base.OnStart();
@@ -1232,7 +1184,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnResume()
 		{
 			base.OnResume();
@@ -1255,7 +1206,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnNewIntent(Intent intent)
 		{
 			base.OnNewIntent(intent);
@@ -1265,7 +1215,6 @@ namespace Passenger
 			Intent = intent;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void ProcessIntent()
 		{
 			try
@@ -1300,19 +1249,16 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoOnResume()
 		{
 			this.OnResume();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoOnPause()
 		{
 			this.OnPause();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPause()
 		{
 			base.OnPause();
@@ -1320,7 +1266,6 @@ namespace Passenger
 			AppInfo.IsAppVisible = false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnStop()
 		{
 			base.OnStop();
@@ -1350,7 +1295,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Dialog OnCreateDialog(int id)
 		{
 			switch (id)
@@ -1368,7 +1312,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoAutoUpdate()
 		{
 			// The return value is ignored, so the setting is not checked before opening the
@@ -1380,7 +1323,6 @@ namespace Passenger
 			this.StartActivity(intent);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal async void InitApp()
 		{
 			if (PhoneInfo.AskForPromoCode)
@@ -1393,7 +1335,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void SetUpUnhandledExceptionLogging()
 		{
 			// The static flag ensures the handler is added once per process even though login can
@@ -1421,13 +1362,11 @@ namespace Passenger
 			};
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AndroidEnvironment_UnhandledExceptionRaiser(object sender, RaiseThrowableEventArgs e)
 		{
 			SendToFlurryError(e.Exception, e.Exception.Message);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SendToFlurryError(System.Exception pException, string pErrorMessage)
 		{
 			string info = "";
@@ -1458,13 +1397,11 @@ namespace Passenger
 			FlurryAgent.OnError(info, String.Format("{0}\r\n\r\n{1}\r\n\r\n", pErrorMessage, pException.StackTrace), info);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
 		{
 			SendToFlurryError(new Exception(e.ExceptionObject.ToString()), sender.ToString());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoginDevice(string pPromoCode)
 		{
 			MyAccount.GetAccount(false);
@@ -1513,7 +1450,6 @@ namespace Passenger
 			login.DoLogin();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveFileInfoToDevice()
 		{
 			try
@@ -1556,12 +1492,11 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveProfile()
 		{
 			try
 			{
-				MyProfile.TestMode = Application.RunAsTest();
+				MyProfile.TestMode = Application.GetTestMode();
 				// The profile is saved from a clone with ReservationList removed, so reservations
 				// are never written to disk and the live profile is left untouched.
 				RidePassenger profile = ObjectCopier.Clone(Application.MyProfile);
@@ -1579,7 +1514,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool DeleteProfile()
 		{
 			bool deleted = false;
@@ -1600,7 +1534,6 @@ namespace Passenger
 			return deleted;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void LoadProfile()
 		{
 			string plain;
@@ -1618,7 +1551,7 @@ namespace Passenger
 					// The saved profile is kept only when its test mode matches the current one
 					// and its device ID matches, or no device ID is known yet. Otherwise it is
 					// reset.
-					if (MyProfile.TestMode == RunAsTest())
+					if (MyProfile.TestMode == GetTestMode())
 					{
 						if (MyProfile.CustomerDeviceID == val.DeviceID || val.DeviceID == 0)
 						{
@@ -1640,28 +1573,21 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowKeyboard(View pView)
 		{
-			do
-			{
-				pView.RequestFocus();
+			pView.RequestFocus();
 
-				InputMethodManager imm = MyApplication.GetSystemService(Context.InputMethodService) as InputMethodManager;
-				imm.ShowSoftInput(pView, ShowFlags.Forced);
-				imm.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
-			}
-			while (false);
+			InputMethodManager imm = MyApplication.GetSystemService(Context.InputMethodService) as InputMethodManager;
+			imm.ShowSoftInput(pView, ShowFlags.Forced);
+			imm.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HideKeyboard(View pView)
 		{
 			InputMethodManager imm = MyApplication.GetSystemService(Context.InputMethodService) as InputMethodManager;
 			imm.HideSoftInputFromWindow(pView.WindowToken, HideSoftInputFlags.None);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowPleaseWait()
 		{
 			// At most one wait dialog is shown. Later calls are ignored until HidePleaseWait
@@ -1674,7 +1600,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ShowPleaseWait(string pTitle, string pMessage)
 		{
 			if (MyProgressDlg == null)
@@ -1685,33 +1610,20 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HidePleaseWait()
 		{
-			do
+			if (MyProgressDlg != null)
 			{
-				if (MyProgressDlg != null)
-				{
-					MyProgressDlg.Dismiss();
-					MyProgressDlg = null;
-				}
+				MyProgressDlg.Dismiss();
+				MyProgressDlg = null;
 			}
-			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void HideWaitProgress()
-		{
-			HidePleaseWait();
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowMessageDialog(int pLayoutResourceID)
 		{
 			ShowMessageDialog(pLayoutResourceID, false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowMessageDialog(int pLayoutResourceID, bool pCancelable)
 		{
 			// Only one message dialog is shown at a time. Calls made while one is showing are
@@ -1731,37 +1643,27 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveDisplayDialog()
 		{
-			do
+			if (mDisplayDialog != null)
 			{
-				if (mDisplayDialog != null)
-				{
-					mDisplayDialog.Dismiss();
-					mDisplayDialog = null;
-				}
+				mDisplayDialog.Dismiss();
+				mDisplayDialog = null;
 			}
-			while (false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnLocationChanged(GPSInfo location)
 		{
-			Android.Locations.Location aLoc;
-
-			aLoc = new Android.Locations.Location("") { Latitude = (double)location.Latitude, Longitude = (double)location.Longitude };
-			OnLocationChanged(aLoc);
+			OnLocationChanged(new Android.Locations.Location("") { Latitude = (double)location.Latitude, Longitude = (double)location.Longitude });
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		async public void OnLocationChanged(Android.Locations.Location location)
 		{
 			// Re-entry guard. While one reverse geocode is running, further fixes are dropped
 			// rather than queued. The flag is static, so the guard is shared across instances.
-			if (location != null && (location.Latitude != 0 || location.Longitude != 0) && !Application.mLocationPocessing)
+			if (location != null && (location.Latitude != 0 || location.Longitude != 0) && !Application.mLocationProcessing)
 			{
-				Application.mLocationPocessing = true;
+				Application.mLocationProcessing = true;
 
 				if (mLocationManager != null)
 				{
@@ -1845,7 +1747,7 @@ namespace Passenger
 
 				// The flag is cleared after every catch branch. A new fix is accepted again only
 				// after the whole geocode attempt has finished.
-				Passenger.Application.mLocationPocessing = false;
+				Passenger.Application.mLocationProcessing = false;
 			}
 		}
 
@@ -1865,7 +1767,6 @@ namespace Passenger
 
 		public static Controls.MyMapView Map
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// The map view is created lazily once and shared by all callers.
@@ -1878,12 +1779,10 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GPS_PositionError(object sender, PositionErrorEventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GPS_OnPositionChanged(object sender, PositionEventArgs e)
 		{
 			GPSInfo gps;
@@ -1896,7 +1795,6 @@ namespace Passenger
 			OnLocationChanged(gps);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void HideAlertDialog()
 		{
 			if (mAlertDialog != null)
@@ -1908,7 +1806,6 @@ namespace Passenger
 		private static AlertDialog mAlertDialog;
 		public string AlertPromptResult = "";
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void DisplayAlertMessage(string pTitle, string pMsg)
 		{
 			// Only one alert is shown at a time. A second message is dropped, not queued.
@@ -1937,7 +1834,6 @@ namespace Passenger
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static void CancelOkClicked(object sender, DialogClickEventArgs e)
 		{
 			// Assumes an alert is showing. HideAlertDialog checks this before calling.
@@ -1945,29 +1841,22 @@ namespace Passenger
 			mAlertDialog = null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowAlert(String pTitle, String pMessage, Action pPositiveCallback)
 		{
-			do
+			new Android.App.AlertDialog.Builder(MyApplication)
+			.SetTitle(pTitle)
+			.SetMessage(pMessage)
+			.SetPositiveButton("Ok", (send, args) =>
 			{
-				new Android.App.AlertDialog.Builder(MyApplication)
-				.SetTitle(pTitle)
-				.SetMessage(pMessage)
-				.SetPositiveButton("Ok", (send, args) =>
-				{
-					pPositiveCallback();
-				}).Show();
-			}
-			while (false);
+				pPositiveCallback();
+			}).Show();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AlertPrompt(String pTitle, String pMessage, EventHandler<DialogClickEventArgs> pPositiveCallback)
 		{
 			AlertPrompt(pTitle, pMessage, false, pPositiveCallback);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AlertPrompt(String pTitle, String pMessage, Boolean pNumericKeyboard, EventHandler<DialogClickEventArgs> pPositiveCallback)
 		{
 			Android.App.AlertDialog.Builder alert;
@@ -1977,123 +1866,65 @@ namespace Passenger
 			// labelled "Ok".
 			AlertPromptResult = "";
 
-			do
+			alert = new Android.App.AlertDialog.Builder(this);
+
+			alert.SetTitle(pTitle);
+
+			alert.SetMessage(pMessage);
+
+			input = new EditText(this);
+
+			if (pNumericKeyboard)
 			{
-				alert = new Android.App.AlertDialog.Builder(this);
+				input.InputType = Android.Text.InputTypes.ClassNumber;
 			}
-			while (false);
-
-			do
+			else
 			{
-				alert.SetTitle(pTitle);
+				input.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
 			}
-			while (false);
 
-			do
+			alert.SetView(input);
+
+			ShowKeyboard(input);
+
+			// The negative slot carries "Ok" and the positive slot carries "Cancel". Only the
+			// "Ok" button invokes the callback.
+			alert.SetNegativeButton("Ok", (send, args) =>
 			{
-				alert.SetMessage(pMessage);
-			}
-			while (false);
+				HideKeyboard(input);
 
-			do
+				AlertPromptResult = input.Text;
+
+				pPositiveCallback(send, args);
+			});
+
+			alert.SetPositiveButton("Cancel", (send, args) =>
 			{
-				input = new EditText(this);
-			}
-			while (false);
+				HideKeyboard(input);
+			});
 
-			do
-			{
-				if (pNumericKeyboard)
-				{
-					input.InputType = Android.Text.InputTypes.ClassNumber;
-				}
-				else
-				{
-					input.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
-				}
-			}
-			while (false);
-
-			do
-			{
-				alert.SetView(input);
-			}
-			while (false);
-
-			do
-			{
-				ShowKeyboard(input);
-			}
-			while (false);
-
-			do
-			{
-				// The negative slot carries "Ok" and the positive slot carries "Cancel". Only the
-				// "Ok" button invokes the callback.
-				alert.SetNegativeButton("Ok", (send, args) =>
-				{
-					do
-					{
-						HideKeyboard(input);
-					}
-					while (false);
-
-					do
-					{
-						AlertPromptResult = input.Text;
-					}
-					while (false);
-
-					pPositiveCallback(send, args);
-				});
-			}
-			while (false);
-
-			do
-			{
-				alert.SetPositiveButton("Cancel", (send, args) =>
-				{
-					HideKeyboard(input);
-				});
-			}
-			while (false);
-
-			do
-			{
-				alert.Show();
-			}
-			while (false);
+			alert.Show();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowAlert(string pTitle, string pMessage, Action pOkCallback, Action pCancelCallback)
 		{
-			do
-			{
-				ShowAlert(pTitle, pMessage, pOkCallback, pCancelCallback, "yes sir!", "no way");
-			}
-			while (false);
+			ShowAlert(pTitle, pMessage, pOkCallback, pCancelCallback, "yes sir!", "no way");
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ShowAlert(string pTitle, string pMessage, Action pOkCallback, Action pCancelCallback, string pOkText, string pCancelledText)
 		{
-			do
+			new Android.App.AlertDialog.Builder(MyApplication)
+			.SetTitle(pTitle)
+			.SetMessage(pMessage)
+			.SetNegativeButton(pOkText, (send, args) =>
 			{
-				new Android.App.AlertDialog.Builder(MyApplication)
-				.SetTitle(pTitle)
-				.SetMessage(pMessage)
-				.SetNegativeButton(pOkText, (send, args) =>
-				{
-					pOkCallback();
-				})
-				.SetPositiveButton(pCancelledText, (send, args) =>
-				{
-					pCancelCallback();
-				}).Show();
+				pOkCallback();
+			})
+			.SetPositiveButton(pCancelledText, (send, args) =>
+			{
+				pCancelCallback();
+			}).Show();
 
-			}
-			while (false);
 		}
 
 		public const string CardLabel = "My Card";
@@ -2114,7 +1945,6 @@ namespace Passenger
 			return GetString((int)typeof(Resource.String).GetField(pName).GetValue(null));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SetAppTitle(ImageView imgLogo, TextView lblTitle)
 		{
 			var val = Application.IsFleetApp;
