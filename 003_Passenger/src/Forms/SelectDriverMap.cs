@@ -251,7 +251,7 @@ namespace Passenger.Forms
 			{
 				new System.Threading.Thread(new System.Threading.ThreadStart(() =>
 				{
-					((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+					Application.MyApplication.RunOnUiThread(() =>
 					{
 						ShowMapOfUSAIfNoLocation();
 						btnCurrentLoc_Click(null, null);
@@ -281,7 +281,7 @@ namespace Passenger.Forms
 			// put off to a later display.
 			if (pref.GetBoolean ("showrater", false))
 			{
-				new LanvoDex.Controls.AppRater().AppLaunched((Android.Content.Context)Application.MyApplication, Application.MyAccount.Name, Application.IsFleetApp ? Utils.AppInfo.MyDevice.RateAppMsg.Replace("Share With Anyone !", Application.MyAccount.Name) : Utils.AppInfo.MyDevice.RateAppMsg, Application.IsFleetApp ? string.Format("Share With Employees of {0} !", Application.MyAccount.AccountNo) : "Share With Everyone !");
+				new LanvoDex.Controls.AppRater().AppLaunched(Application.MyApplication, Application.MyAccount.Name, Application.IsFleetApp ? Utils.AppInfo.MyDevice.RateAppMsg.Replace("Share With Anyone !", Application.MyAccount.Name) : Utils.AppInfo.MyDevice.RateAppMsg, Application.IsFleetApp ? string.Format("Share With Employees of {0} !", Application.MyAccount.AccountNo) : "Share With Everyone !");
 				return;
 			}
 
@@ -556,7 +556,7 @@ namespace Passenger.Forms
 
             map_OnTouchEnded();
 
-            ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() => 
+            Application.MyApplication.RunOnUiThread(() => 
             {
                 // An empty string makes DisplayAddress show the "Current Location ..." placeholder
                 // until the geocoded address arrives.
@@ -642,7 +642,7 @@ namespace Passenger.Forms
 			if ((Application.CurrentAddress == null) || (Application.CurrentAddress.Latitude == 0))
 			{
 				// The centre is given in microdegrees. Zoom 5 shows a country-wide view.
-				map.Controller.SetCenter(new Android.GoogleMaps.GeoPoint(Convert.ToInt32(39584051.000000), Convert.ToInt32(-97989532.000000)));
+				map.Controller.SetCenter(new Android.GoogleMaps.GeoPoint(39584051, -97989532));
 				map.Controller.SetZoom(5);
 				map.Invalidate();
 			}
@@ -689,7 +689,7 @@ namespace Passenger.Forms
             int lon = 0;
 
             Application.LogIt("Map Moved, Checking Address");
-            ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+            Application.MyApplication.RunOnUiThread(() =>
             {
                 GeoPoint PointAfter = map.MapCenter;
                 lat = PointAfter.LatitudeE6;
@@ -703,7 +703,7 @@ namespace Passenger.Forms
                 if ((retrieveAddr))
                 {
                     Application.LogIt("Driver Moved, Display Address Here!");
-                    ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                    Application.MyApplication.RunOnUiThread(() =>
                     {
                         DisplayAddress("Current Location ...");
                     });
@@ -724,7 +724,7 @@ namespace Passenger.Forms
             if (Lat == 0 && Lon == 0 && this.drawMapOverlayNotCalled)
             {
                 this.drawMapOverlayNotCalled = false;
-                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                Application.MyApplication.RunOnUiThread(() =>
                 {
                     btnCurrentLoc_Click(null, null);
                 });
@@ -845,7 +845,7 @@ namespace Passenger.Forms
                 TalraTix.DriversContainer drivers = await Application.CurrentAddress.GetNearByDriversSync();
 
                 Application.CurrentDrivers = drivers;
-                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() => 
+                Application.MyApplication.RunOnUiThread(() => 
                 {
                     DisplayDrivers(Application.CurrentDrivers.LocalDrivers);
                 });
