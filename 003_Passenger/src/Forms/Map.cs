@@ -120,8 +120,7 @@ namespace Passenger.Forms
                 else
                 {
                     // Build View
-                    int MarkerWidth = m_Marker.Bounds.Height();
-                    BalloonView = new BalloonOverlayView<OverlayItem>(Application.MyApplication, MarkerWidth);
+                    BalloonView = new BalloonOverlayView<OverlayItem>(Application.MyApplication, m_Marker.Bounds.Height());
                     isRecycled = false;
                 }
 

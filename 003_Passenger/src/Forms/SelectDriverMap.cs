@@ -540,9 +540,7 @@ namespace Passenger.Forms
                 Application.MyApplication.OnLocationChanged(loc);
             })).Start();
 
-            Android.GoogleMaps.GeoPoint point;
-            point = new Android.GoogleMaps.GeoPoint(loc.LatitudeE6, loc.LongitudeE6);
-            map.Controller.AnimateTo(point);
+            map.Controller.AnimateTo(new Android.GoogleMaps.GeoPoint(loc.LatitudeE6, loc.LongitudeE6));
             // Marking the map as moving makes the overlay report when it stops. That report runs
             // map_OnTouchEnded, which looks up the address of the new centre.
             pOverlay.IsMapMoving = true;
@@ -773,9 +771,7 @@ namespace Passenger.Forms
         {
             if (pCenterMapOnPosition == true)
             {
-                Android.GoogleMaps.GeoPoint point;
-                point = new Android.GoogleMaps.GeoPoint(Application.CurrentAddress.LatitudeE6, Application.CurrentAddress.LongitudeE6);
-                map.Controller.AnimateTo(point);
+                map.Controller.AnimateTo(new Android.GoogleMaps.GeoPoint(Application.CurrentAddress.LatitudeE6, Application.CurrentAddress.LongitudeE6));
             }
 
             DisplayAddress();
@@ -1131,8 +1127,7 @@ namespace Passenger.Forms
 
             protected override Java.Lang.Object CreateItem(int i)
             {
-                Android.GoogleMaps.OverlayItem item = items[i];
-                return item;
+                return items[i];
             }
 
             public override int Size()
