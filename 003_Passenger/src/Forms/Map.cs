@@ -289,10 +289,10 @@ namespace Passenger.Forms
             // Display the driver's information.
             if (Application.CurrentReservation.Driver != null)
             {
-                // When the driver has no TeldaTiaDriver tracking and the code is 10, a separate
-                // map without tracking is shown instead and this page is not set up.
+                // When the driver has no TeldaTiaDriver tracking and the code is DriverEnRoute, a
+                // separate map without tracking is shown instead and this page is not set up.
                 if (!Application.CurrentReservation.Driver.GPS.TeldaTiaDriver &&
-                    Application.CurrentReservation.PushAlertCode == 10)
+                    Application.CurrentReservation.PushAlertCode == (int)PushMessageCodes.DriverEnRoute)
                 {
                     MapNoTracking trackingMap = new MapNoTracking();
                     trackingMap.Show();
