@@ -624,7 +624,7 @@ namespace Passenger.Forms
             private int			_iImageID;
             private string		_strText;
             private bool		_bSelectable;
-            private ConfirmLineItemType _eTyle;
+            private ConfirmLineItemType _eType;
             private bool _bUseFadedColor;
 
             public int ImageID
@@ -644,8 +644,8 @@ namespace Passenger.Forms
             }
             public ConfirmLineItemType Type
             {
-                get { return _eTyle; }
-                set { _eTyle = value; }
+                get { return _eType; }
+                set { _eType = value; }
             }
             public bool UseFadedColor
             {

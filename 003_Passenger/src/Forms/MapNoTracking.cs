@@ -18,7 +18,7 @@ namespace Passenger.Forms
     {
         private RideDriver rideDriver;
         private string RateDriverLinkAddress;
-        private Activity thisActivitiy = Application.MyApplication;
+        private Activity thisActivity = Application.MyApplication;
         protected static MapView map;
         protected ImageView imgHeaderBar;
         protected ImageView imgLogo;
@@ -176,28 +176,28 @@ namespace Passenger.Forms
 
         private void InitializeViews()
         {
-            thisActivitiy.SetContentView(Resource.Layout.driver_lookup);
-            imgHeaderBar = thisActivitiy.FindViewById<ImageView>(Resource.Id.imgHeaderBar);
-            imgLogo = thisActivitiy.FindViewById<ImageView>(Resource.Id.imgLogo);
-            lblTitle = thisActivitiy.FindViewById<TextView>(Resource.Id.lblTitle);
-            btnCallDriver = thisActivitiy.FindViewById<ImageButton>(Resource.Id.btnCallDriver);
-            llBack = thisActivitiy.FindViewById<LinearLayout>(Resource.Id.llBack);
-            btnCancel = thisActivitiy.FindViewById<Button>(Resource.Id.btnCancel);
-            llDriverInfo = thisActivitiy.FindViewById<LinearLayout>(Resource.Id.llDriverInfo);
-            tableLayout1 = thisActivitiy.FindViewById<TableLayout>(Resource.Id.tableLayout1);
-            tableRow1 = thisActivitiy.FindViewById<TableRow>(Resource.Id.tableRow1);
-            lblDriverName = thisActivitiy.FindViewById<TextView>(Resource.Id.lblDriverName);
-            lblVehicleColorAndType = thisActivitiy.FindViewById<TextView>(Resource.Id.lblVehicleColorAndType);
-            tableRow2 = thisActivitiy.FindViewById<TableRow>(Resource.Id.tableRow2);
-            lblFleetName = thisActivitiy.FindViewById<TextView>(Resource.Id.lblFleetName);
-            lblVehicleNo = thisActivitiy.FindViewById<TextView>(Resource.Id.lblVehicleNo);
-            lblDriverStatus = thisActivitiy.FindViewById<TextView>(Resource.Id.lblDriverStatus);
-            frmMap = thisActivitiy.FindViewById<FrameLayout>(Resource.Id.frmMap);
-            lblPleaseNote = thisActivitiy.FindViewById<TextView>(Resource.Id.lblPleaseNote);
-            tblButtons = thisActivitiy.FindViewById<TableLayout>(Resource.Id.tblButtons);
-            btnReferDriver = thisActivitiy.FindViewById<Button>(Resource.Id.btnReferDriver);
-            btnRateDriver = thisActivitiy.FindViewById<Button>(Resource.Id.btnRateDriver);
-            lblVersion = thisActivitiy.FindViewById<TextView>(Resource.Id.lblVersion);
+            thisActivity.SetContentView(Resource.Layout.driver_lookup);
+            imgHeaderBar = thisActivity.FindViewById<ImageView>(Resource.Id.imgHeaderBar);
+            imgLogo = thisActivity.FindViewById<ImageView>(Resource.Id.imgLogo);
+            lblTitle = thisActivity.FindViewById<TextView>(Resource.Id.lblTitle);
+            btnCallDriver = thisActivity.FindViewById<ImageButton>(Resource.Id.btnCallDriver);
+            llBack = thisActivity.FindViewById<LinearLayout>(Resource.Id.llBack);
+            btnCancel = thisActivity.FindViewById<Button>(Resource.Id.btnCancel);
+            llDriverInfo = thisActivity.FindViewById<LinearLayout>(Resource.Id.llDriverInfo);
+            tableLayout1 = thisActivity.FindViewById<TableLayout>(Resource.Id.tableLayout1);
+            tableRow1 = thisActivity.FindViewById<TableRow>(Resource.Id.tableRow1);
+            lblDriverName = thisActivity.FindViewById<TextView>(Resource.Id.lblDriverName);
+            lblVehicleColorAndType = thisActivity.FindViewById<TextView>(Resource.Id.lblVehicleColorAndType);
+            tableRow2 = thisActivity.FindViewById<TableRow>(Resource.Id.tableRow2);
+            lblFleetName = thisActivity.FindViewById<TextView>(Resource.Id.lblFleetName);
+            lblVehicleNo = thisActivity.FindViewById<TextView>(Resource.Id.lblVehicleNo);
+            lblDriverStatus = thisActivity.FindViewById<TextView>(Resource.Id.lblDriverStatus);
+            frmMap = thisActivity.FindViewById<FrameLayout>(Resource.Id.frmMap);
+            lblPleaseNote = thisActivity.FindViewById<TextView>(Resource.Id.lblPleaseNote);
+            tblButtons = thisActivity.FindViewById<TableLayout>(Resource.Id.tblButtons);
+            btnReferDriver = thisActivity.FindViewById<Button>(Resource.Id.btnReferDriver);
+            btnRateDriver = thisActivity.FindViewById<Button>(Resource.Id.btnRateDriver);
+            lblVersion = thisActivity.FindViewById<TextView>(Resource.Id.lblVersion);
             btnCancel.Click += btnCancel_Click;
             btnCallDriver.Click += btnCallDriver_Click;
             btnRateDriver.Click += btnRateDriver_Click;
