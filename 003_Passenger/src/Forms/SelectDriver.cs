@@ -120,7 +120,7 @@ namespace Passenger.Forms
             // The step is set before the reservation is filled and DisplayStep runs, so the next
             // screen sees the chosen driver.
             AppInfo.CurrentStep = PassengerStep.ConfirmPickUp;
-			SelectCurrentPassenger();
+			SelectCurrentDriver();
 			Application.DisplayStep();
 		}
 		
@@ -170,7 +170,7 @@ namespace Passenger.Forms
 		/// Falls back to any SelectedDriver already set on the adapter when the list is null or
 		/// empty. _currentDriver must stay below the list count or the indexer throws.
 		/// </summary>
-		private void SelectCurrentPassenger()
+		private void SelectCurrentDriver()
 		{
             if (_driverList != null && _driverList.Count > 0)
                 DriverSelectAdapter.SelectedDriver = _driverList[_currentDriver];

@@ -750,15 +750,15 @@ namespace Passenger.Forms
 
         public void DisplayAddress(string pAddress)
         {
-            string LatLon = pAddress;
+            string Address = pAddress;
             // An empty address shows a placeholder. btnPickUp_Click rejects that placeholder,
             // since it begins with "Current Location".
-            if (StringUtils.IsNullOrEmpty(LatLon))
+            if (StringUtils.IsNullOrEmpty(Address))
             {
-                LatLon = "Current Location ...";
+                Address = "Current Location ...";
             }
-            Application.LogIt("Display Address To: " + LatLon);
-            btnAddress.Text = LatLon;
+            Application.LogIt("Display Address To: " + Address);
+            btnAddress.Text = Address;
         }
 
         #endregion
@@ -1046,13 +1046,13 @@ namespace Passenger.Forms
                     lblMinutes.Text = pDriverList.Count == 1 ? "DRIVER CLOSEST" : "DRIVERS CLOSEST";
                     // Counts above 99 show "99", the most two digits hold. Each digit d uses image
                     // index d+1.
-                    string Direction = (pDriverList.Count > 99 ? "99" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
+                    string DriverCount = (pDriverList.Count > 99 ? "99" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
 
                     int image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
                     int image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
 
-                    image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Left(Direction, 1)) + 1];
-                    image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Right(Direction, 1)) + 1];
+                    image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Left(DriverCount, 1)) + 1];
+                    image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Right(DriverCount, 1)) + 1];
 
                     imgClosestMinsNum1.SetImageResource(image1ResourceID);
                     imgClosestMinsNum2.SetImageResource(image2ResourceID);
