@@ -500,11 +500,11 @@ namespace Passenger.Forms
 		
 		private void DisplayPromoWindow()
 		{
-			LayoutInflater inflater1 = LayoutInflater.From(myActivity);
-			View view1 = inflater1.Inflate(Resource.Layout.promo_message_widget, null);
+			LayoutInflater inflater = LayoutInflater.From(myActivity);
+			View view = inflater.Inflate(Resource.Layout.promo_message_widget, null);
 			
-			ImageButton ibPromo = view1.FindViewById<ImageButton>(Resource.Id.imgBtnWashington);
-			ImageButton btnPromo = view1.FindViewById<ImageButton>(Resource.Id.btnCancel);
+			ImageButton ibPromo = view.FindViewById<ImageButton>(Resource.Id.imgBtnWashington);
+			ImageButton btnPromo = view.FindViewById<ImageButton>(Resource.Id.btnCancel);
 
 			ibPromo.SetBackgroundResource(Resource.Drawable.message_img_off);
 			btnPromo.SetBackgroundResource(Resource.Drawable.message_btn_back_on);
@@ -523,7 +523,7 @@ namespace Passenger.Forms
 
 			// Kept in a field so both button handlers can dismiss it.
 			dialog = new Dialog(myActivity, Android.Resource.Style.ThemeTranslucentNoTitleBar);
-			dialog.SetContentView(view1);
+			dialog.SetContentView(view);
 			dialog.Show();            
 		}
 

@@ -42,7 +42,7 @@ namespace Passenger.Forms
         protected Button btnRateDriver;
         protected TextView lblVersion;
 
-        private void btnCancel_Click(object c, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             // The button stays disabled after one tap, which keeps repeated taps from opening more
             // than one cancel dialog.
@@ -57,15 +57,15 @@ namespace Passenger.Forms
         public void btnCallDriver_Click(object sender, EventArgs e)
         {
             btnCallDriver.PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
-            Intent c = new Intent();
-            c.SetAction(Intent.ActionCall);
+            Intent intent = new Intent();
+            intent.SetAction(Intent.ActionCall);
             // The call uses the cell number saved by UpdateDriverInformation, so rideDriver has to
             // be set before this handler runs.
-            c.SetData(Android.Net.Uri.Parse(string.Format("tel:{0}", rideDriver.DriverCell)));
-            Application.MyApplication.StartActivity(c);
+            intent.SetData(Android.Net.Uri.Parse(string.Format("tel:{0}", rideDriver.DriverCell)));
+            Application.MyApplication.StartActivity(intent);
         }
 
-        private void btnRateDriver_Click(object c, EventArgs e)
+        private void btnRateDriver_Click(object sender, EventArgs e)
         {
             btnRateDriver.PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
             // Moving on to rating is done by setting the current step and letting the application
@@ -74,7 +74,7 @@ namespace Passenger.Forms
             Application.DisplayStep();
         }
 
-        private void btnReferDriver_Click(object c, EventArgs e)
+        private void btnReferDriver_Click(object sender, EventArgs e)
         {
             btnReferDriver.PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
             AppInfo.CurrentStep = PassengerStep.ReferDriver;
@@ -102,11 +102,11 @@ namespace Passenger.Forms
             Map.AddPassengerDropOffOverlay(map);
         }
 
-        private void UpdateDriverInformation(RideReservation c)
+        private void UpdateDriverInformation(RideReservation pReservation)
         {
-            rideDriver = c.Driver;
-            lblDriverName.Text = c.Driver.DriverName;
-            lblFleetName.Text = c.Driver.Fleet;
+            rideDriver = pReservation.Driver;
+            lblDriverName.Text = pReservation.Driver.DriverName;
+            lblFleetName.Text = pReservation.Driver.Fleet;
             // The fleet label is hidden when the fleet name is null or empty so it leaves no blank
             // row.
             if (StringUtils.IsNullOrEmpty(lblFleetName.Text))
@@ -119,12 +119,12 @@ namespace Passenger.Forms
             }
             // Trim removes the separating space when colour or type is empty, so a missing pair
             // yields an empty string and the fallback below applies.
-            lblVehicleColorAndType.Text = string.Format("{0} {1}", c.Driver.VehicleColor, c.Driver.VehicleType).Trim();
+            lblVehicleColorAndType.Text = string.Format("{0} {1}", pReservation.Driver.VehicleColor, pReservation.Driver.VehicleType).Trim();
             // With no colour or type, the vehicle number moves to the first row and the status or
             // push alert takes the vehicle-number slot, leaving the status label hidden.
             if (StringUtils.IsNullOrEmpty(lblVehicleColorAndType.Text))
             {
-                lblVehicleColorAndType.Text = string.Format("{0}", c.Driver.VehicleNo);
+                lblVehicleColorAndType.Text = string.Format("{0}", pReservation.Driver.VehicleNo);
                 lblVehicleNo.Text = Application.CurrentReservation.Status;
                 // A non-empty push alert replaces the reservation status text, and it takes on the
                 // status label's current colour.
@@ -135,9 +135,9 @@ namespace Passenger.Forms
                 }
                 lblDriverStatus.Visibility = ViewStates.Gone;
             }
-            else if (!StringUtils.IsNullOrEmpty(c.Driver.VehicleNo))
+            else if (!StringUtils.IsNullOrEmpty(pReservation.Driver.VehicleNo))
             {
-                lblVehicleNo.Text = String.Format("{0}", c.Driver.VehicleNo);
+                lblVehicleNo.Text = String.Format("{0}", pReservation.Driver.VehicleNo);
                 lblDriverStatus.Text = Application.CurrentReservation.Status;
                 if (!StringUtils.IsNullOrEmpty(Application.CurrentReservation.PushAlert))
                 {

@@ -112,14 +112,14 @@ namespace Passenger.Forms
 		/// </summary>
 		public class LastDriverVIP
 		{
-			long jDriverID = 0;
+			long driverID = 0;
 			public long DriverID 
 			{
 				get {
-					return this.jDriverID;
+					return this.driverID;
 				}
 				set {
-					this.jDriverID = value;
+					this.driverID = value;
 					this.Updated = DateTime.Now;
 				}
 			}
