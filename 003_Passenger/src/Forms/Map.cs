@@ -120,8 +120,7 @@ namespace Passenger.Forms
                 else
                 {
                     // Build View
-                    int MarkerWidth = m_Marker.Bounds.Height();
-                    BalloonView = new BalloonOverlayView<OverlayItem>(Application.MyApplication, MarkerWidth);
+                    BalloonView = new BalloonOverlayView<OverlayItem>(Application.MyApplication, m_Marker.Bounds.Height());
                     isRecycled = false;
                 }
 
@@ -290,13 +289,13 @@ namespace Passenger.Forms
             // Display the driver's information.
             if (Application.CurrentReservation.Driver != null)
             {
-                // When the driver has no TeldaTiaDriver tracking and the code is 10, a separate
-                // map without tracking is shown instead and this page is not set up.
+                // When the driver has no TeldaTiaDriver tracking and the code is DriverEnRoute, a
+                // separate map without tracking is shown instead and this page is not set up.
                 if (!Application.CurrentReservation.Driver.GPS.TeldaTiaDriver &&
-                    Application.CurrentReservation.PushAlertCode == 10)
+                    Application.CurrentReservation.PushAlertCode == (int)PushMessageCodes.DriverEnRoute)
                 {
-                    MapNoTracking trackingMap = new MapNoTracking();
-                    trackingMap.Show();
+                    MapNoTracking noTrackingMap = new MapNoTracking();
+                    noTrackingMap.Show();
 
                     return;
                 }
@@ -945,9 +944,9 @@ namespace Passenger.Forms
                 {
                     // Under one mile, the first image is slot 0 and the second shows the tenths
                     // digit. For example 0.4 formats as "00.4", and digit 4 maps to index 5.
-                    string time = distance.Distance.ToString("00.0");
+                    string sDistanceTenths = distance.Distance.ToString("00.0");
                     distanceImageResourceIDOne = Passenger.Utils.MyImageResourceIDs.LargeNumbersImageResourceID[0];
-                    distanceImageResourceIDTwo = Passenger.Utils.MyImageResourceIDs.LargeNumbersImageResourceID[Convert.ToInt32(StringUtils.Right(time, 1)) + 1];
+                    distanceImageResourceIDTwo = Passenger.Utils.MyImageResourceIDs.LargeNumbersImageResourceID[Convert.ToInt32(StringUtils.Right(sDistanceTenths, 1)) + 1];
                 }
 
                 this.imgMilesNum1.SetImageResource(distanceImageResourceIDOne);

@@ -112,14 +112,14 @@ namespace Passenger.Forms
 		/// </summary>
 		public class LastDriverVIP
 		{
-			long jDriverID = 0;
+			long driverID = 0;
 			public long DriverID 
 			{
 				get {
-					return this.jDriverID;
+					return this.driverID;
 				}
 				set {
-					this.jDriverID = value;
+					this.driverID = value;
 					this.Updated = DateTime.Now;
 				}
 			}
@@ -251,7 +251,7 @@ namespace Passenger.Forms
 			{
 				new System.Threading.Thread(new System.Threading.ThreadStart(() =>
 				{
-					((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+					Application.MyApplication.RunOnUiThread(() =>
 					{
 						ShowMapOfUSAIfNoLocation();
 						btnCurrentLoc_Click(null, null);
@@ -281,7 +281,7 @@ namespace Passenger.Forms
 			// put off to a later display.
 			if (pref.GetBoolean ("showrater", false))
 			{
-				new LanvoDex.Controls.AppRater().AppLaunched((Android.Content.Context)Application.MyApplication, Application.MyAccount.Name, Application.IsFleetApp ? Utils.AppInfo.MyDevice.RateAppMsg.Replace("Share With Anyone !", Application.MyAccount.Name) : Utils.AppInfo.MyDevice.RateAppMsg, Application.IsFleetApp ? string.Format("Share With Employees of {0} !", Application.MyAccount.AccountNo) : "Share With Everyone !");
+				new LanvoDex.Controls.AppRater().AppLaunched(Application.MyApplication, Application.MyAccount.Name, Application.IsFleetApp ? Utils.AppInfo.MyDevice.RateAppMsg.Replace("Share With Anyone !", Application.MyAccount.Name) : Utils.AppInfo.MyDevice.RateAppMsg, Application.IsFleetApp ? string.Format("Share With Employees of {0} !", Application.MyAccount.AccountNo) : "Share With Everyone !");
 				return;
 			}
 
@@ -540,9 +540,7 @@ namespace Passenger.Forms
                 Application.MyApplication.OnLocationChanged(loc);
             })).Start();
 
-            Android.GoogleMaps.GeoPoint point;
-            point = new Android.GoogleMaps.GeoPoint(loc.LatitudeE6, loc.LongitudeE6);
-            map.Controller.AnimateTo(point);
+            map.Controller.AnimateTo(new Android.GoogleMaps.GeoPoint(loc.LatitudeE6, loc.LongitudeE6));
             // Marking the map as moving makes the overlay report when it stops. That report runs
             // map_OnTouchEnded, which looks up the address of the new centre.
             pOverlay.IsMapMoving = true;
@@ -556,7 +554,7 @@ namespace Passenger.Forms
 
             map_OnTouchEnded();
 
-            ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() => 
+            Application.MyApplication.RunOnUiThread(() => 
             {
                 // An empty string makes DisplayAddress show the "Current Location ..." placeholder
                 // until the geocoded address arrives.
@@ -642,7 +640,7 @@ namespace Passenger.Forms
 			if ((Application.CurrentAddress == null) || (Application.CurrentAddress.Latitude == 0))
 			{
 				// The centre is given in microdegrees. Zoom 5 shows a country-wide view.
-				map.Controller.SetCenter(new Android.GoogleMaps.GeoPoint(Convert.ToInt32(39584051.000000), Convert.ToInt32(-97989532.000000)));
+				map.Controller.SetCenter(new Android.GoogleMaps.GeoPoint(39584051, -97989532));
 				map.Controller.SetZoom(5);
 				map.Invalidate();
 			}
@@ -689,7 +687,7 @@ namespace Passenger.Forms
             int lon = 0;
 
             Application.LogIt("Map Moved, Checking Address");
-            ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+            Application.MyApplication.RunOnUiThread(() =>
             {
                 GeoPoint PointAfter = map.MapCenter;
                 lat = PointAfter.LatitudeE6;
@@ -703,7 +701,7 @@ namespace Passenger.Forms
                 if ((retrieveAddr))
                 {
                     Application.LogIt("Driver Moved, Display Address Here!");
-                    ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                    Application.MyApplication.RunOnUiThread(() =>
                     {
                         DisplayAddress("Current Location ...");
                     });
@@ -724,7 +722,7 @@ namespace Passenger.Forms
             if (Lat == 0 && Lon == 0 && this.drawMapOverlayNotCalled)
             {
                 this.drawMapOverlayNotCalled = false;
-                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() =>
+                Application.MyApplication.RunOnUiThread(() =>
                 {
                     btnCurrentLoc_Click(null, null);
                 });
@@ -752,15 +750,15 @@ namespace Passenger.Forms
 
         public void DisplayAddress(string pAddress)
         {
-            string LatLon = pAddress;
+            string Address = pAddress;
             // An empty address shows a placeholder. btnPickUp_Click rejects that placeholder,
             // since it begins with "Current Location".
-            if (StringUtils.IsNullOrEmpty(LatLon))
+            if (StringUtils.IsNullOrEmpty(Address))
             {
-                LatLon = "Current Location ...";
+                Address = "Current Location ...";
             }
-            Application.LogIt("Display Address To: " + LatLon);
-            btnAddress.Text = LatLon;
+            Application.LogIt("Display Address To: " + Address);
+            btnAddress.Text = Address;
         }
 
         #endregion
@@ -773,9 +771,7 @@ namespace Passenger.Forms
         {
             if (pCenterMapOnPosition == true)
             {
-                Android.GoogleMaps.GeoPoint point;
-                point = new Android.GoogleMaps.GeoPoint(Application.CurrentAddress.LatitudeE6, Application.CurrentAddress.LongitudeE6);
-                map.Controller.AnimateTo(point);
+                map.Controller.AnimateTo(new Android.GoogleMaps.GeoPoint(Application.CurrentAddress.LatitudeE6, Application.CurrentAddress.LongitudeE6));
             }
 
             DisplayAddress();
@@ -845,7 +841,7 @@ namespace Passenger.Forms
                 TalraTix.DriversContainer drivers = await Application.CurrentAddress.GetNearByDriversSync();
 
                 Application.CurrentDrivers = drivers;
-                ((Android.App.Activity)Application.MyApplication).RunOnUiThread(() => 
+                Application.MyApplication.RunOnUiThread(() => 
                 {
                     DisplayDrivers(Application.CurrentDrivers.LocalDrivers);
                 });
@@ -1050,13 +1046,13 @@ namespace Passenger.Forms
                     lblMinutes.Text = pDriverList.Count == 1 ? "DRIVER CLOSEST" : "DRIVERS CLOSEST";
                     // Counts above 99 show "99", the most two digits hold. Each digit d uses image
                     // index d+1.
-                    string Direction = (pDriverList.Count > 99 ? "99" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
+                    string DriverCount = (pDriverList.Count > 99 ? "99" : pDriverList.Count.ToString("00").PadLeft(2, '0'));
 
                     int image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
                     int image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[1];
 
-                    image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Left(Direction, 1)) + 1];
-                    image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Right(Direction, 1)) + 1];
+                    image1ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Left(DriverCount, 1)) + 1];
+                    image2ResourceID = Utils.MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Right(DriverCount, 1)) + 1];
 
                     imgClosestMinsNum1.SetImageResource(image1ResourceID);
                     imgClosestMinsNum2.SetImageResource(image2ResourceID);
@@ -1131,8 +1127,7 @@ namespace Passenger.Forms
 
             protected override Java.Lang.Object CreateItem(int i)
             {
-                Android.GoogleMaps.OverlayItem item = items[i];
-                return item;
+                return items[i];
             }
 
             public override int Size()
