@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 using Android.App;
 using Android.Content;
@@ -74,7 +73,6 @@ namespace Passenger.Forms
 
         #region Display Methods
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Show()
         {
             InitializeBase();
@@ -139,7 +137,6 @@ namespace Passenger.Forms
             Application.ShowKeyboard(txtCardNo);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeBase()
         {
             // Payment Activity
@@ -170,7 +167,6 @@ namespace Passenger.Forms
             Application.SetAppTitle(imgLogo, lblTitle);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RenderCardInfo()
         {
             txtCardHolder.Text = Card.DisplayCardHolderName();
@@ -192,7 +188,6 @@ namespace Passenger.Forms
 
         #region Events
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnOk_Click(object sender, EventArgs e)
         {
             // Vibrate
@@ -248,7 +243,6 @@ namespace Passenger.Forms
             Application.MyProfile.AddAndUpdateCards(Card);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnDelete_Click(object sender, EventArgs e)
         {
             // Vibrate
@@ -264,7 +258,6 @@ namespace Passenger.Forms
             deleteCard.Show(Card);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnSkip_Click(object sender, EventArgs e)
         {
             // Must be set before BtnOk_Click runs, so that validation is bypassed and empty fields
@@ -273,7 +266,6 @@ namespace Passenger.Forms
             this.BtnOk_Click(sender, e);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnBack_Click(object sender, EventArgs e)
         {
             // Vibrate
@@ -292,7 +284,6 @@ namespace Passenger.Forms
         /// <summary>
         /// Determines if InputText is Valid
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool Validated()
         {
             bool IsError = false;
