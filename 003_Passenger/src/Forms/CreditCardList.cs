@@ -106,7 +106,7 @@ namespace Passenger.Forms
 
                 if (AppInfo.IsSmallScreen())
 				{
-					((View)imgHeaderBar).LayoutParameters.Height = 55;
+					imgHeaderBar.LayoutParameters.Height = 55;
                 }
 
 				MyCardList = new List<ListItem>();
@@ -139,8 +139,8 @@ namespace Passenger.Forms
 					ImageID=AppInfo.GetCardImage("ADD"),
 					AddCard=true
 				});
-				myGenericAdapter = new GenericAdapter<ListItem>(myActivity, Resource.Layout.creditcardlist_item, ()=>(IList<ListItem>)(MyCardList), true);
-                lvDetails.Adapter = (IListAdapter)myGenericAdapter;
+				myGenericAdapter = new GenericAdapter<ListItem>(myActivity, Resource.Layout.creditcardlist_item, ()=>MyCardList, true);
+                lvDetails.Adapter = myGenericAdapter;
                 
                 lvDetails.ItemClick +=(object sender, AdapterView.ItemClickEventArgs e) =>
                      {
