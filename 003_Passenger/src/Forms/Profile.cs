@@ -377,12 +377,12 @@ namespace Passenger.Forms
 				}
 
 				// The tag holds the item's ProfileLineItemType cast to int in FillView, so this
-				// switch relies on Name being 0 and Mobile being 1; every other tag, including the
+				// switch compares it with Name and Mobile as ints; every other tag, including the
 				// email row, takes the email branch.
 				int t = (int)edt.Tag;
 				switch (t)
 				{
-					case 0:
+					case (int)ProfileLineItemType.Name:
 						// On invalid input the field only gets an error mark and MyPass keeps its
 						// previous value, so Save may send the last valid value rather than what
 						// is on screen.
@@ -395,7 +395,7 @@ namespace Passenger.Forms
 							edt.Error = "Name cannot be blank.";
 						}
 						break;
-					case 1:
+					case (int)ProfileLineItemType.Mobile:
 						// Ten characters after trimming is the minimum; the field's EditLength of
 						// 10 caps entry at the same length. On success the untrimmed text is
 						// stored.
@@ -557,7 +557,7 @@ namespace Passenger.Forms
 
 				// Only HTTP 200 counts as success. Even then, a missing body or a non-empty
 				// ErrorMsg leaves the stored profile unchanged.
-				if ((int)response.StatusCode == 200)
+				if (response.StatusCode == System.Net.HttpStatusCode.OK)
 				{
 					TalraTix.RidePassenger rpRidePass = response.Data;
 					if (rpRidePass != null)
