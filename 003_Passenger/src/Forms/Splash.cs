@@ -35,7 +35,7 @@ namespace Passenger.Forms
 				{
 					// The step is set before DisplayStep so that DisplayStep shows the driver map.
 					AppInfo.CurrentStep = Passenger.Enums.PassengerStep.SelectDriverMap;
-					Application.DisplayStep(); ;
+					Application.DisplayStep();
 				});
 			})).Start();
 		}
