@@ -21,7 +21,7 @@ namespace Passenger.Forms
     /// </summary>
     public class MessageForm
     {
-        private string message;
+        private string title;
         private string messageText;
         private Activity activity = Application.MyApplication;
 
@@ -34,7 +34,7 @@ namespace Passenger.Forms
 
         public MessageForm(string pTitle, string pText)
         {
-            message = pTitle;
+            title = pTitle;
             messageText = pText;
         }
 
@@ -52,13 +52,13 @@ namespace Passenger.Forms
             // Must run first, since every view field below is null until the layout is set.
             MyBlockSetup();
 
-            Application.LogEvent(string.Format("Screen - {0}", message));
+            Application.LogEvent(string.Format("Screen - {0}", title));
 
             txtVersion.Text = Application.VersionLabel;
 
             // Titles over 12 characters get a smaller size on small screens, e.g. 13 characters
             // gives size 24.
-            if (message.Length > 12)
+            if (title.Length > 12)
             {
                 if (Utils.AppInfo.IsSmallScreen())
                 {
@@ -70,7 +70,7 @@ namespace Passenger.Forms
                 }
             }
 
-            lblTitle.Text = message;
+            lblTitle.Text = title;
             
            
             webview1.SetBackgroundColor(new Color(240, 243, 245));
@@ -82,7 +82,7 @@ namespace Passenger.Forms
             {
                 // A single long word such as "Notification" cannot wrap, so it gets the smaller
                 // title size.
-                if (message.Split(' ').Length == 1 && message.Length > 6)
+                if (title.Split(' ').Length == 1 && title.Length > 6)
                 {
                     lblTitle.TextSize = 24;
                 }

@@ -45,7 +45,7 @@ namespace Passenger.Forms
 		/// Maps each account price item to a row with its category and pricing text; an empty price
 		/// list gives an empty list.
 		/// </summary>
-		private List<ListItem> AccountHistLists()
+		private List<ListItem> AccountPriceItems()
 		{
 			List<ListItem> aListItems = new List<PricingInfo.ListItem>();
 
@@ -104,7 +104,7 @@ namespace Passenger.Forms
 			Application.LogEvent ("Pricing");
 			// The adapter gets the method itself rather than a built list, so the rows are
 			// produced from the account's price list.
-			myGenericAdapter = new GenericAdapter<PricingInfo.ListItem> (activity, Resource.Layout.RowListAccountPricing, AccountHistLists, true);
+			myGenericAdapter = new GenericAdapter<PricingInfo.ListItem> (activity, Resource.Layout.RowListAccountPricing, AccountPriceItems, true);
 
 			lvDetails.Adapter = myGenericAdapter;
 		}
