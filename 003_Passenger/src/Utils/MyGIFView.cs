@@ -39,8 +39,7 @@ namespace Passenger.Utils {
 		 * from the framework telling it to draw on its canvas as is done by all custom
 		 * views.
 		 */
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-protected override void OnDraw(Canvas canvas) {
+		protected override void OnDraw(Canvas canvas) {
 			base.OnDraw(canvas);
 
 			/*

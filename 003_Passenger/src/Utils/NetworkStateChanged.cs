@@ -10,8 +10,7 @@ namespace Passenger.Utils {
 	[BroadcastReceiver]
 	public class NetworkStateChanged : Android.Content.BroadcastReceiver {
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-public override void OnReceive(global::Android.Content.Context context, global::Android.Content.Intent intent) {
+		public override void OnReceive(global::Android.Content.Context context, global::Android.Content.Intent intent) {
 			// The extra is read as a boolean that defaults to false, so an intent without it takes
 			// the reconnect path below.
 			bool bNewStatus = intent.GetBooleanExtra(ConnectivityManager.ExtraNoConnectivity, false);
