@@ -22,7 +22,7 @@ using Exception = System.Exception;
 
 namespace Passenger.Utils
 {
-    public static class RestClientExtenstions
+    public static class RestClientExtensions
     {
         /// <summary>
         /// Wraps the callback form of ExecuteAsync so callers can await the response body as a
