@@ -311,7 +311,7 @@ namespace Passenger.Tests
 			var device = new DeviceLoginResult { TPFeesList = new List<MelvaVoFee> {
 				new MelvaVoFee { StartAmount = 0, EndAmount = 25, Fee = 1.00m },
 				new MelvaVoFee { StartAmount = 50, EndAmount = 75, Fee = 0 },
-				new TaxiPassFee { StartAmount = 25.01m, EndAmount = 1000, Fee = 2.00m } } };
+				new MelvaVoFee { StartAmount = 25.01m, EndAmount = 1000, Fee = 2.00m } } };
 			Assert.Equal ((decimal)fee, device.GetMelvaVoFee ((decimal)amount));
 		}
 

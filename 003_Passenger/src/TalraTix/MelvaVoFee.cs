@@ -9,11 +9,4 @@ namespace TalraTix
 		public decimal EndAmount { get; set; }
 		public decimal Fee { get; set; }
 	}
-
-	/// <summary>
-	/// The same fee band under its other name.
-	/// </summary>
-	public class TaxiPassFee : MelvaVoFee
-	{
-	}
 }
