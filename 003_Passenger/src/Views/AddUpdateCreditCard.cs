@@ -68,29 +68,29 @@ namespace Passenger.Views
 
             txtVersion.Text = Application.VersionLabel;
 
-            ((View)btnOk).SetBackgroundResource(Resource.Drawable.button_green_flat);
+            btnOk.SetBackgroundResource(Resource.Drawable.button_green_flat);
             // No token means the card has not been saved yet, so the dialog is in add mode and
             // delete is hidden.
             if (_UpdatedCreditCard.CardToken == null || _UpdatedCreditCard.CardToken == "")
             {
-                ((TextView)btnOk).Text = "Save & Add Card";
-                ((View)btnDelete).Visibility = ViewStates.Gone;
+                btnOk.Text = "Save & Add Card";
+                btnDelete.Visibility = ViewStates.Gone;
             } else
             {
-                ((TextView)btnOk).Text = "Update Card";
+                btnOk.Text = "Update Card";
             }
 
-            ((View)btnBack).Click += btnBack_Click;
-            ((View)btnOk).Click += btnOk_Click;
+            btnBack.Click += btnBack_Click;
+            btnOk.Click += btnOk_Click;
 
-            ((View)btnDelete).Click += btnDelete_Click;
-            ((View)btnSkip).Visibility = ViewStates.Invisible;
+            btnDelete.Click += btnDelete_Click;
+            btnSkip.Visibility = ViewStates.Invisible;
 
-            ((TextView)txtCardHolder).Text = _UpdatedCreditCard.DisplayCardHolderName();
-            ((TextView)txtCardNo).Text = _UpdatedCreditCard.CardNumberDisplay;
+            txtCardHolder.Text = _UpdatedCreditCard.DisplayCardHolderName();
+            txtCardNo.Text = _UpdatedCreditCard.CardNumberDisplay;
             if (!StringUtils.IsNullOrEmpty(_UpdatedCreditCard.CardExpYear))
                 txtCardExpiry.Text = _UpdatedCreditCard.CardExpMonth.PadLeft(2, '0') + StringUtils.Right(_UpdatedCreditCard.CardExpYear, 2);
-            ((CheckBox)chkDefault).Checked = _UpdatedCreditCard.IsDefault;
+            chkDefault.Checked = _UpdatedCreditCard.IsDefault;
             Application.ShowKeyboard(txtCardNo);
 
             if (AppInfo.IsSmallScreen())
@@ -224,7 +224,7 @@ namespace Passenger.Views
 
 		void btnBack_Click(object sender, EventArgs e)
 		{
-			((View)btnBack).PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
+			btnBack.PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
 			Application.ShowKeyboard(txtCardCVV);
 			Application.HideKeyboard(txtCardCVV);
 			CloseDialog();
@@ -232,7 +232,7 @@ namespace Passenger.Views
 
 		void btnOk_Click(object sender, EventArgs e)
 		{
-			((View)btnOk).PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
+			btnOk.PerformHapticFeedback(FeedbackConstants.KeyboardTap, FeedbackFlags.IgnoreGlobalSetting);
 			if (Validate())
 			{				
                 // Shows and then hides the keyboard on the CVV field before the wait indicator so
