@@ -274,20 +274,20 @@ namespace Passenger.Utils
                 {
                     FlurryAgent.SetUserId(MyDevice.DeviceID.ToString());
 
-                    ((BugSense.Core.BugSenseHandlerBase)BugSense.Xamarin.BugSenseHandler.Instance).UserIdentifier = MyDevice.DeviceID.ToString();
+                    BugSense.Xamarin.BugSenseHandler.Instance.UserIdentifier = MyDevice.DeviceID.ToString();
 
                     if (Application.MyProfile != null)
                     {
-                        ((BugSense.Core.BugSenseHandlerBase)BugSense.Xamarin.BugSenseHandler.Instance).CrashExtraData.Add(new BugSense.Core.Model.CrashExtraData("passengerid", Application.MyProfile.PassengerID.ToString()));
+                        BugSense.Xamarin.BugSenseHandler.Instance.CrashExtraData.Add(new BugSense.Core.Model.CrashExtraData("passengerid", Application.MyProfile.PassengerID.ToString()));
 
-                        Com.Garrinia.Garrinia.GetInstance((Android.Content.Context)Application.MyApplication).ChangeUser(Application.MyProfile.PassengerID.ToString());
-                        Com.Garrinia.Garrinia.GetInstance((Android.Content.Context)Application.MyApplication).CurrentUser.SetEmail(Application.MyProfile.Email);
+                        Com.Garrinia.Garrinia.GetInstance(Application.MyApplication).ChangeUser(Application.MyProfile.PassengerID.ToString());
+                        Com.Garrinia.Garrinia.GetInstance(Application.MyApplication).CurrentUser.SetEmail(Application.MyProfile.Email);
                     }
 
                     if (Application.IsFleetApp)
-                        Com.Garrinia.Garrinia.GetInstance((Android.Content.Context)Application.MyApplication).CurrentUser.SetCustomUserAttribute("passengertype", Application.MyAccount.Name);
+                        Com.Garrinia.Garrinia.GetInstance(Application.MyApplication).CurrentUser.SetCustomUserAttribute("passengertype", Application.MyAccount.Name);
                     else
-                        Com.Garrinia.Garrinia.GetInstance((Android.Content.Context)Application.MyApplication).CurrentUser.SetCustomUserAttribute("osVersion", "Android");
+                        Com.Garrinia.Garrinia.GetInstance(Application.MyApplication).CurrentUser.SetCustomUserAttribute("osVersion", "Android");
                 }
             }
             catch (Exception)

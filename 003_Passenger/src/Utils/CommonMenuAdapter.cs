@@ -108,7 +108,7 @@ namespace Passenger.Utils
 
 				button.SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
 				// -1 makes the button fill the cell width.
-				button.LayoutParameters = new AbsListView.LayoutParams(-1, (int)iButtonHeight);
+				button.LayoutParameters = new AbsListView.LayoutParams(-1, iButtonHeight);
 				button.SetTextColor(Color.White);
 				button.SetShadowLayer(3, 3, 2, Color.Black);
 

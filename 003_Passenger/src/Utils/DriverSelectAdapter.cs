@@ -151,7 +151,7 @@ namespace Passenger.Utils
 					resNumber2 = MyImageResourceIDs.NumbersImageResourceID[Convert.ToInt32(StringUtils.Right(d.MinsAway, 1))+1];
 				}
 			}
-			((Activity)Application.MyApplication).RunOnUiThread (() => {
+			Application.MyApplication.RunOnUiThread (() => {
 				c.redDigitLeft.SetImageResource(resNumber1);
 				c.redDigitRight.SetImageResource(resNumber2);
 			});
@@ -159,7 +159,7 @@ namespace Passenger.Utils
 
 		private static void ShowRemainingTimeImages (DriverCard c, bool pHide)
 		{
-			((Activity)Application.MyApplication).RunOnUiThread (() => {
+			Application.MyApplication.RunOnUiThread (() => {
 				c.colon.Visibility = pHide ? ViewStates.Gone : ViewStates.Visible;
 				c.redDigitLeft.Visibility = pHide ? ViewStates.Gone : ViewStates.Visible;
 				c.redDigitRight.Visibility = pHide ? ViewStates.Gone : ViewStates.Visible;

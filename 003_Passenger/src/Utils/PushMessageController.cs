@@ -18,7 +18,7 @@ namespace Passenger.Utils
 		{
 			bool processed = true;
 
-			((Android.App.Activity)Application.MyApplication).RunOnUiThread (() => {
+			Application.MyApplication.RunOnUiThread (() => {
 					switch (AlertCode) {
 					case PushMessageCodes.NewRide:
 						// The map's timer is stopped before the reference is dropped, so it cannot
