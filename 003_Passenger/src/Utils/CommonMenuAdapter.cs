@@ -107,8 +107,8 @@ namespace Passenger.Utils
 				}
 
 				button.SetTextSize(Android.Util.ComplexUnitType.Sp, fontSize);
-				// -1 makes the button fill the cell width.
-				button.LayoutParameters = new AbsListView.LayoutParams(-1, iButtonHeight);
+				// MatchParent makes the button fill the cell width.
+				button.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, iButtonHeight);
 				button.SetTextColor(Color.White);
 				button.SetShadowLayer(3, 3, 2, Color.Black);
 
