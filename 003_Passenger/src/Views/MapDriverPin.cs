@@ -122,9 +122,7 @@ namespace Passenger.Views
 			MyView.DrawingCacheEnabled = true;
 			MyView.BuildDrawingCache();
 		
-			BitmapDrawable bitm = new BitmapDrawable(MyView.GetDrawingCache(false));
-
-			return bitm;
+			return new BitmapDrawable(MyView.GetDrawingCache(false));
 		}
 
 		private static int getPin(TalraTix.RideDriver driver)
