@@ -67,7 +67,7 @@ namespace Passenger.Utils
                 else
                 {
                     //The download has completed.   So display it and return it to the method that called this.
-                    return (BitmapDrawable)ShowProgressBar(pKey, image);
+                    return (BitmapDrawable)ShowImage(pKey, image);
                 }
             }
             else
@@ -95,7 +95,7 @@ namespace Passenger.Utils
         #region Private Methods
 
         //This method queues up the image update to the main thread and then context switches to the ui thread so that the main thread can finish.
-        private Drawable ShowProgressBar(string pKey, Drawable image)
+        private Drawable ShowImage(string pKey, Drawable image)
         {
             // The view changes are posted to the UI thread, so they may run after this method has
             // already returned the image to the caller.
