@@ -44,13 +44,13 @@ namespace Passenger.Utils.Droid {
 			}
 		}
 	
-		public View getView(int paramInt, View paramView, ViewGroup paramViewGroup)
+		public View getView(int position, View convertView, ViewGroup parent)
 		{
-			View cellView = paramView;
+			View cellView = convertView;
 			// An existing cell is reused as it stands, and a new one is inflated only when no
 			// recycled view is given.
 			if (cellView == null) {
-				cellView = ((Activity)this.ctx).LayoutInflater.Inflate(layoutResourceId, paramViewGroup, false);
+				cellView = ((Activity)this.ctx).LayoutInflater.Inflate(layoutResourceId, parent, false);
 			}					
 			return cellView;
 		}
