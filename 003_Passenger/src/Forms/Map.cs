@@ -944,9 +944,9 @@ namespace Passenger.Forms
                 {
                     // Under one mile, the first image is slot 0 and the second shows the tenths
                     // digit. For example 0.4 formats as "00.4", and digit 4 maps to index 5.
-                    string sDistanceTenths = distance.Distance.ToString("00.0");
+                    string distanceText = distance.Distance.ToString("00.0");
                     distanceImageResourceIDOne = Passenger.Utils.MyImageResourceIDs.LargeNumbersImageResourceID[0];
-                    distanceImageResourceIDTwo = Passenger.Utils.MyImageResourceIDs.LargeNumbersImageResourceID[Convert.ToInt32(StringUtils.Right(sDistanceTenths, 1)) + 1];
+                    distanceImageResourceIDTwo = Passenger.Utils.MyImageResourceIDs.LargeNumbersImageResourceID[Convert.ToInt32(StringUtils.Right(distanceText, 1)) + 1];
                 }
 
                 this.imgMilesNum1.SetImageResource(distanceImageResourceIDOne);
